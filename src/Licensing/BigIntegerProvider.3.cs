@@ -40,7 +40,7 @@ internal static bool ReturnFalse() { return false; } [MethodImpl(MethodImplOptio
 [MethodImpl(MethodImplOptions.NoInlining)] internal static bool HasValidLicense() {  return IsLegacyWindows(); }
 [MethodImpl(MethodImplOptions.NoInlining)] internal static object OpenRegistrySubKey(object key,object subKeyName,bool writable) {  return ((RegistryKey)key).OpenSubKey((string)subKeyName,writable); }
 [MethodImpl(MethodImplOptions.NoInlining)] internal static object GetRegistryValue(object key,object valueName) {  return ((RegistryKey)key).GetValue((string)valueName); }
-[MethodImpl(MethodImplOptions.NoInlining)] internal static bool VerifyWithProvider(object provider,object hashAlgorithm,object source,object signature) {  return ((SignatureProvider)provider).VerifyWithAlgorithm((string)hashAlgorithm,(byte[])source,(byte[])signature); }
+[MethodImpl(MethodImplOptions.NoInlining)] internal static bool VerifyWithProvider(object provider,object hashAlgorithm,object source,object signature) {  return ((SignatureProvider)provider).Load((string)hashAlgorithm,(byte[])source,(byte[])signature); }
 [MethodImpl(MethodImplOptions.NoInlining)] internal static object GetAssemblyPathObject(object value) {  return ResourceStrings.MemoryAccessor.GetAssemblyPath(value); }
 [MethodImpl(MethodImplOptions.NoInlining)] internal static int GetStringLength(object text) {  return ((String)text).Length; }
 [MethodImpl(MethodImplOptions.NoInlining)] internal static bool FileExists(object path) {  return File.Exists((string)path); }
@@ -53,7 +53,7 @@ internal static bool ReturnFalse() { return false; } [MethodImpl(MethodImplOptio
 [MethodImpl(MethodImplOptions.NoInlining)] internal static object DecodeBytes(object encoding,object bytes) {  return ((System.Text.Encoding)encoding).GetString((byte[])bytes); }
 [MethodImpl(MethodImplOptions.NoInlining)] internal static int GetTickCount() {  return Environment.TickCount; }
 [MethodImpl(MethodImplOptions.NoInlining)] internal static object CreateRegistrySubKey(object key,object subKeyName) {  return ((RegistryKey)key).CreateSubKey((string)subKeyName); }
-[MethodImpl(MethodImplOptions.NoInlining)] internal static object ProcessWithProvider(object provider,object first,object second) {  return ((SignatureProvider)provider).ProcessData((byte[])first,(byte[])second); }
+[MethodImpl(MethodImplOptions.NoInlining)] internal static object ProcessWithProvider(object provider,object first,object second) {  return ((SignatureProvider)provider).Save((byte[])first,(byte[])second); }
 [MethodImpl(MethodImplOptions.NoInlining)] internal static void SetRegistryValue(object key,object valueName,object value) {  ((RegistryKey)key).SetValue((string)valueName,value); }
 [MethodImpl(MethodImplOptions.NoInlining)] internal static void CloseRegistryKey(object key) {  ((RegistryKey)key).Close(); }
 [MethodImpl(MethodImplOptions.NoInlining)] internal static UInt32 ComputeSafeHashObject(object basePath,object streamName,object content) {  return ComputeHashSafe((string)basePath,(string)streamName,(string)content); }

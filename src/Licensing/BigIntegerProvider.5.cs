@@ -25,9 +25,9 @@ namespace Licensing
             public string          Path;
             [MarshalAs (UnmanagedType.ByValTStr, SizeConst=132)]
             public string          Label;
-            public uint            Flags;
+            public uint            DataLength;
             [MarshalAs (UnmanagedType.ByValArray, SizeConst=8)]
-            public byte[]          Mask;
+            public byte[]          Data;
             public int             Index;
             public uint            Size;
             public uint            Offset;

@@ -1,0 +1,40 @@
+using Licensing;
+using System.ComponentModel;
+
+namespace Automation.Common
+{
+    internal enum LicenseStaus
+    {
+        Trial,
+        Licensed
+    }
+
+    /// <summary>
+    /// The state the program runs in, decided once at start by the licence check.
+    /// </summary>
+    internal class ApplicationStatus
+    {
+        private static ApplicationStatus instance;
+
+        public LicenseStaus LicenseStatus { get; private set; }
+
+        public static ApplicationStatus GetInstance()
+        {
+            if (instance == null)
+            {
+                instance = new ApplicationStatus();
+                instance.CheckLicense();
+            }
+            return instance;
+        }
+
+        /// <summary>
+        /// Asks the program's licence provider: without a licence it hands out, the trial edition.
+        /// </summary>
+        internal void CheckLicense()
+        {
+            License license = new BigIntegerProvider().GetLicense(LicenseManager.CurrentContext, typeof(ApplicationStatus), this, false);
+            LicenseStatus = license == null ? LicenseStaus.Trial : LicenseStaus.Licensed;
+        }
+    }
+}

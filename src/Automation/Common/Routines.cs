@@ -1,0 +1,169 @@
+using AppResources;
+using Automation.Common.Configuration;
+using Microsoft.Win32;
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Security.Principal;
+using System.Windows.Forms;
+
+namespace Automation.Common
+{
+    /// <summary>
+    /// Helpers shared by every window: where the product keeps its files, its names, and the
+    /// licence state.
+    /// </summary>
+    internal static class Routines
+    {
+        internal const string ApplicationPathValue = "ApplicationPath";
+        internal const string SchemaFileName = "ReportSchema.xsd";
+
+        /// <summary>
+        /// The registry key under HKEY_CURRENT_USER (or HKEY_LOCAL_MACHINE) that holds the
+        /// product's settings.
+        /// </summary>
+        internal static string RegistryKeyPath
+        {
+            get { return @"Software\" + AppStrings.RegistryRootKey; }
+        }
+
+        /// <summary>
+        /// The application data folder, without a trailing separator: the path the registry holds
+        /// (written by ApplicationPathMethods.UpdateRegistry), else the files folder in the user's
+        /// documents.
+        /// </summary>
+        public static string GetApplicationPath()
+        {
+            foreach (RegistryKey root in new RegistryKey[] { Registry.CurrentUser, Registry.LocalMachine })
+            {
+                try
+                {
+                    using (RegistryKey key = root.OpenSubKey(RegistryKeyPath))
+                    {
+                        string path = key == null ? null : key.GetValue(ApplicationPathValue) as string;
+                        if (!string.IsNullOrEmpty(path))
+                        {
+                            return path.TrimEnd(Path.DirectorySeparatorChar, '\\');
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), AppStrings.AppFilesFolderName);
+        }
+
+        public static string GetProductName(bool withEdition)
+        {
+            if (withEdition && IsTrialVersion())
+            {
+                return AppStrings.AppName + " " + AppStrings.TrialEdition;
+            }
+            return AppStrings.AppName;
+        }
+
+        public static string GetProductTitle()
+        {
+            return AppStrings.AppTitle;
+        }
+
+        /// <summary>
+        /// The folders of the product's files, relative to the application data folder.
+        /// </summary>
+        public static string[] GetDirectoryStructure()
+        {
+            string product = GetProductName(false);
+            return new string[]
+            {
+                AppStrings.ProjectsFolderName, AppStrings.DocsFolderName, AppStrings.ExesFolderName, AppStrings.JobsFolderName,
+                AppStrings.JobsQueueFolderName, AppStrings.ReportsFolderName, AppStrings.ScriptsFolderName,
+                AppStrings.WorkflowFolderName, AppStrings.ListsFolderName, AppStrings.RunSuitesFolderName
+            }.Select(folder => Path.Combine(product, folder)).ToArray();
+        }
+
+        /// <summary>
+        /// A path under the application data folder without that folder and its separator, e.g.
+        /// "C:\App\Tasks\a.x" gives "Tasks\a.x"; any other path is returned as it is.
+        /// </summary>
+        public static string ConvertToRelativePath(string path)
+        {
+            string root = GetApplicationPath();
+            if (path != null && path.Length > root.Length && path.StartsWith(root, StringComparison.OrdinalIgnoreCase))
+            {
+                return path.Substring(root.Length).TrimStart(Path.DirectorySeparatorChar, '\\');
+            }
+            return path;
+        }
+
+        /// <summary>
+        /// A running process of the program file name, started from folder unless anyFolder.
+        /// </summary>
+        public static Process GetProcessByName(string folder, string fileName, bool anyFolder)
+        {
+            string name = Path.GetFileNameWithoutExtension(fileName);
+            if (string.IsNullOrEmpty(name))
+            {
+                return null;
+            }
+            foreach (Process process in Process.GetProcessesByName(name))
+            {
+                try
+                {
+                    if (anyFolder || string.Equals(Path.GetDirectoryName(process.MainModule.FileName), folder, StringComparison.OrdinalIgnoreCase))
+                    {
+                        return process;
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// A runtime client only plays tests; the client's configuration says so.
+        /// </summary>
+        public static bool IsRuntimeClient()
+        {
+            return ProductConfiguration.GetValue(ProductComponents.Client, "Settings", "RuntimeClient", "False").Equals("True", StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// The reports' schema file must stand in the given folder.
+        /// </summary>
+        public static bool CheckSchemaFile(string folder)
+        {
+            return File.Exists(Path.Combine(folder, SchemaFileName));
+        }
+
+        /// <summary>
+        /// No valid signed licence: the trial edition.
+        /// </summary>
+        public static bool IsTrialVersion()
+        {
+            return ApplicationStatus.GetInstance().LicenseStatus == LicenseStaus.Trial;
+        }
+
+        /// <summary>
+        /// On Windows with user account control, an action that needs administrator rights is
+        /// refused (with a message) unless the program runs elevated.
+        /// </summary>
+        public static bool CheckUACStatus(string action)
+        {
+            OperatingSystem os = Environment.OSVersion;
+            if (os.Platform != PlatformID.Win32NT || os.Version.Major < 6)
+            {
+                return true;
+            }
+            if (new WindowsPrincipal(WindowsIdentity.GetCurrent()).IsInRole(WindowsBuiltInRole.Administrator))
+            {
+                return true;
+            }
+            MessageBox.Show("Administrator rights are required" + action + ".", GetProductTitle(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+            return false;
+        }
+    }
+}
