@@ -239,7 +239,7 @@ internal static bool ReturnFalse() { return false; } [MethodImpl(MethodImplOptio
                 } catch {}
                 hasCachedHostId = true;
             }
-            if (String.Equals(cachedHostId, String.Empty)) { cachedHostId = ""; }
+            if (String.IsNullOrEmpty(cachedHostId)) { cachedHostId = ""; }
             return cachedHostId;
         }
 
@@ -255,7 +255,7 @@ internal static bool ReturnFalse() { return false; } [MethodImpl(MethodImplOptio
                     // may therefore come from different instances.
                     cachedToken1 = GetFirstPropertyValue(instances,ResourceStrings.MemoryAccessor.DecryptStringBlock(401342)) + GetFirstPropertyValue(instances,ResourceStrings.MemoryAccessor.DecryptStringBlock(401360)) + GetFirstPropertyValue(instances,ResourceStrings.MemoryAccessor.DecryptStringBlock(401388));
                 } catch {}
-                if (String.Equals(cachedToken1, String.Empty)) { cachedToken1 = ""; }
+                if (String.IsNullOrEmpty(cachedToken1)) { cachedToken1 = ""; }
             }
             return cachedToken1;
         }
@@ -295,7 +295,7 @@ internal static bool ReturnFalse() { return false; } [MethodImpl(MethodImplOptio
                 } catch {}
                 hasCachedToken2 = true;
             }
-            if (String.Equals(cachedToken2, String.Empty)) { cachedToken2 = ""; }
+            if (String.IsNullOrEmpty(cachedToken2)) { cachedToken2 = ""; }
             return cachedToken2;
         }
 
@@ -372,9 +372,9 @@ internal static bool ReturnFalse() { return false; } [MethodImpl(MethodImplOptio
 
         private static String GetIdentifierFromWmiSearch()
         {
-            // Later calls return whatever the first call cached. That is an empty string when the
-            // lookup threw.
-            if (hasCachedToken5) { return cachedToken5; }
+            // Later calls return whatever the first call cached, or an empty string when it found
+            // nothing.
+            if (hasCachedToken5) { return cachedToken5 ?? ""; }
             else
             {
                 hasCachedToken5 = true;

@@ -1,0 +1,85 @@
+using Automation.Common;
+using Licensing;
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace TA.Main.Tests
+{
+    public class StartTests : IDisposable
+    {
+        private readonly TestData data = new TestData();
+
+        public void Dispose()
+        {
+            data.Dispose();
+        }
+
+        private static void StartProgram(string home)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + typeof(Program).Assembly.Location + "\"")
+            {
+                UseShellExecute = false
+            };
+            start.EnvironmentVariables["HOME"] = home;
+            start.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(home, ".local", "share");
+            start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(home, ".config");
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            using (Process process = Process.Start(start))
+            {
+                Assert.True(process.WaitForExit(60000));
+                Assert.Equal(0, process.ExitCode);
+            }
+        }
+
+        [Fact]
+        public void StartOnAFreshHomeCreatesTheDataFolderAndASecondStartChangesNothing()
+        {
+            string home = Path.Combine(data.AppPath, "home");
+            Directory.CreateDirectory(home);
+            StartProgram(home);
+
+            string appPath = Directory.GetDirectories(home).Single(d => !Path.GetFileName(d).StartsWith("."));
+            string product = Routines.GetProductName(false);
+            foreach (string folder in Routines.GetDirectoryStructure())
+            {
+                Assert.True(Directory.Exists(Path.Combine(appPath, folder)), folder);
+            }
+            Assert.Contains("<ColumnsDisplayed>", File.ReadAllText(Path.Combine(appPath, "Settings.xml")));
+            string configuration = Path.Combine(appPath, "AAConfiguration.xml");
+            Assert.True(File.Exists(configuration));
+
+            var before = Directory.GetFiles(appPath, "*", SearchOption.AllDirectories).ToDictionary(f => f, File.ReadAllText);
+            StartProgram(home);
+            var after = Directory.GetFiles(appPath, "*", SearchOption.AllDirectories).ToDictionary(f => f, File.ReadAllText);
+            Assert.Equal(before, after);
+        }
+
+        [Fact]
+        public void WithoutALicenceTheProgramRunsAsTrial()
+        {
+            ApplicationStatus.GetInstance().CheckLicense();
+            Assert.True(Routines.IsTrialVersion());
+        }
+
+        [Fact]
+        public void ALicenceFileThatIsNotValidlySignedLeavesTheTrial()
+        {
+            byte[] signature = new byte[128];
+            new Random(1).NextBytes(signature);
+            using (MemoryStream blob = new MemoryStream())
+            using (BinaryWriter writer = new BinaryWriter(blob))
+            {
+                writer.Write(signature.Length);
+                writer.Write(signature);
+                writer.Write(System.Text.Encoding.UTF8.GetBytes("licensed"));
+                File.WriteAllBytes(BigIntegerProvider.LicenseFilePath, blob.ToArray());
+            }
+            ApplicationStatus.GetInstance().CheckLicense();
+            Assert.True(Routines.IsTrialVersion());
+        }
+    }
+}
