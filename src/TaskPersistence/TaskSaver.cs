@@ -33,11 +33,16 @@ namespace TaskPersistence
                     if (dr.Equals(DialogResult.OK))
                     {
                         sf = saveBCUI.SaveFileAfterDialog;
-                        string fPath = sf.DefaultPath + @"\" + sf.Filename;
+                        string fPath = System.IO.Path.Combine(sf.DefaultPath, sf.Filename);
                         // FilePath is changed before saving, so it holds the new path even if the
                         // save fails.
                         task.FilePath = fPath;
                         st = task.Save(fPath, sf.Password, sf.WhileEditingTask, sf.WhileRunningTask);
+                        if (st != string.Empty)
+                        {
+                            MessageBox.Show(st, AppResources.AppStrings.ProductTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            return string.Empty;
+                        }
                         // The shortcut is made only after a successful save; it is named after the
                         // file plus ".lnk", e.g. "My.atmx.lnk".
                         if (sf.CreateDesktopShortcut && st == string.Empty)
@@ -57,13 +62,17 @@ namespace TaskPersistence
                             WriteToSystemLog(fPath, string.Empty, string.Empty);
                         }
 
-                        // Returns the path whether or not Save reported an error.
                         return task.FilePath;
                     }
                 }
                 else
                 {
                     st = task.Save(task.FilePath);
+                    if (st != string.Empty)
+                    {
+                        MessageBox.Show(st, AppResources.AppStrings.ProductTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return string.Empty;
+                    }
                     if (st == string.Empty)
                     {
                         SaveProductEssentialsAndImages(task);
@@ -78,7 +87,7 @@ namespace TaskPersistence
             catch (Exception e)
             {
                 Log.Write(Log.Modules.Core, Log.LogTypes.Error, "FNcx57Sg5lKaKRgi9T7b", string.Empty, e);
-                MessageBox.Show(st);
+                MessageBox.Show(e.Message);
                 return string.Empty;
             }
             // Reached only when the dialog is not confirmed with OK.
@@ -102,14 +111,10 @@ namespace TaskPersistence
                     return;
                 }
 
-                string absPath = project.FilePath;
-                // Keeps the path only up to and including its first backslash, then adds the image
-                // folder and everything after the first dot. For example, "C:\Tasks\My.atmx" gives
-                // "C:\" + ImageStorageFolder + "atmx". With no backslash the prefix is empty; with
-                // no dot the whole path is appended.
-                absPath = absPath.Substring(0, absPath.IndexOf(@"\") + 1); //path up to slash
-                absPath += TAAUtil.ImageStorageFolder;
-                absPath += project.FilePath.Substring(project.FilePath.IndexOf(".") + 1);
+                // The task's pictures go beside it: for example, "C:\Tasks\My.atmx" gives
+                // "C:\Tasks\" + ImageStorageFolder + "\My".
+                string absPath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(project.FilePath),
+                    TAAUtil.ImageStorageFolder, System.IO.Path.GetFileNameWithoutExtension(project.FilePath));
 
                 if (!System.IO.Directory.Exists(absPath))
                     System.IO.Directory.CreateDirectory(absPath);

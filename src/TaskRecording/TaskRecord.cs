@@ -1,19 +1,10 @@
 using System;
 using System.IO;
 using Automation.Core.TaskModel;
-using Automation.Core.InterceptorSubsystem;
-using Automation.Core.Resource;
 using Automation;
-using Automation.Core.Shared.Exceptions;
-using Automation.Core.Browser.Repository;
-using Automation.Core.Editor.WinFramework;
-using Automation.Core.Editor;
-using Automation.Core.TaskModel.ActionCollection;
 using System.Windows.Forms;
 using Automation.Common;
-using Automation.Core.ExportServices.ReportGeneration;
 using Automation.Core.CommonFiles.Report;
-using Automation.Core.Shared.IReportService;
 using TA.Main;
 using Automation.Core;
 using ResourceStrings;
@@ -571,7 +562,7 @@ namespace TaskRecording
                             this.LastRunTime = "";
                         else
                             this.LastRunTime = report.Properties.LastRunTime;
-                        this.Description = this.Schedule = report.Properties.Schedule;
+                        this.Schedule = report.Properties.Schedule;
                         this.RepeatType = 0;
                         this.Status = report.Properties.Status;
                         this.LastRunTime = report.Properties.LastRunTime;
@@ -700,7 +691,7 @@ namespace TaskRecording
                 // Persists every property assignment above in one call, so all of them must be set
                 // before this line.
                 this.task.SaveProperties();
-                this.LastModified = e.RelativePath;
+                this.LastModified = File.GetLastWriteTime(e.RelativePath).ToString();
             }
         }
 

@@ -11,12 +11,44 @@ namespace Automation.Common
     {
         internal enum Modules
         {
-            Common
+            AAExe,
+            AATM,
+            AAvatarAgent,
+            ANY,
+            Anywhere,
+            Common,
+            Core,
+            DefaultModule,
+            Editor,
+            FileOperations,
+            General,
+            HelperClasses,
+            Main,
+            MainForm,
+            Others,
+            ReportMenu,
+            Reports,
+            SystemLog,
+            TAConsole,
+            TAMain,
+            TestLogViewer,
+            TestingAnywhere,
+            UI,
+            Unknown,
+            WorkAreaSubSystem,
+            mdlGoTest
         }
 
         internal enum LogTypes
         {
-            Exception
+            Error,
+            ERROR,
+            Exception,
+            EXCEPTION,
+            ErrorLog,
+            Info,
+            Trace,
+            ltError
         }
 
         private static readonly object FileLock = new object();

@@ -1,0 +1,103 @@
+using System;
+using System.IO;
+using System.Xml.Linq;
+
+namespace Automation.Common.SystemLog
+{
+    /// <summary>
+    /// What happened to a file, for the system log.
+    /// </summary>
+    internal enum SysLogSubCat
+    {
+        ProjCreation,
+        ProjRewrite,
+        Created,
+        Modified,
+        Delete,
+        NewFolder,
+        EditFolder,
+        DelFolder,
+        CreateExe,
+        Run,
+        TestRun,
+        TaskLog,
+        RunSuiteCreated,
+        RunSuiteEdited,
+        OMain
+    }
+
+    /// <summary>
+    /// One entry of the system log, the record of what was done to the product's files, kept
+    /// as XML in the application data folder.
+    /// </summary>
+    internal class LogXml
+    {
+        public string CreatedC = " created";
+        public string ModifyC = " modified";
+        public string DeleteC = " deleted";
+        public string CommaC = ", ";
+        public static string EnabledC = " enabled";
+        public static string DisabledC = " disabled";
+
+        public static string SystemLogFilePath
+        {
+            get { return Path.Combine(Routines.GetApplicationPath(), "SystemLog.xml"); }
+        }
+
+        public DateTime DateTime { get; private set; }
+
+        public int SysLogSubC { get; set; }
+
+        public string FileName { get; private set; } = "";
+
+        /// <summary>
+        /// The file's path relative to the application data folder.
+        /// </summary>
+        public string FileRelPath { get; private set; } = "";
+
+        public string Comment { get; private set; } = "";
+
+        public string MainType { get; private set; } = "";
+
+        public string Description { get; set; } = "";
+
+        public void SetDateTime()
+        {
+            DateTime = DateTime.Now;
+        }
+
+        /// <summary>
+        /// Records the file and a comment; returns the file's name.
+        /// </summary>
+        public string SetFileNameAndPath(string filePath, string comment)
+        {
+            FileName = Path.GetFileName(filePath);
+            FileRelPath = Routines.ConvertToRelativePath(filePath);
+            Comment = comment ?? "";
+            return FileName;
+        }
+
+        /// <summary>
+        /// The kind of file, from its extension: a task, or any other file.
+        /// </summary>
+        public string SetSysLogMainType(string extension)
+        {
+            MainType = extension == EnvironmentVariables.EXT_TASKFILE ? "Task" : "File";
+            return MainType;
+        }
+
+        public void WriteToSystemLog()
+        {
+            lock (typeof(LogXml))
+            {
+                XDocument document = File.Exists(SystemLogFilePath) ? XDocument.Load(SystemLogFilePath) : new XDocument(new XElement("SystemLog"));
+                document.Root.Add(new XElement("Entry",
+                    new XAttribute("DateTime", DateTime.ToString("o")), new XAttribute("MainType", MainType),
+                    new XAttribute("SubCategory", (SysLogSubCat)SysLogSubC), new XAttribute("FileName", FileName),
+                    new XAttribute("FileRelPath", FileRelPath), new XAttribute("Comment", Comment), new XAttribute("Description", Description ?? "")));
+                Directory.CreateDirectory(Path.GetDirectoryName(SystemLogFilePath));
+                document.Save(SystemLogFilePath);
+            }
+        }
+    }
+}
