@@ -8,6 +8,7 @@ namespace Automation
     {
         public void CreateShortcut(string targetPath, string shortcutPath)
         {
+            shortcutPath = shortcutPath.Replace('\\', Path.DirectorySeparatorChar);
             Directory.CreateDirectory(Path.GetDirectoryName(shortcutPath));
             File.WriteAllText(shortcutPath, "[Shortcut]\nTarget=" + targetPath + "\n");
         }
