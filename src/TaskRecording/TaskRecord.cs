@@ -827,5 +827,297 @@ namespace TaskRecording
                 }
             }
         }
+
+        /// <summary>
+        /// Set by the Set_ methods' callers when a setting differs from the stored one;
+        /// HasValue_Changed reports it so that a tab saves only when something changed.
+        /// </summary>
+        bool isNewTaskSettings = false;
+
+        /// <summary>
+        /// The file Load_TaskSettings read or Save_Value_To_Task wrote; Fill_Properties_Info
+        /// reloads from it.
+        /// </summary>
+        string settingsFilePath;
+
+        string stepPause;
+
+        bool removeExtensionOnDeleteStatus;
+
+        bool removeStatement;
+
+        bool isClearDeleteMetaData;
+
+        bool isInformationMsg;
+
+        bool isPlayBeginMsg;
+
+        /// <summary>
+        /// The play-begin message flag that SaveDeleteMetaData writes.
+        /// </summary>
+        public bool RemoveExtensionOnDeleteStatus
+        {
+            get { return this.removeExtensionOnDeleteStatus; }
+            set { this.removeExtensionOnDeleteStatus = value; }
+        }
+
+        /// <summary>
+        /// The information message flag that SaveDeleteMetaData writes.
+        /// </summary>
+        public bool RemoveStatement
+        {
+            get { return this.removeStatement; }
+            set { this.removeStatement = value; }
+        }
+
+        /// <summary>
+        /// SaveDeleteMetaData writes the message flags only while this is true.
+        /// </summary>
+        public bool IsClearDeleteMetaData
+        {
+            get { return this.isClearDeleteMetaData; }
+            set { this.isClearDeleteMetaData = value; }
+        }
+
+        /// <summary>
+        /// The information message flag as ReadMetaData last read it.
+        /// </summary>
+        public bool ISINFORMATIONMSG
+        {
+            get { return this.isInformationMsg; }
+        }
+
+        /// <summary>
+        /// The play-begin message flag as ReadMetaData last read it.
+        /// </summary>
+        public bool ISPLAYBEGINMSG
+        {
+            get { return this.isPlayBeginMsg; }
+        }
+
+        public void SetNew_Task_Settings(bool e)
+        {
+            this.isNewTaskSettings = e;
+        }
+
+        public bool HasValue_Changed()
+        {
+            return this.isNewTaskSettings;
+        }
+
+        // The repeat, speed and notification tabs keep their settings in the same fields as
+        // LoadFile and SaveRecord, so every view of the task shows one value: repeat type,
+        // count or duration (RepeatTimes), time-out (RepeatInterval), continue on error
+        // (IsRepeatOnError), busy option (ReplaySpeedType), notify flag, address and the first
+        // schedule item (Schedule). The browser pair reads what LoadFile filled.
+        public int Get_Repeat_Type()
+        {
+            return this.repeatType;
+        }
+
+        public void Set_Repeat_Type(int e)
+        {
+            this.repeatType = e;
+        }
+
+        public string Get_Repeat_Infinite()
+        {
+            return this.repeatTimes;
+        }
+
+        public void Set_Repeat_Infinite(string e)
+        {
+            this.repeatTimes = e;
+        }
+
+        public string Get_Repeat_Time_Out()
+        {
+            return this.repeatInterval;
+        }
+
+        public void Set_Repeat_Time_Out(string e)
+        {
+            this.repeatInterval = e;
+        }
+
+        public bool Get_Repeat_Taskist_Save()
+        {
+            return this.isRepeatOnError;
+        }
+
+        public void Set_Repeat_Taskist_Save(bool e)
+        {
+            this.isRepeatOnError = e;
+        }
+
+        public Int16 Get_Template_BusyOption()
+        {
+            return this.replaySpeedType;
+        }
+
+        public void Set_Template_BusyOption(Int16 e)
+        {
+            this.replaySpeedType = e;
+        }
+
+        public string Get_Step_Pause()
+        {
+            return this.stepPause;
+        }
+
+        public bool Get_NotificationOption()
+        {
+            return this.isNotifyEmail;
+        }
+
+        public void Set_NotificationOption(bool e)
+        {
+            this.isNotifyEmail = e;
+        }
+
+        public string Get_NotificationAddress()
+        {
+            return this.email;
+        }
+
+        public void Set_NotificationAddress(string e)
+        {
+            this.email = e;
+        }
+
+        public string Get_NotificationItem()
+        {
+            return this.schedule;
+        }
+
+        public void Set_NotificationItem(string e)
+        {
+            this.schedule = e;
+        }
+
+        public int Get_Browser_Enabled()
+        {
+            return this.playBrowsers;
+        }
+
+        public string Get_Browser_Values()
+        {
+            return this.repeatBrowsers;
+        }
+
+        /// <summary>
+        /// Reads the settings of the Get_ methods: from the task's properties for a task file,
+        /// otherwise from the file's property store entry. A file with neither gets empty
+        /// settings. The changed flag is left as it is.
+        /// </summary>
+        public void Load_TaskSettings(string e)
+        {
+            this.settingsFilePath = e;
+            if (Path.GetExtension(e).ToLower() == EnvironmentVariables.EXT_TASKFILE)
+            {
+                TaskProperties properties = new Task(e, Automation.Core.Shared.Enums.TaskOpenModes.ReadOnly).Properties;
+                if (properties == null)
+                    properties = new TaskProperties();
+                this.repeatType = properties.RepeatType;
+                this.repeatTimes = properties.RepeatTimes;
+                this.repeatInterval = properties.RepeatInterval;
+                this.isRepeatOnError = properties.IsRepeatOnError;
+                this.replaySpeedType = properties.ReplaySpeedType;
+                this.stepPause = properties.StepPause;
+                this.isNotifyEmail = properties.IsNotifyEMail;
+                this.email = properties.Email;
+                this.schedule = properties.Schedule;
+            }
+            else
+            {
+                TA.Main.Property property = TA.Main.Property.LoadEntry(Automation.Common.Routines.ConvertToRelativePath(e), false);
+                if (property == null)
+                    property = new TA.Main.Property();
+                this.repeatType = property.RepeatMode;
+                this.repeatTimes = property.RepeatTimes;
+                this.repeatInterval = property.TimeBetRepsInterval;
+                this.isRepeatOnError = property.IsUponErrorContinue;
+                this.replaySpeedType = property.ReplaySpeed;
+                this.stepPause = "";
+                this.isNotifyEmail = property.IsSendEmail;
+                this.email = property.Email;
+                this.schedule = property.Schedule;
+            }
+        }
+
+        /// <summary>
+        /// Writes the settings of the Set_ methods to the file at e, through the same target as
+        /// Load_TaskSettings. A property store entry is created when the file has none; a task
+        /// file that cannot be read is left alone.
+        /// </summary>
+        public void Save_Value_To_Task(string e)
+        {
+            this.settingsFilePath = e;
+            if (Path.GetExtension(e).ToLower() == EnvironmentVariables.EXT_TASKFILE)
+            {
+                Task taskFile = new Task(e, Automation.Core.Shared.Enums.TaskOpenModes.EditAndPlayback);
+                if (taskFile.Properties == null)
+                    return;
+                taskFile.Properties.RepeatType = Convert.ToInt16(this.repeatType);
+                taskFile.Properties.RepeatTimes = this.repeatTimes;
+                taskFile.Properties.RepeatInterval = this.repeatInterval;
+                taskFile.Properties.IsRepeatOnError = this.isRepeatOnError;
+                taskFile.Properties.ReplaySpeedType = this.replaySpeedType;
+                taskFile.Properties.IsNotifyEMail = this.isNotifyEmail;
+                taskFile.Properties.Email = this.email;
+                taskFile.Properties.Schedule = this.schedule;
+                taskFile.SaveProperties();
+            }
+            else
+            {
+                TA.Main.Property property = TA.Main.Property.LoadEntry(Automation.Common.Routines.ConvertToRelativePath(e), true);
+                property.RepeatMode = this.repeatType;
+                property.RepeatTimes = this.repeatTimes;
+                property.TimeBetRepsInterval = this.repeatInterval;
+                property.IsUponErrorContinue = this.isRepeatOnError;
+                property.ReplaySpeed = this.replaySpeedType;
+                property.IsSendEmail = this.isNotifyEmail;
+                property.Email = this.email;
+                property.Schedule = this.schedule;
+                property.UpdateEntry();
+            }
+        }
+
+        /// <summary>
+        /// Refills e's properties (status, times, counters and settings) from the file this
+        /// record last loaded or saved settings for.
+        /// </summary>
+        public void Fill_Properties_Info(TaskRecord e)
+        {
+            e.LoadFile(this.settingsFilePath);
+        }
+
+        /// <summary>
+        /// Reads the task's information and play-begin message flags into ISINFORMATIONMSG and
+        /// ISPLAYBEGINMSG; a file that is not a readable task gives false for both.
+        /// </summary>
+        public void ReadMetaData(string e)
+        {
+            TaskProperties properties = new Task(e, Automation.Core.Shared.Enums.TaskOpenModes.ReadOnly).Properties;
+            this.isInformationMsg = properties != null && properties.IsInformationMsg;
+            this.isPlayBeginMsg = properties != null && properties.IsPlayBeginMsg;
+        }
+
+        /// <summary>
+        /// Writes e's RemoveStatement (information message) and RemoveExtensionOnDeleteStatus
+        /// (play-begin message) flags into the task at e.RelativePath, when
+        /// e.IsClearDeleteMetaData allows it.
+        /// </summary>
+        public void SaveDeleteMetaData(TaskRecord e)
+        {
+            if (!e.IsClearDeleteMetaData)
+                return;
+            Task taskFile = new Task(e.RelativePath, Automation.Core.Shared.Enums.TaskOpenModes.EditAndPlayback);
+            if (taskFile.Properties == null)
+                return;
+            taskFile.Properties.IsInformationMsg = e.RemoveStatement;
+            taskFile.Properties.IsPlayBeginMsg = e.RemoveExtensionOnDeleteStatus;
+            taskFile.SaveProperties();
+        }
     }
 }

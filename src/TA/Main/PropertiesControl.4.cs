@@ -130,7 +130,7 @@ namespace TA.Main
                 {
                     TaskFile.RemoveExtensionOnDeleteStatus = autoStartCheckBox.Checked;
                     TaskFile.RemoveStatement = repeatCheckBox.Checked;
-                    TaskFile.TaskFilePath = _taskFilePath;
+                    TaskFile.RelativePath = _taskFilePath;
                     TaskFile.IsClearDeleteMetaData = true;
                     TaskFile.SaveDeleteMetaData(TaskFile);
 

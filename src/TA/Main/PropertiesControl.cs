@@ -549,7 +549,7 @@ namespace TA.Main
                 // can reach PlayModeType.
                 o_ProTabData.PlayModeType = Convert.ToInt32(this.modeComboBox.SelectedIndex);
                 o_ProTabData.IsRunWithSimilerWindows = this.enabledCheckBox.Checked;
-                o_ProTabData.CreatedTime = this.createdLabel.Text;
+                o_ProTabData.Created = this.createdLabel.Text;
                 o_ProTabData.Status = this.commandLabel.Text;
                 o_ProTabData.LastRunTime = this.valueLabel.Text;
                 // Convert.ToInt32 on label text throws FormatException if the label holds anything

@@ -69,7 +69,7 @@ namespace TA.Main
                     return created;
                 }
                 Property property = new Property();
-                foreach (PropertyInfo info in typeof(Property).GetProperties())
+                foreach (PropertyInfo info in typeof(Property).GetProperties(BindingFlags.Public | BindingFlags.Instance))
                 {
                     XAttribute value = element.Attribute(info.Name);
                     if (value != null)
@@ -134,7 +134,7 @@ namespace TA.Main
 
         private static XElement Entry(Property property)
         {
-            return new XElement("Entry", typeof(Property).GetProperties().Select(p => new XAttribute(p.Name, p.GetValue(property) ?? "")));
+            return new XElement("Entry", typeof(Property).GetProperties(BindingFlags.Public | BindingFlags.Instance).Select(p => new XAttribute(p.Name, p.GetValue(property) ?? "")));
         }
 
         private static XElement Find(XDocument document, string relativePath)

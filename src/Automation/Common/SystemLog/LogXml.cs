@@ -27,6 +27,43 @@ namespace Automation.Common.SystemLog
     }
 
     /// <summary>
+    /// Which setting of a file's properties changed, for the system log.
+    /// </summary>
+    internal enum PropertiesEnum
+    {
+        Email,
+        IsSendEmail,
+        Continue,
+        Repeatmode,
+        Repeat,
+        Interval,
+        ReplaySpeed,
+        Description,
+        ApplicationServer,
+        TestAutomationSupport,
+        CaptureResourceUtilisation,
+        MachineSelected,
+        RepeatType,
+        RepeatInfinite,
+        RepeatTimeOut,
+        RepeatSave,
+        TemplateBusyOption,
+        NotificationOption,
+        NotificationAddress,
+        Playmode,
+        RunOtherTasks,
+        Notes,
+        chkrepeated,
+        chkrepeateduntil,
+        RepeatInterval,
+        onerrorRepaceSpeed,
+        speedtype,
+        sendEmail,
+        OtherEmail,
+        hotkey
+    }
+
+    /// <summary>
     /// One entry of the system log, the record of what was done to the product's files, kept
     /// as XML in the application data folder.
     /// </summary>

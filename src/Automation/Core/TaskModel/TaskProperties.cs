@@ -39,5 +39,8 @@ namespace Automation.Core.TaskModel
         public string RepeatBrowsers { get; set; } = "";
         public string BrowserUsedInRecording { get; set; } = "";
         public string IsHybridSmartRecorder { get; set; } = "";
+        public string StepPause { get; set; } = "";
+        public bool IsInformationMsg { get; set; }
+        public bool IsPlayBeginMsg { get; set; }
     }
 }
