@@ -7,5 +7,9 @@ namespace TA.CustomControls
     /// </summary>
     public class AALabel : Label
     {
+        /// <summary>
+        /// Asks code that sets the fonts of a window's controls to leave this one's font alone.
+        /// </summary>
+        public bool DoNotChangeFont { get; set; }
     }
 }

@@ -15,7 +15,8 @@ namespace Automation.Common.Configuration
         AAForensics,
         AADynamicData,
         AAWebFeatures,
-        Client
+        Client,
+        AAVATAR
     }
 
     /// <summary>
