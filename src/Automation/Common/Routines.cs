@@ -165,5 +165,17 @@ namespace Automation.Common
             MessageBox.Show("Administrator rights are required" + action + ".", GetProductTitle(), MessageBoxButtons.OK, MessageBoxIcon.Information);
             return false;
         }
+
+        /// <summary>
+        /// The extensions of the program's own files, in lower case with the dot.
+        /// </summary>
+        public static string[] GetProductExensions()
+        {
+            return new string[]
+            {
+                EnvironmentVariables.EXT_TASKFILE, EnvironmentVariables.EXT_ZIP, EnvironmentVariables.EXT_TEST, EnvironmentVariables.EXT_REPORT,
+                EnvironmentVariables.EXT_SETPRODUCT, EnvironmentVariables.EXT_IDEAS, EnvironmentVariables.EXT_ENCRYPTEDIDEAS
+            };
+        }
     }
 }

@@ -8,8 +8,6 @@ using System.ComponentModel;
 using System.Globalization;
 
 using Automation.Common;
-using Automation.Common.CommonInterfaces;
-using Automation.Common.DataStorage;
 using TA.Main.EventWatcher;
 using TA.Main.UserControls;
 
@@ -532,7 +530,9 @@ namespace TA.Main
                 for (timeSlotIndex = 0; timeSlotIndex < SCHEDULE_ROW_COUNT; timeSlotIndex++)
                 {
                     Label lblTime = new Label();
-                    lblTime.Text = timeSlotIndex + " :tt";
+                    // Written in the "hh:mm tt" form SelectTimeLabel parses, so clicking the
+                    // label selects its hour.
+                    lblTime.Text = new DateTime(1, 1, 1, timeSlotIndex, 0, 0).ToString("hh:mm tt", CultureInfo.InvariantCulture);
                     // The tag holds the hour, which is also the row index.
                     // SelectAppointmentControl reads it back as the row.
                     lblTime.Tag = timeSlotIndex;

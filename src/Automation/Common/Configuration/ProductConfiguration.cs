@@ -15,7 +15,14 @@ namespace Automation.Common.Configuration
         AAForensics,
         AADynamicData,
         AAWebFeatures,
-        Client
+        Client,
+        AAVATAR,
+        Ta,
+        ObjectDefinition,
+        RunSuiteEditor,
+        Recorder,
+        Settings,
+        UserComponent
     }
 
     /// <summary>
@@ -51,6 +58,20 @@ namespace Automation.Common.Configuration
             }
         }
 
+        /// <summary>
+        /// Sections other windows read the options under, each with the options group that keeps
+        /// them (a null section stands for any section of the component).
+        /// </summary>
+        private static readonly Tuple<ProductComponents, string, string>[] OptionAliases =
+        {
+            Tuple.Create(ProductComponents.Ta, "Host", Constants.RegSubKeys.EMAILSETTINGS),
+            Tuple.Create(ProductComponents.ObjectDefinition, "BugIssue", Constants.RegSubKeys.ISSUEMANAGEMENTSETTINGS),
+            Tuple.Create(ProductComponents.RunSuiteEditor, "HPQC", Constants.RegSubKeys.TESTMANAGEMENTSETTINGS),
+            Tuple.Create(ProductComponents.Recorder, (string)null, Constants.RegSubKeys.HOTKEYSETTINGS),
+            Tuple.Create(ProductComponents.Settings, (string)null, Constants.RegSubKeys.EMAILNOTIFICATIONSETTINGS),
+            Tuple.Create(ProductComponents.UserComponent, (string)null, Constants.RegSubKeys.EMAILNOTIFICATIONSETTINGS)
+        };
+
         private static XDocument Load()
         {
             string path = AAConfigurationFilePath;
@@ -59,6 +80,12 @@ namespace Automation.Common.Configuration
 
         private static XElement FindKey(XDocument document, ProductComponents component, string section, string key, bool create)
         {
+            Tuple<ProductComponents, string, string> alias = OptionAliases.FirstOrDefault(a => a.Item1 == component && (a.Item2 == null || a.Item2 == section));
+            if (alias != null)
+            {
+                component = ProductComponents.AAVATAR;
+                section = alias.Item3;
+            }
             XElement parent = document.Root;
             string[][] steps = { new[] { "Component", component.ToString() }, new[] { "Section", section ?? "" }, new[] { "Key", key ?? "" } };
             foreach (string[] step in steps)

@@ -8,6 +8,14 @@ using System.Xml.Linq;
 namespace Automation.EventWatcherLibrary.Triggers
 {
     /// <summary>
+    /// The kinds of trigger the store keeps.
+    /// </summary>
+    internal enum TriggerType
+    {
+        HOTKEY
+    }
+
+    /// <summary>
     /// A trigger that starts a task; TaskPath is relative to the application data folder.
     /// </summary>
     internal interface ITrigger
@@ -55,6 +63,14 @@ namespace Automation.EventWatcherLibrary.Triggers
         public ITrigger[] GetCollection(string taskPath)
         {
             return Load().Where(t => string.Equals(t.TaskPath, taskPath, StringComparison.OrdinalIgnoreCase)).ToArray();
+        }
+
+        /// <summary>
+        /// The triggers of one kind of a task.
+        /// </summary>
+        public ITrigger[] GetCollection(TriggerType type, string taskPath)
+        {
+            return GetCollection(taskPath).Where(t => type == TriggerType.HOTKEY && t is HotKeyTrigger).ToArray();
         }
 
         public void Add(ITrigger trigger)

@@ -59,7 +59,7 @@ namespace TA.Main.EventWatcher
 
         public ScheduleMethods()
         {
-            m_schedulePath = Routines.GetApplicationPath() + "ProductFolderSeparator" + Routines.GetProductName(false);
+            m_schedulePath = Routines.GetApplicationPath() + Path.DirectorySeparatorChar + Routines.GetProductName(false);
         }
 
         public bool IsScheduleValidForDate(ScheduleInfo scheduleInfo, DateTime dateToValidate)
@@ -112,10 +112,10 @@ namespace TA.Main.EventWatcher
                 }
                 break;
                 case ScheduleType.Monthly:
-                string dayofmonth = dateToValidate.ToString("ddd");
+                string dayofmonth = dateToValidate.ToString("MM");
                 MonthlyTrigger monthly = (MonthlyTrigger)trigger;
                 string months = monthly.Months.ToString();
-                if (!months.Contains(dayofmonth)) // invalid day
+                if (!months.Contains(dayofmonth)) // not one of its months
                 {
                     break;
                 }
@@ -282,9 +282,9 @@ namespace TA.Main.EventWatcher
                 break;
 
                 case TaskFilterType.Folder:
-                // relativeTaskPath starts with a backslash, so LastIndexOf always finds one here;
+                // relativeTaskPath starts with a separator, so LastIndexOf always finds one here;
                 // the folder is everything before the file name.
-                string schFolderPath = schTaskRelPath.Substring(0, schTaskRelPath.LastIndexOf('\\'));
+                string schFolderPath = schTaskRelPath.Substring(0, schTaskRelPath.LastIndexOf(Path.DirectorySeparatorChar));
                 if (schFolderPath == folderPath)
                 {
                     isFiltered = true;
@@ -313,38 +313,38 @@ namespace TA.Main.EventWatcher
             switch (scheduleStatus)
             {
                 case "Initiated":
-                slStatus = "SystemScheduleStatus.QUEUED";
+                slStatus = SystemScheduleStatus.QUEUED;
                 break;
 
                 case "0":
-                slStatus = "SystemScheduleStatus.READY";
+                slStatus = SystemScheduleStatus.READY;
                 break;
 
                 case "1":
-                slStatus = "SystemScheduleStatus.RUNNING";
+                slStatus = SystemScheduleStatus.RUNNING;
                 break;
 
                 case "2":
                 // "2", "3" and any unknown status code all map to NA.
                 case "3":
                 default:
-                slStatus = "SystemScheduleStatus.NA";
+                slStatus = SystemScheduleStatus.NA;
                 break;
 
                 case "4":
-                slStatus = "SystemScheduleStatus.OTHEREXECUTING";
+                slStatus = SystemScheduleStatus.OTHEREXECUTING;
                 break;
 
                 case "5":
-                slStatus = "SystemScheduleStatus.STARTED";
+                slStatus = SystemScheduleStatus.STARTED;
                 break;
 
                 case "6":
-                slStatus = "SystemScheduleStatus.COMPLETED";
+                slStatus = SystemScheduleStatus.COMPLETED;
                 break;
 
                 case "7":
-                slStatus = "SystemScheduleStatus.NOTCOMPLETED";
+                slStatus = SystemScheduleStatus.NOTCOMPLETED;
                 break;
             }
             return slStatus;
@@ -431,7 +431,7 @@ namespace TA.Main.EventWatcher
                         {
                             continue;
                         }
-                        relTaskPath = relTaskPath.Substring(relTaskPath.IndexOf('\\'));
+                        relTaskPath = relTaskPath.Substring(relTaskPath.IndexOf(Path.DirectorySeparatorChar));
                         // iScheduleCount only advances once a schedule is fully accepted, so any
                         // field written here for a schedule skipped below is overwritten by the
                         // next one. The array is sized for every name, and the unused tail is
@@ -630,7 +630,7 @@ namespace TA.Main.EventWatcher
                 {
                     string strData = sche.GetScheduleData(strName);
                     strParameters = strData.Split('|');
-                    if (strParameters.Length >= 3)
+                    if (strParameters.Length > 3)
                     {
                         strDesc = strParameters[3];
                         // The first schedule with enough fields decides the result. A description
