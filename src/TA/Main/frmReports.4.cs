@@ -487,14 +487,14 @@ namespace TA.Main {
 
 
         /// <summary>
-        /// Timeout is 10000*60 = 600000 ms, which is ten minutes. SSL is on only for the exact
-        /// string "1". A non-numeric port throws FormatException.
+        /// Timeout is 10000*60 = 600000 ms, which is ten minutes. SSL is on only for the "True"
+        /// the options store. A non-numeric port throws FormatException.
         /// </summary>
         private SmtpClient CreateSmtpClient() {
 
             string value = ProductConfiguration.GetValue(ProductComponents.Ta, "Host", AAOptionEnums.HostServer.ToString(), "");
 
-            bool enableSsl = ProductConfiguration.GetValue(ProductComponents.Ta, "Host", AAOptionEnums.UseSSL.ToString(), "0") == "1";
+            bool enableSsl = ProductConfiguration.GetValue(ProductComponents.Ta, "Host", AAOptionEnums.UseSSL.ToString(), bool.FalseString) == bool.TrueString;
 
             string userName = ProductConfiguration.GetValue(ProductComponents.Ta, "Host", AAOptionEnums.User.ToString(), "");
 
@@ -514,7 +514,7 @@ namespace TA.Main {
 
                 Timeout = 10000 * 60,
 
-                Port = Convert.ToInt32(ProductConfiguration.GetValue(ProductComponents.Ta, "Host", "Port", "25")),
+                Port = Convert.ToInt32(ProductConfiguration.GetValue(ProductComponents.Ta, "Host", AAOptionEnums.port.ToString(), "25")),
 
                 DeliveryMethod = SmtpDeliveryMethod.Network,
 

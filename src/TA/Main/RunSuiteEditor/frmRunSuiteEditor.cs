@@ -285,7 +285,7 @@ namespace TA.Main.RunSuiteEditor
             this.imgPanelClose = Routines.GetImage("HPQCPanelClose");
             // Read once per form. Only "push", in any case, connects the server panel at load and
             // fills its link fields in ChangeTitle.
-            pushUpdate = ProductConfiguration.GetValue(ProductComponents.RunSuiteEditor,"HPQC",AAOptionEnums.PushUpdate.ToString(),"PULL");
+            pushUpdate = ProductConfiguration.GetValue(ProductComponents.RunSuiteEditor,"HPQC",AAOptionEnums.PushUpdate.ToString(),bool.FalseString) == bool.TrueString ? "PUSH" : "PULL";
         }
 
         /// <summary>
@@ -451,7 +451,7 @@ namespace TA.Main.RunSuiteEditor
                 var security = new SecurityMethods();
                 // The stored password is encrypted and is decrypted only here, just before it goes
                 // into the credentials.
-                decriptpassword = security.DecryptString(hpqcpassword, "<myKey>");
+                decriptpassword = security.DecryptString(hpqcpassword, Constants.AAEncryptKey);
 
                 // The caller creates a new hpqc just before this call, so each connection attempt
                 // fills a new credential set.

@@ -95,9 +95,9 @@ namespace TA.Main.TestLogViewer
                 // the description text and error picture set above.
                 if (oType.Equals(TestLogActionType.CheckpointFail))
                 {
-                    // A missing setting reads as "ENABLE"; only the exact value "DISABLE" hides
-                    // the button.
-                    string value = ProductConfiguration.GetValue(ProductComponents.ObjectDefinition, "BugIssue", AAOptionEnums.ConfigureJira.ToString(), "ENABLE");
+                    // A missing setting reads as "ENABLE"; only the options' "False" ("DISABLE")
+                    // hides the button.
+                    string value = ProductConfiguration.GetValue(ProductComponents.ObjectDefinition, "BugIssue", AAOptionEnums.ConfigureJira.ToString(), bool.TrueString) == bool.FalseString ? "DISABLE" : "ENABLE";
 
                     if (value == "DISABLE")
                     {
