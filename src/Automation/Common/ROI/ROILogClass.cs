@@ -12,14 +12,6 @@ namespace Automation.Common.ROI
     /// </summary>
     internal class ROILogClass
     {
-        /// <summary>
-        /// The section and key of the ROI value in the product configuration. The options
-        /// (AAoptions) store it under Constants.RegSubKeys.ROIKEY and AAOptionEnums.ROIVal, which
-        /// must name the same section and key.
-        /// </summary>
-        private const string ROIKEY = "ROI";
-        private const string ROIVal = "ROIVal";
-
         private readonly TaskROIProperty taskROI;
 
         public ROILogClass()
@@ -65,7 +57,7 @@ namespace Automation.Common.ROI
         /// </summary>
         public string GetROIValueFromSettings()
         {
-            return ProductConfiguration.GetValue(ProductComponents.AAVATAR, ROIKEY, ROIVal, string.Empty) ?? string.Empty;
+            return ProductConfiguration.GetValue(ProductComponents.AAVATAR, Constants.RegSubKeys.ROIKEY, AAOptionEnums.ROIVal.ToString(), string.Empty) ?? string.Empty;
         }
     }
 }
