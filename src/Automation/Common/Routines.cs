@@ -3,6 +3,7 @@ using Automation.Common.Configuration;
 using Microsoft.Win32;
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Security.Principal;
@@ -164,6 +165,23 @@ namespace Automation.Common
             }
             MessageBox.Show("Administrator rights are required" + action + ".", GetProductTitle(), MessageBoxButtons.OK, MessageBoxIcon.Information);
             return false;
+        }
+
+        /// <summary>
+        /// A picture the windows show by file name. The program's art is not shipped, so each call
+        /// gives a new blank placeholder (callers keep their own state in its Tag).
+        /// </summary>
+        public static Image GetImage(string fileName)
+        {
+            return new Bitmap(16, 16);
+        }
+
+        /// <summary>
+        /// The icon of the program's windows.
+        /// </summary>
+        public static Icon GetWindowIcon()
+        {
+            return SystemIcons.Application;
         }
     }
 }

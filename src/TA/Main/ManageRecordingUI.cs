@@ -3,14 +3,11 @@
 using Automation.Common;
 using Automation.Core.CommonFiles;
 using Automation.Core.CommonFiles.Avatar;
-using Automation.Core.PluginsEditor;
 using Automation.Core.Shared;
 using Automation.Core.SystemVariables;
-using Automation.Core.Table;
 using Automation.Core.TaskModel;
 using Automation.Core.TaskModel.CommandModel;
 using Automation.Core.TaskModel.VariableModel;
-using Automation.EventWatcher;
 using Automation.ObjectAccessibility;
 using Automation.ObjectModel;
 using TA.EditorX.UI.Shared;
@@ -68,6 +65,22 @@ namespace TA.Main
         ITask mytask;
 
         #endregion private variable
+
+        /// <summary>
+        /// The controller of the recorder's panel for the task being recorded. The property rows
+        /// the panel hides and the technologies whose object id it hides are set here.
+        /// </summary>
+        public ManageRecordingUI(SMARTRecorder smartRecorder, ITask task)
+        {
+            this.smartRecorder = smartRecorder;
+            this.mytask = task;
+            queue = new Queue<ICommand>();
+            hideRowName = new List<string> { "Handle", StringEnum.GetStringValue(AAOABObjectPropertyName.ObjectId) };
+            ObejctIdExcludeTech = new List<AAOABTechnologyType> { AAOABTechnologyType.HTML, AAOABTechnologyType.HTML_BROWSER };
+            htmlExcludedRows = new List<string> { "X", "Y", "Width", "Height" };
+            htmlExcludedGetProperties = new List<string> { "Role", "Window" };
+            MyCommand = new Command(task, Constants.TA_MAIN_ON_RECORDER_INPUT, Constants.TA_MAIN_SM_OBJ_UPDATE);
+        }
 
         #region public method
 
@@ -141,6 +154,11 @@ namespace TA.Main
         /// </summary>
         public void saveSMARTRecorderTest(bool pluginIntall = false)
         {
+            // No task, nothing to save; checked before its commands are counted.
+            if (mytask == null)
+            {
+                return;
+            }
             if (mytask.Commands.Count == 0)
             {
                 MessageBox.Show("You have not recorded any commands." + Environment.NewLine + "Please record some commands and then click save.", UIConstants.msg_TitleElveRo, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -169,8 +187,7 @@ namespace TA.Main
         {
             try
             {
-                this.addCommit(iCmd);
-                return true;
+                return this.addCommit(iCmd);
 
             }
             catch (Exception exc)
@@ -359,12 +376,13 @@ namespace TA.Main
 
         /// <summary>
         /// Copies the form's edits back into the table first, so the check sees what the user
-        /// ticked. Returns true when at least one row is marked as a search criterion.
+        /// ticked. Returns true when at least one row is marked as a search criterion. The ticks
+        /// are in the Enabled column, where the form writes them.
         /// </summary>
         private bool saveWaitIfRequired()
         {
             ConvertBackToPropertyTable();
-            DataRow[] rows = PropertyInfoTable.Select(TableColumn.eCriteria.ToString() + " = " + true);
+            DataRow[] rows = PropertyInfoTable.Select(TableColumn.Enabled.ToString() + " = " + true);
             if (rows.Count<DataRow>() > 0)
             {
                 return true;

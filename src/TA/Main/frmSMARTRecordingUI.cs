@@ -435,7 +435,7 @@ namespace TA.Main
             this.Location = new Point(Screen.PrimaryScreen.Bounds.Width - this.Width - 5, Screen.PrimaryScreen.Bounds.Height / 2 - this.Height / 2);
             tblObjectImageTab.BackgroundImage = Routines.GetImage("Checkpoints.png");
             picCancel.ButtonBackGroundImage = Routines.GetImage("Cancel.PNG");
-            picPause.ButtonBackGroundImage = Routines.GetImage("InsertCheckpointbig.png");
+            picPause.ButtonBackGroundImage = Routines.GetImage("Pausebig.png");
             picStop.ButtonBackGroundImage = Routines.GetImage("Recordbig.png");
         }
 
@@ -842,7 +842,8 @@ namespace TA.Main
                         {
                             date1 = DateTime.Parse(objManageRec.AAObjNode.objNode.Value);
                         }
-                        txtCheckPointVar.Text = date1.Month.ToString("mm") + "/" + date1.Day.ToString("dd") + "/" + date1.Year.ToString().Remove(0, 2);
+                        // Month and day as two digits each ("mm"/"dd" are not number formats).
+                        txtCheckPointVar.Text = date1.Month.ToString("00") + "/" + date1.Day.ToString("00") + "/" + date1.Year.ToString().Remove(0, 2);
                         break;
 
                     case AAOABObjectAction.GetTableSize:
@@ -1341,12 +1342,12 @@ namespace TA.Main
                 {
                     if (!dgvProperties.Rows[e.RowIndex].Cells[1].Value.ToString().ToLower().Equals(UIConstants.GlobalVariable_Flags))
                     {
-                        EnableCellFunction((DataGridViewImageCell)dgvProperties.Rows[e.RowIndex].Cells[e.ColumnIndex]);
+                        EnableCellFunction((DataGridViewCell)dgvProperties.Rows[e.RowIndex].Cells[e.ColumnIndex]);
                     }
                 }
                 else if (e.ColumnIndex == 4)
                 {
-                    EnableCellFunction((DataGridViewImageCell)dgvProperties.Rows[e.RowIndex].Cells[e.ColumnIndex]);
+                    EnableCellFunction((DataGridViewCell)dgvProperties.Rows[e.RowIndex].Cells[e.ColumnIndex]);
                 }
             }
             catch { }
@@ -1357,13 +1358,15 @@ namespace TA.Main
         }
 
         /// <summary>
-        /// Toggles a flag cell. A cell whose Tag is true is switched off (Disable.png, Tag false),
-        /// whichever column it is in. Column 4 can only be switched on while the same row's column
+        /// Toggles a flag cell. A cell whose Tag is true is switched off (Tag false), with the off
+        /// image of its column as performFlip draws it: Disable.png in column 0, ">" in column 4;
+        /// column 4 on shows "P". The cells are taken as plain cells: Mono binds an Image column
+        /// of the table as text cells. Column 4 can only be switched on while the same row's column
         /// 0 is on. Switching column 0 on also switches column 4 off if it was on, because the
         /// recursive call sees column 4's Tag true and takes the else branch. Switching column 0
         /// off leaves column 4 unchanged.
         /// </summary>
-        private void EnableCellFunction(DataGridViewImageCell a)
+        private void EnableCellFunction(DataGridViewCell a)
         {
             if (!((Image)a.Value).Tag.ToString().ToLower().Equals("true"))
             {
@@ -1374,19 +1377,19 @@ namespace TA.Main
                     ((Image)a.Value).Tag = true;
                     if (((Image)dgvProperties.Rows[a.RowIndex].Cells[4].Value).Tag.ToString().ToLower().Equals("true"))
                     {
-                        EnableCellFunction((DataGridViewImageCell)dgvProperties.Rows[a.RowIndex].Cells[4]);
+                        EnableCellFunction((DataGridViewCell)dgvProperties.Rows[a.RowIndex].Cells[4]);
                     }
                 }
                 else if (((Image)dgvProperties.Rows[a.RowIndex].Cells[0].Value).Tag.ToString().ToLower().Equals("true"))
                 {
-                    a.Value = Routines.GetImage(">");
+                    a.Value = Routines.GetImage("P");
                     ((Image)a.Value).Tag = true;
                 }
 
             }
             else
             {
-                a.Value = Routines.GetImage("Disable.png");
+                a.Value = Routines.GetImage(a.ColumnIndex == 4 ? ">" : "Disable.png");
                 ((Image)a.Value).Tag = false;
             }
         }
@@ -1602,10 +1605,10 @@ namespace TA.Main
                 int screenLeft = Convert.ToInt16(ProductConfiguration.GetValue(ProductComponents.Editor, UIConstants.msg_TitleElveRo, SRFormPostionX, screenLeftPoint.ToString()));
                 int screenTop = Convert.ToInt16(ProductConfiguration.GetValue(ProductComponents.Editor, UIConstants.msg_TitleElveRo, SRFormPostionY, screenTopPoint.ToString()));
 
-                // Any saved X right of the working-area left snaps to the right edge. For example,
-                // 300 becomes 1920 - 266 = 1654 on a 1920-wide work area. A saved X at or left of
-                // the primary screen's left edge is kept.
-                if (screenLeft > screenLeftPoint)
+                // A saved X that would put the form past the working area's right edge snaps to
+                // that edge: 1800 becomes 1920 - 266 = 1654 on a 1920-wide work area. Any other
+                // saved X is kept.
+                if (screenLeft > Screen.PrimaryScreen.WorkingArea.Width - this.Width)
                 {
                     screenLeft = Screen.PrimaryScreen.WorkingArea.Width - this.Width;
                 }

@@ -16,7 +16,9 @@ namespace Automation.Common.Configuration
         AADynamicData,
         AAWebFeatures,
         Client,
-        AAVATAR
+        AAVATAR,
+        Editor,
+        Recorder
     }
 
     /// <summary>

@@ -1,4 +1,5 @@
 using AppResources;
+using Automation.Core.CommonFiles.Avatar;
 using Automation.Core.Shared.Enums;
 using Automation.Core.TaskModel.CommandModel;
 using Automation.Core.TaskModel.CommandModel.ParameterModel;
@@ -27,7 +28,12 @@ namespace Automation.Core.TaskModel
 
         List<ICommand> Commands { get; }
 
-        List<Variable> Variables { get; }
+        VariableCollection Variables { get; }
+
+        /// <summary>
+        /// The pictures of the windows and objects the task's commands act on.
+        /// </summary>
+        Avatar LocalAvatar { get; }
 
         /// <summary>
         /// Why the last open or save failed; empty when it did not.
@@ -72,7 +78,8 @@ namespace Automation.Core.TaskModel
             TaskType = TaskTypes.Normal;
             Properties = new TaskProperties { Created = DateTime.Now.ToString() };
             Commands = new List<ICommand>();
-            Variables = new List<Variable>();
+            Variables = new VariableCollection();
+            LocalAvatar = new Avatar();
             LastErrorMessage = string.Empty;
         }
 
@@ -127,8 +134,16 @@ namespace Automation.Core.TaskModel
             Password = password;
             foreach (XElement variable in root.Elements("Variables").Elements("Variable"))
             {
-                Variables.Add(new Variable(this, (string)variable.Attribute("Name"),
-                    (Variable.ValueTypes)Enum.Parse(typeof(Variable.ValueTypes), (string)variable.Attribute("Type")), (string)variable.Attribute("Value")));
+                Variable.ValueTypes type = (Variable.ValueTypes)Enum.Parse(typeof(Variable.ValueTypes), (string)variable.Attribute("Type"));
+                if (variable.Attribute("ArrayOption") == null)
+                {
+                    Variables.Add(new Variable(this, (string)variable.Attribute("Name"), type, (string)variable.Attribute("Value")));
+                    continue;
+                }
+                Variable list = new Variable(this, (string)variable.Attribute("Name"), (bool?)variable.Attribute("FromFile") ?? false, type,
+                    (Variable.ArrayOptions)Enum.Parse(typeof(Variable.ArrayOptions), (string)variable.Attribute("ArrayOption")));
+                list.Value = variable.Elements("Item").Select(item => item.Value).ToList();
+                Variables.Add(list);
             }
             foreach (XElement element in root.Elements("Commands").Elements("Command"))
             {
@@ -159,7 +174,9 @@ namespace Automation.Core.TaskModel
 
         public List<ICommand> Commands { get; }
 
-        public List<Variable> Variables { get; }
+        public VariableCollection Variables { get; }
+
+        public Avatar LocalAvatar { get; }
 
         public string LastErrorMessage { get; private set; }
 
@@ -286,8 +303,10 @@ namespace Automation.Core.TaskModel
                 }
                 Properties.TotalCommands = Commands.Count;
                 XElement root = new XElement("Task", new XAttribute("Type", TaskType), WriteProperties(Properties), SecurityElement(),
-                    new XElement("Variables", Variables.Select(v => new XElement("Variable",
-                        new XAttribute("Name", v.Name), new XAttribute("Type", v.Type), new XAttribute("Value", v.Value ?? "")))),
+                    new XElement("Variables", Variables.Select(v => v.IsList
+                        ? new XElement("Variable", new XAttribute("Name", v.Name), new XAttribute("Type", v.Type), new XAttribute("FromFile", v.FromFile),
+                            new XAttribute("ArrayOption", v.ArrayOption), ((List<string>)v.Value).Select(item => new XElement("Item", item)))
+                        : new XElement("Variable", new XAttribute("Name", v.Name), new XAttribute("Type", v.Type), new XAttribute("Value", v.Value ?? "")))),
                     new XElement("Commands", Commands.Select(WriteCommand)));
                 Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
                 root.Save(path);

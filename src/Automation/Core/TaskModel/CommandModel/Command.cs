@@ -31,6 +31,16 @@ namespace Automation.Core.TaskModel.CommandModel
         /// string.Empty, or the error text.
         /// </summary>
         string SetParameter(string name, object value);
+
+        /// <summary>
+        /// Starts the command's parameters afresh.
+        /// </summary>
+        void InitializeParameters();
+
+        /// <summary>
+        /// string.Empty when the command can be kept in a task, otherwise why not.
+        /// </summary>
+        string Validate();
     }
 
     /// <summary>
@@ -98,6 +108,30 @@ namespace Automation.Core.TaskModel.CommandModel
             else
             {
                 Parameters.Add(replacement);
+            }
+            return string.Empty;
+        }
+
+        public void InitializeParameters()
+        {
+            Parameters.Clear();
+        }
+
+        /// <summary>
+        /// A command needs a group and a name, and each parameter name once.
+        /// </summary>
+        public string Validate()
+        {
+            if (string.IsNullOrEmpty(Group) || string.IsNullOrEmpty(Name))
+            {
+                return "A command needs a group and a name.";
+            }
+            foreach (IParameter parameter in Parameters)
+            {
+                if (Parameters.FindAll(p => p.Name == parameter.Name).Count > 1)
+                {
+                    return "The parameter '" + parameter.Name + "' is given twice.";
+                }
             }
             return string.Empty;
         }

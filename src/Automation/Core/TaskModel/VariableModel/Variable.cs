@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+
 namespace Automation.Core.TaskModel.VariableModel
 {
     /// <summary>
@@ -11,6 +14,15 @@ namespace Automation.Core.TaskModel.VariableModel
             Number
         }
 
+        /// <summary>
+        /// How many values a list variable holds per entry: one, or a row of them.
+        /// </summary>
+        public enum ArrayOptions
+        {
+            Single,
+            Double
+        }
+
         public Variable(ITask parentTask, string name, ValueTypes type, string value)
         {
             ParentTask = parentTask;
@@ -19,12 +31,49 @@ namespace Automation.Core.TaskModel.VariableModel
             Value = value;
         }
 
+        /// <summary>
+        /// A list variable: its Value is a list of strings, read from a file when fromFile.
+        /// </summary>
+        public Variable(ITask parentTask, string name, bool fromFile, ValueTypes type, ArrayOptions arrayOption)
+        {
+            ParentTask = parentTask;
+            Name = name;
+            FromFile = fromFile;
+            Type = type;
+            ArrayOption = arrayOption;
+            IsList = true;
+            Value = new List<string>();
+        }
+
         public ITask ParentTask { get; }
 
         public string Name { get; }
 
         public ValueTypes Type { get; }
 
-        public string Value { get; set; }
+        public bool IsList { get; }
+
+        public bool FromFile { get; }
+
+        public ArrayOptions ArrayOption { get; }
+
+        /// <summary>
+        /// A string, or a List of strings for a list variable.
+        /// </summary>
+        public object Value { get; set; }
+    }
+
+    /// <summary>
+    /// A task's variables, found by name (names are compared ignoring case).
+    /// </summary>
+    public class VariableCollection : List<Variable>
+    {
+        /// <summary>
+        /// The variable of that name, or null when the task has none.
+        /// </summary>
+        public Variable this[string name]
+        {
+            get { return Find(v => string.Equals(v.Name, name, StringComparison.OrdinalIgnoreCase)); }
+        }
     }
 }

@@ -1,0 +1,26 @@
+using AppResources;
+
+namespace TA.EditorX.UI
+{
+    /// <summary>
+    /// Texts the editor's windows and the recorder panel show.
+    /// </summary>
+    public static class UIConstants
+    {
+        /// <summary>
+        /// The title of the editor's messages, and its section in the configuration file.
+        /// </summary>
+        public static readonly string msg_TitleElveRo = AppStrings.ProductTitle;
+        public const string Tip_Checkpoint_ClickToCaptureComp = "Click a control of the application to capture it.";
+        public const string Caption_StatusMessage_Ready = "Ready";
+        public const string msg_SMARTRecorderEnabled = "Click to use this property to find the object.";
+        public const string msg_SMARTRecorderParameterization = "Click to take this property's value from a variable.";
+        public const string Txt_Status = "Status";
+        public const string txtSMARTRecorder = "SMART Recorder";
+        public const string txtSMARTRecorderForm = "SMART Recorder panel";
+        /// <summary>
+        /// The lower-case name of the property row whose search flag cannot be changed.
+        /// </summary>
+        public const string GlobalVariable_Flags = "flags";
+    }
+}
