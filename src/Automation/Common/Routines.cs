@@ -3,6 +3,7 @@ using Automation.Common.Configuration;
 using Microsoft.Win32;
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Security.Principal;
@@ -176,6 +177,23 @@ namespace Automation.Common
                 EnvironmentVariables.EXT_TASKFILE, EnvironmentVariables.EXT_ZIP, EnvironmentVariables.EXT_TEST, EnvironmentVariables.EXT_REPORT,
                 EnvironmentVariables.EXT_SETPRODUCT, EnvironmentVariables.EXT_IDEAS, EnvironmentVariables.EXT_ENCRYPTEDIDEAS
             };
+        }
+
+        /// <summary>
+        /// A picture the windows show by file name. The program's art is not shipped, so each call
+        /// gives a new blank placeholder (callers keep their own state in its Tag).
+        /// </summary>
+        public static Image GetImage(string fileName)
+        {
+            return new Bitmap(16, 16);
+        }
+
+        /// <summary>
+        /// The icon of the program's windows.
+        /// </summary>
+        public static Icon GetWindowIcon()
+        {
+            return SystemIcons.Application;
         }
     }
 }

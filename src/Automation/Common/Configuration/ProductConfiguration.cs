@@ -22,7 +22,8 @@ namespace Automation.Common.Configuration
         RunSuiteEditor,
         Recorder,
         Settings,
-        UserComponent
+        UserComponent,
+        Editor
     }
 
     /// <summary>
@@ -64,12 +65,12 @@ namespace Automation.Common.Configuration
         /// </summary>
         private static readonly Tuple<ProductComponents, string, string>[] OptionAliases =
         {
-            Tuple.Create(ProductComponents.Ta, "Host", Constants.RegSubKeys.EMAILSETTINGS),
-            Tuple.Create(ProductComponents.ObjectDefinition, "BugIssue", Constants.RegSubKeys.ISSUEMANAGEMENTSETTINGS),
-            Tuple.Create(ProductComponents.RunSuiteEditor, "HPQC", Constants.RegSubKeys.TESTMANAGEMENTSETTINGS),
-            Tuple.Create(ProductComponents.Recorder, (string)null, Constants.RegSubKeys.HOTKEYSETTINGS),
-            Tuple.Create(ProductComponents.Settings, (string)null, Constants.RegSubKeys.EMAILNOTIFICATIONSETTINGS),
-            Tuple.Create(ProductComponents.UserComponent, (string)null, Constants.RegSubKeys.EMAILNOTIFICATIONSETTINGS)
+            Tuple.Create(ProductComponents.Ta, "Host", TA.Main.Constants.RegSubKeys.EMAILSETTINGS),
+            Tuple.Create(ProductComponents.ObjectDefinition, "BugIssue", TA.Main.Constants.RegSubKeys.ISSUEMANAGEMENTSETTINGS),
+            Tuple.Create(ProductComponents.RunSuiteEditor, "HPQC", TA.Main.Constants.RegSubKeys.TESTMANAGEMENTSETTINGS),
+            Tuple.Create(ProductComponents.Recorder, (string)null, TA.Main.Constants.RegSubKeys.HOTKEYSETTINGS),
+            Tuple.Create(ProductComponents.Settings, (string)null, TA.Main.Constants.RegSubKeys.EMAILNOTIFICATIONSETTINGS),
+            Tuple.Create(ProductComponents.UserComponent, (string)null, TA.Main.Constants.RegSubKeys.EMAILNOTIFICATIONSETTINGS)
         };
 
         private static XDocument Load()

@@ -57,7 +57,7 @@ namespace Automation.Common.ROI
         /// </summary>
         public string GetROIValueFromSettings()
         {
-            return ProductConfiguration.GetValue(ProductComponents.AAVATAR, Constants.RegSubKeys.ROIKEY, AAOptionEnums.ROIVal.ToString(), string.Empty) ?? string.Empty;
+            return ProductConfiguration.GetValue(ProductComponents.AAVATAR, TA.Main.Constants.RegSubKeys.ROIKEY, AAOptionEnums.ROIVal.ToString(), string.Empty) ?? string.Empty;
         }
     }
 }

@@ -1,0 +1,60 @@
+namespace TA.Main
+{
+    /// <summary>
+    /// Fixed names of the main program: the recorder's command group and names, the texts of its
+    /// variable checks, the key stored passwords are encrypted with and the configuration
+    /// sections of the option groups.
+    /// </summary>
+    public class Constants
+    {
+        /// <summary>
+        /// The group of the commands the SMART recorder records.
+        /// </summary>
+        public const string TA_MAIN_ON_RECORDER_INPUT = "SMART Recorder";
+        /// <summary>
+        /// An action on a recorded object.
+        /// </summary>
+        public const string TA_MAIN_SM_OBJ_UPDATE = "Object Action";
+        /// <summary>
+        /// The step that waits for the recorded object (found by its criteria) to be there.
+        /// </summary>
+        public const string TA_MAIN_OPEN_BROWSER_COMMAND = "Wait For Object";
+        /// <summary>
+        /// The recorder's object-status system variable, lower case as names are compared.
+        /// </summary>
+        public const string TA_MAIN_SM_OBJ_STATUS_VAR_NAME = "$objectstatus$";
+        public const string TA_MAIN_SM_SYS_VAR_MSG = "This name is taken by a system variable (";
+        public const string TA_MAIN_CLOSE_BRACE = ")";
+        /// <summary>
+        /// The entries a sub-table variable starts with.
+        /// </summary>
+        public const string TA_MAIN_SM_OBJ_ROW_COUNT = "RowCount";
+        public const string TA_MAIN_SM_OBJ_COLUMN_COUNT = "ColumnCount";
+        public const string TA_MAIN_SM_OBJ_HEADER_TEXT = "HeaderText";
+
+        /// <summary>
+        /// The key of every password the options store (the reports window decrypts the e-mail
+        /// password with the same text).
+        /// </summary>
+        public const string AAEncryptKey = "TaKey";
+
+        /// <summary>
+        /// The configuration sections of the option groups.
+        /// </summary>
+        internal static class RegSubKeys
+        {
+            public const string ROIKEY = "ROI";
+            public const string SERVERSETTINGS = "ServerSettings";
+            public const string ADVANCEDSETTINGS = "AdvancedSettings";
+            public const string EMAILSETTINGS = "EmailSettings";
+            public const string EMAILNOTIFICATIONSETTINGS = "EmailNotificationSettings";
+            public const string HOTKEYSETTINGS = "HotkeySettings";
+            public const string AUTOLOGINSETTINGS = "AutologinSettings";
+            public const string VIEWSETTINGS = "ViewSettings";
+            public const string RUNTIMESETTINGS = "RuntimeSettings";
+            public const string TESTMANAGEMENTSETTINGS = "TestManagementSettings";
+            public const string ISSUEMANAGEMENTSETTINGS = "IssueManagementSettings";
+            public const string JAVASETTINGS = "JavaSettings";
+        }
+    }
+}
