@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using eHat32se0OQVBkyBSr;
 using Automation.Core.CommonFiles.RunSuiteLog;
 using Automation.Core.CommonFiles;
 
@@ -13,7 +12,7 @@ namespace RunSuiteReports
     {
         // Fields
         private string filePath, start, stop, status, total, passed, failed, disabled, notRun, failedDueToCheckpoint, playBrowserType;
-        private List<eHat32se0OQVBkyBSr.LogEntry> entries;
+        private List<LogEntries.LogEntry> entries;
 
         /// <summary>
         /// Every header value starts empty rather than null, but entries stays null until a load
@@ -58,7 +57,7 @@ namespace RunSuiteReports
         [System.Runtime.CompilerServices.SpecialName]
         public string GetPlayBrowserType() { return playBrowserType; }
         [System.Runtime.CompilerServices.SpecialName]
-        public List<eHat32se0OQVBkyBSr.LogEntry> GetEntries() { return entries; }
+        public List<LogEntries.LogEntry> GetEntries() { return entries; }
 
         /// <summary>
         /// Returns false on any exception instead of throwing. A failed load can leave filePath and
@@ -68,7 +67,7 @@ namespace RunSuiteReports
         {
             Automation.Core.CommonFiles.RunSuiteLog.RunSuiteLogFile logFile;
             Automation.Core.CommonFiles.RunSuiteLog.RunSuiteLogs logs;
-            eHat32se0OQVBkyBSr.LogEntry entry;
+            LogEntries.LogEntry entry;
             Boolean result;
 
             try
@@ -90,7 +89,7 @@ namespace RunSuiteReports
 
                 // A fresh list on each load, so repeated loads never carry over entries from
                 // earlier files.
-                entries = new List<eHat32se0OQVBkyBSr.LogEntry>();
+                entries = new List<LogEntries.LogEntry>();
 
                 logs = logFile.Logs;
                 foreach (Automation.Core.CommonFiles.AbstractEntry abstractEntry in logs)
@@ -101,14 +100,14 @@ namespace RunSuiteReports
                     // report false.
                     log = (Automation.Core.CommonFiles.RunSuiteLog.RunSuiteLog)abstractEntry;
 
-                    entry = new eHat32se0OQVBkyBSr.LogEntry();
-                    entry.eNgvWfHgt(log.StartTime);
-                    entry.evv4aNX9k(log.EndTime);
-                    entry.eY1gNys68(log.Status);
-                    entry.ee86U4jps(log.Error);
-                    entry.eQHIKJGBh(log.Path);
-                    entry.e4JTWbdMu(log.Name);
-                    entry.eIZ3QWuai(log.PlayBrowserType);
+                    entry = new LogEntries.LogEntry();
+                    entry.SetStartTime(log.StartTime);
+                    entry.SetEndTime(log.EndTime);
+                    entry.SetResult(log.Status);
+                    entry.SetError(log.Error);
+                    entry.SetLogFilePath(log.Path);
+                    entry.SetJobFileName(log.Name);
+                    entry.SetPlayBrowserType(log.PlayBrowserType);
 
                     entries.Add(entry);
                 }

@@ -72,7 +72,8 @@ namespace TA.Main
                 foreach (PropertyInfo info in typeof(Property).GetProperties())
                 {
                     XAttribute value = element.Attribute(info.Name);
-                    if (value != null)
+                    // The store's own static path is listed among the properties too; it is no entry value.
+                    if (value != null && info.CanWrite)
                     {
                         info.SetValue(property, Convert.ChangeType(value.Value, info.PropertyType));
                     }
