@@ -7,6 +7,11 @@ namespace Automation.Common
     internal static class CommonMethods
     {
         /// <summary>
+        /// The "please wait" window shown while a long load runs.
+        /// </summary>
+        public static TA.Main.frmLoading loadingForm;
+
+        /// <summary>
         /// Opens the activation dialog and returns "success" or the text of its refusal.
         /// </summary>
         public static string InstallLicense()

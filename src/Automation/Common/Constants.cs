@@ -4,7 +4,7 @@ namespace Automation.Common
     /// Fixed values the program shares: the key its stored passwords are encrypted with and the
     /// sections of the configuration file the options are kept in.
     /// </summary>
-    internal static class Constants
+    internal static partial class Constants
     {
         /// <summary>
         /// The key of every password the options store (the reports window decrypts the e-mail

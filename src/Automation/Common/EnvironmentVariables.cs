@@ -12,5 +12,44 @@ namespace Automation.Common
         public const string EXT_SETPRODUCT = ".wset";
         public const string EXT_IDEAS = ".wproj";
         public const string EXT_ENCRYPTEDIDEAS = ".exend";
+
+        /// <summary>
+        /// A visual log kept for the reports window's snapshots.
+        /// </summary>
+        public const string EXT_LOG = ".log";
+        public const string CHRTREPORT_SAVEW_FILTER = "Report Files (*" + EXT_REPORT + ")|*" + EXT_REPORT;
+
+        /// <summary>
+        /// Snapshots: the logs folder in the application folder holds a folder per task (its
+        /// relative path), a folder per day (the date with '_' for '/') and a visual log per run
+        /// (the time with '_' for ':').
+        /// </summary>
+        public const string LOG_MAIN_DIR_NAME = "Logs";
+        public const string SHORT_FILE_DATE_FORMAT = "yyyy/MM/dd";
+
+        /// <summary>
+        /// A snapshot's line text: FRAME_MATCH_STRING (five characters), then FRAME_STRING or
+        /// FRAMEEND_STRING and the frame number, e.g. "line:frame12".
+        /// </summary>
+        public const string FRAME_MATCH_STRING = "line:";
+        public const string FRAME_STRING = "frame";
+        public const string FRAMEEND_STRING = "end";
+
+        /// <summary>
+        /// The file activity folder, appended straight to the application path.
+        /// </summary>
+        public static readonly string DIR_FILEACTIVITY = System.IO.Path.DirectorySeparatorChar + "File Activity";
+
+        public const string NO_DIRECTORY_FOUND = "No logs folder was found.";
+        public const string NO_GOGREEN_DIRECTORY_FOUND = "The task has no snapshots.";
+        public const string CMT_INVALID_PATH = "Reports can be opened only from ";
+        public const string CMT_CURRENT_PATH = " and the folders in it.";
+        public const string CMT_REPORT_GEN = " - Reports";
+        public const string CMT_BTNVIEW_CLICK_FAILED = "Error while showing the report.";
+        public const string CMT_BTN_OPEN_CLICK_FAILED = "Error while opening a report.";
+        public const string CMT_CREATE_IMAGE_FAILED = "Error while exporting the report.";
+        public const string CMT_LOADIMGS_FAILED = "Error while loading the snapshots.";
+        public const string CMT_M_CMBDAY_FAILED = "Error while listing the day's runs.";
+        public const string CMT_WRTELOG_ERROR = "Error while writing the system log.";
     }
 }

@@ -177,5 +177,25 @@ namespace Automation.Common
                 EnvironmentVariables.EXT_SETPRODUCT, EnvironmentVariables.EXT_IDEAS, EnvironmentVariables.EXT_ENCRYPTEDIDEAS
             };
         }
+
+        /// <summary>
+        /// The namespace of the shared routines, named in log entries.
+        /// </summary>
+        public static readonly string Namespace = typeof(Routines).Namespace;
+
+        /// <summary>
+        /// Opens the help file beside the program at the given topic; without a help file nothing
+        /// opens.
+        /// </summary>
+        public static void ShowHelp(int topic, bool modal)
+        {
+            string helpFile = Path.Combine(Application.StartupPath, HelpFileName);
+            if (File.Exists(helpFile))
+            {
+                Help.ShowHelp(null, helpFile, HelpNavigator.TopicId, topic.ToString());
+            }
+        }
+
+        internal const string HelpFileName = "Help.chm";
     }
 }

@@ -203,7 +203,7 @@ namespace TA.Main
                 #region required files..
                 // The schema check comes first, so nothing is set on the chart control when it
                 // fails.
-                if (!Routines.CheckSchemaFile(Application.StartupPath))
+                if (!Routines.CheckSchemaFile(AppDomain.CurrentDomain.BaseDirectory))
                 {
                     ShowMessage(ResourceStrings.MemoryAccessor.DecryptStringBlock(107548));
                     ShowErrorPanel();
@@ -254,7 +254,7 @@ namespace TA.Main
                         return false;
                     }
                     selectedDateFrom = chartStartPicker.Value.Date;
-                    selectedDateTo = eOntr3aAvw.Value.Date;
+                    selectedDateTo = chartEndPicker.Value.Date;
                     chartControl.MyTextDateRange = DateRange.Unknown;
                 }
 
@@ -441,7 +441,9 @@ namespace TA.Main
                             }
                             else
                             {
-                                isCompleted = chartControl.ExportChart(ChartFX.WinForms.FileFormat.Pdf, filePath);
+                                // Any other extension is a picture (.bmp, .jpg, ...), as the
+                                // image export and the e-mail's attachment expect.
+                                isCompleted = chartControl.ExportChart(ChartFX.WinForms.FileFormat.Bitmap, filePath);
                             }
 
                             if (isCompleted == false)
@@ -557,7 +559,7 @@ namespace TA.Main
                     }
                 }
 
-                span = DateTime.Now - eOntr3aAvw.Value;
+                span = DateTime.Now - chartEndPicker.Value;
                 if (span.Days < 0 || (int)span.TotalMinutes < 0)
                 {
                     System.Windows.Forms.MessageBox.Show("Todate should not be greater than today.", messageCaption, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
@@ -566,7 +568,7 @@ namespace TA.Main
 
                 // The full picker values are compared here, time included, but GenerateReport
                 // keeps only the .Date parts afterwards.
-                span = eOntr3aAvw.Value - chartStartPicker.Value;
+                span = chartEndPicker.Value - chartStartPicker.Value;
                 if (span.Days < 0 || (int)span.TotalMinutes < 0)
                 {
                     System.Windows.Forms.MessageBox.Show("Todate should be greater than or equal to from date.", messageCaption, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
@@ -708,7 +710,7 @@ namespace TA.Main
         {
             // At least one of the four status boxes must be ticked for a timeline report to be
             // generated.
-            if (!eENtijTKL2.Checked && !StatusOneCheckBox.Checked && !StatusThreeCheckBox.Checked && !StatusFourCheckBox.Checked)
+            if (!StatusTwoCheckBox.Checked && !StatusOneCheckBox.Checked && !StatusThreeCheckBox.Checked && !StatusFourCheckBox.Checked)
             {
                 return false;
             }

@@ -327,11 +327,11 @@ namespace TA.Main
         {
             try
             {
-                // ePutCZ5f15 is set by OnThumbnailGotFocus, so the viewer shows the image of the
+                // reportImage is set by OnThumbnailGotFocus, so the viewer shows the image of the
                 // thumbnail that last got focus. A click on the picture first focuses its parent
                 // item (see OnPictureClick), which updates it.
                 if( sender.GetType().Name == m_strPictureBoxControl ) //do not show if user double clicks on label control
-                    UIConstants.ShowImage( (Image)ePutCZ5f15 );
+                    UIConstants.ShowImage( (Image)reportImage );
             }
             catch
             {
@@ -374,16 +374,16 @@ namespace TA.Main
             FilmStripItemControl filmStripItem = sender as FilmStripItemControl;
 
             // VisualizeImage must hold a Bitmap, or this cast throws.
-            ePutCZ5f15 = (Bitmap)filmStripItem.VisualizeImage;
+            reportImage = (Bitmap)filmStripItem.VisualizeImage;
 
             // An image larger than the preview in either dimension is passed to
             // F2Support.GetThumbnailImg with the preview size and drawn unscaled. Smaller images
             // are centred at their own size.
-            if( ePutCZ5f15.Width > logoPictureBox.Width || ePutCZ5f15.Height > logoPictureBox.Height )
+            if( reportImage.Width > logoPictureBox.Width || reportImage.Height > logoPictureBox.Height )
             {
                 logoPictureBox.BackgroundImageLayout = ImageLayout.None;
                 logoPictureBox.BackgroundImage = F2Support.GetThumbnailImg(logoPictureBox.Size, 
-                    ePutCZ5f15);
+                    reportImage);
             }
             else
             {
@@ -754,7 +754,7 @@ namespace TA.Main
             isNewReportPending = true;
 
             chartStartPicker.Value = System.DateTime.Now;
-            eOntr3aAvw.Value = System.DateTime.Now;
+            chartEndPicker.Value = System.DateTime.Now;
 
             // Setting -1 first forces SelectedIndexChanged when the index is set to 0, even if it
             // was already 0.

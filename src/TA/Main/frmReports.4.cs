@@ -115,9 +115,9 @@ namespace TA.Main {
 
 
 
-                    if (!Directory.Exists(Path.Combine(applicationPath, @"AttachedReport"))) {
+                    if (!Directory.Exists(Path.Combine(applicationPath, @"ReportsFiles"))) {
 
-                        Directory.CreateDirectory(Path.Combine(applicationPath, @"AttachedReport"));
+                        Directory.CreateDirectory(Path.Combine(applicationPath, @"ReportsFiles"));
 
                     }
 
@@ -197,7 +197,7 @@ namespace TA.Main {
 
                 text2 = text2.Replace("[REPORT_NAME]", "Report");
 
-                string text3 = string.Format("{0} / {1} : {3}/{4}", DateTime.Now, '/', ':');
+                string text3 = string.Format("{0} / {1} : {2}", DateTime.Now, '/', ':');
                 text2 = text2.Replace("[GENERATED_DATE_TIME]", text3);
 
                 MessageText = text2;
@@ -494,7 +494,7 @@ namespace TA.Main {
 
             string value = ProductConfiguration.GetValue(ProductComponents.Ta, "Host", AAOptionEnums.HostServer.ToString(), "");
 
-            bool enableSsl = ProductConfiguration.GetValue(ProductComponents.Ta, "Host", AAOptionEnums.UseSSL.ToString(), "0") == "1";
+            bool enableSsl = ProductConfiguration.GetValue(ProductComponents.Ta, "Host", AAOptionEnums.UseSSL.ToString(), "False").Equals(bool.TrueString, StringComparison.OrdinalIgnoreCase);
 
             string userName = ProductConfiguration.GetValue(ProductComponents.Ta, "Host", AAOptionEnums.User.ToString(), "");
 
@@ -514,7 +514,7 @@ namespace TA.Main {
 
                 Timeout = 10000 * 60,
 
-                Port = Convert.ToInt32(ProductConfiguration.GetValue(ProductComponents.Ta, "Host", "Port", "25")),
+                Port = Convert.ToInt32(ProductConfiguration.GetValue(ProductComponents.Ta, "Host", AAOptionEnums.port.ToString(), "25")),
 
                 DeliveryMethod = SmtpDeliveryMethod.Network,
 
@@ -852,7 +852,7 @@ namespace TA.Main {
         /// </summary>
         private void OnStatusTwoCheckedChanged(object sender, EventArgs e) {
 
-            if (eENtijTKL2.Checked) {
+            if (StatusTwoCheckBox.Checked) {
 
                 if (!timeLineFilter.Contains(Status.NotWorking)) {
 

@@ -51,7 +51,7 @@ namespace TA.Main
 
             // The loaded settings are copied into chartControl before this check, so
             // RefreshChartSelection in the failure branches shows the chart type from the file.
-            if (!Routines.CheckSchemaFile(Application.StartupPath))
+            if (!Routines.CheckSchemaFile(AppDomain.CurrentDomain.BaseDirectory))
             {
                 this.ShowMessage("Order of Reports"); // report order error message
                 this.ShowErrorPanel();
@@ -62,10 +62,9 @@ namespace TA.Main
 
             if (this.chartControl.MyChartType == ReportType.TimeLineChart)
             {
-                // The engine path is joined directly onto GetApplicationPath, so that value must
-                // end with a separator. The timeline chart needs its own engine and every other
-                // type needs TA.ChartEngine.exe.
-                if (!File.Exists(Routines.GetApplicationPath() + @"Common/timeline-osx.exe"))
+                // The engines lie in the Common folder beside the program. The timeline chart
+                // needs its own engine and every other type needs TA.ChartEngine.exe.
+                if (!File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Common", "timeline-osx.exe")))
                 {
                     this.ShowMessage(Resources.DHTMLXTimeLineNotFoundText);
                     this.RefreshChartSelection();
@@ -75,7 +74,7 @@ namespace TA.Main
             }
             else
             {
-                if (!File.Exists(Routines.GetApplicationPath() + @"Common/TA.ChartEngine.exe"))
+                if (!File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Common", "TA.ChartEngine.exe")))
                 {
                     this.ShowMessage(Resources.EngineNotFoundText);
                     this.RefreshChartSelection();
@@ -215,7 +214,7 @@ namespace TA.Main
                        this.dateRangeComboBox.Items.AddRange(this.elbteAsfXW);
                        this.dateRangeComboBox.Items.Add(Resources.AutomatedResults);
                        this.generateButton.Visible = true;
-                       this.eURtMIWA78.Text = Resources.TestCasesHelp;
+                       this.filesHeaderLabel.Text = Resources.TestCasesHelp;
                        this.comboLabel.Text = Resources.TestCasesText;
                        this.printMenuItem2.Enabled = true;
                        this.exportMenuItem.Enabled = true;
@@ -237,7 +236,7 @@ namespace TA.Main
                        this.dateRangeComboBox.Items.AddRange(this.elbteAsfXW);
                        this.dateRangeComboBox.Items.Add(Resources.AutomatedResults);
                        this.generateButton.Visible = true;
-                       this.eURtMIWA78.Text = Resources.TestsHelp;
+                       this.filesHeaderLabel.Text = Resources.TestsHelp;
                        this.comboLabel.Text = Resources.TestsText;
                        this.copyImageMenuItem.Enabled = true;
                        this.printMenuItem2.Enabled = true;
@@ -258,7 +257,7 @@ namespace TA.Main
                        this.dateRangeComboBox.Items.AddRange(this.elbteAsfXW);
                        this.dateRangeComboBox.Items.Add(Resources.AutomatedResults);
                        this.generateButton.Visible = true;
-                       this.eURtMIWA78.Text = Resources.ExpectedRunHelp;
+                       this.filesHeaderLabel.Text = Resources.ExpectedRunHelp;
                        this.comboLabel.Text = Resources.TestRunText;
                        this.generateMenuItem.Enabled = false;
                        this.copyImageMenuItem.Enabled = false;
@@ -270,7 +269,7 @@ namespace TA.Main
                        this.StatusOneCheckBox.Checked = true;
                        this.StatusFourCheckBox.Checked = true;
                        this.StatusThreeCheckBox.Checked = true;
-                       this.eENtijTKL2.Checked = true;
+                       this.StatusTwoCheckBox.Checked = true;
                        this.timeLineFilter.Clear();
                        this.timeLineFilter.Add(Status.Passed);
                        this.timeLineFilter.Add(Status.Failed);
@@ -291,7 +290,7 @@ namespace TA.Main
                        this.dateRangeComboBox.Items.AddRange(this.elbteAsfXW);
                        this.dateRangeComboBox.Items.Add(Resources.AutomatedResults);
                        this.generateButton.Visible = true;
-                       this.eURtMIWA78.Text = Resources.ExpectedRunHelp;
+                       this.filesHeaderLabel.Text = Resources.ExpectedRunHelp;
                        this.comboLabel.Text = Resources.TestRunText;
                        this.generateMenuItem.Enabled = false;
                        this.copyImageMenuItem.Enabled = false;
@@ -300,7 +299,7 @@ namespace TA.Main
                        this.StatusOneCheckBox.Checked = true;
                        this.StatusFourCheckBox.Checked = true;
                        this.StatusThreeCheckBox.Checked = true;
-                       this.eENtijTKL2.Checked = true;
+                       this.StatusTwoCheckBox.Checked = true;
                        this.timeLineFilter.Clear();
                        this.timeLineFilter.Add(Status.Passed);
                        this.timeLineFilter.Add(Status.Failed);
@@ -353,7 +352,7 @@ namespace TA.Main
                         this.dateRangeComboBox.Items.AddRange(this.elbteAsfXW);
                         this.dateRangeComboBox.Items.Add(Resources.AutomatedResults);
                         this.generateButton.Visible = true;
-                        this.eURtMIWA78.Text = Resources.CountTextForTestCases;
+                        this.filesHeaderLabel.Text = Resources.CountTextForTestCases;
                         this.comboLabel.Text = Resources.TestCasesText;
                         this.printMenuItem2.Enabled = true;
                         this.exportMenuItem.Enabled = true;
@@ -486,14 +485,14 @@ namespace TA.Main
                 if (this.dateRangeRadios[1].Checked)
                 {
                     this.chartStartPicker.Enabled = true;
-                    this.eOntr3aAvw.Enabled = true;
+                    this.chartEndPicker.Enabled = true;
                     this.dateRangeComboBox.Enabled = false;
                 }
                 else
                 {
                     this.dateRangeComboBox.Enabled = true;
                     this.chartStartPicker.Enabled = false;
-                    this.eOntr3aAvw.Enabled = false;
+                    this.chartEndPicker.Enabled = false;
                 }
             }
             catch (Exception exception)

@@ -43,7 +43,6 @@ namespace TA.Main
 		private const string NoErrorResult = "No Error";
 		private const string DoNotRepeatText = "Do Not Repeat";
 		TAUserChartControl.TAChartUserControl chartControl;
-		private reportOptionType reportOption;
 		private ReportType reportType;
 		private List<Status> timeLineFilter;
 		bool chartCreated = false;
@@ -73,6 +72,10 @@ namespace TA.Main
 		public string ApplicationPath;
 		private IContainer components;
 		private Label sourceLabel;
+		private Label filesHeaderLabel;
+		private Label rangeToLabel;
+		private ToolStripMenuItem clearInputsMenuItem;
+		private ToolStripSeparator copySeparator;
 		private CustomControls.AACommandButton browseButton;
 		private CustomControls.AACommandButton browseFilesButton;
 		private Label filterLabel;
@@ -233,7 +236,7 @@ namespace TA.Main
 		{
 			bool result;
 
-			bool flag = Routines.CheckSchemaFile(Application.StartupPath);
+			bool flag = Routines.CheckSchemaFile(AppDomain.CurrentDomain.BaseDirectory);
 
 			if (flag)
 			{
@@ -560,7 +563,7 @@ namespace TA.Main
 				if (string.IsNullOrEmpty(array[j - 1]))
 				{
 					this.chartControl.IshowOnDashBoard = true;
-					ProductConfiguration.SetValue(ProductComponents.Gateway, Constants.APPLICATION_CLIENT_PATH, ReportsConstants.KEY_REPORTS_TO_SHOW_ON_DASHBOARD + j, relativePath);
+					ProductConfiguration.SetValue(ProductComponents.Gateway, Constants.CLIENT_CONFIG_SECTION, ReportsConstants.KEY_REPORTS_TO_SHOW_ON_DASHBOARD + j, relativePath);
 					this.isNewReportPending = false;
 					break;
 				}
@@ -664,47 +667,49 @@ namespace TA.Main
 
 		/// <summary>
 		/// Maps a range to its position in dateRangeComboBox, so this order must match the combo
-		/// items. This7days and Last7Days share index 8. Any other value, None included, gives -1.
+		/// items and GetPresetDateRange / ToDateRange: Yesterday 0 to LastYear 8. This7days and
+		/// Last7Days share index 2, and All (the last preset for most formats) index 8. Any other
+		/// value, None included, gives -1.
 		/// </summary>
 		private int GetDateRangeIndex(DateRange e)
 		{
-			if(e == DateRange.LastMonth)
+			if(e == DateRange.Yesterday)
 			{
 				return 0;
 			}
-			if(e == DateRange.Last3Months)
+			if(e == DateRange.Today)
 			{
 				return 1;
 			}
-			if(e == DateRange.Last6Months)
+			if(e == DateRange.This7days)
 			{
 				return 2;
 			}
-			if(e == DateRange.Last9Months)
+			if(e == DateRange.Last7Days)
+			{
+				return 2;
+			}
+			if(e == DateRange.Last30Days)
 			{
 				return 3;
 			}
-			if(e == DateRange.LastYear)
+			if(e == DateRange.ThisWeek)
 			{
 				return 4;
 			}
-			if(e == DateRange.Last2years)
+			if(e == DateRange.LastWeek)
 			{
 				return 5;
 			}
-			if(e == DateRange.Last4years)
+			if(e == DateRange.ThisMonth)
 			{
 				return 6;
 			}
-			if(e == DateRange.Last5years)
+			if(e == DateRange.LastMonth)
 			{
 				return 7;
 			}
-			if(e == DateRange.This7days)
-			{
-				return 8;
-			}
-			if(e == DateRange.Last7Days)
+			if(e == DateRange.LastYear || e == DateRange.All)
 			{
 				return 8;
 			}

@@ -22,7 +22,9 @@ namespace Automation.Common.Configuration
         RunSuiteEditor,
         Recorder,
         Settings,
-        UserComponent
+        UserComponent,
+        TestAccelerator,
+        Gateway = TestAccelerator
     }
 
     /// <summary>

@@ -72,6 +72,7 @@ namespace Automation.Common.SystemLog
         public string CreatedC = " created";
         public string ModifyC = " modified";
         public string DeleteC = " deleted";
+        public string RunC = " run";
         public string CommaC = ", ";
         public static string EnabledC = " enabled";
         public static string DisabledC = " disabled";

@@ -50,6 +50,7 @@ namespace Automation.Core.CommonFiles.VisualLog
         /// </summary>
         public VisualLogFile(string path) : this()
         {
+            FilePath = path;
             XElement root = XDocument.Load(path).Root;
             if (root.Name != "VisualLog")
             {
@@ -67,6 +68,11 @@ namespace Automation.Core.CommonFiles.VisualLog
         }
 
         public List<AbstractEntry> Logs { get; private set; }
+
+        /// <summary>
+        /// The file the log was read from.
+        /// </summary>
+        public string FilePath { get; private set; }
 
         private static string Read(XElement element, string name)
         {

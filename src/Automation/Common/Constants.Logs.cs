@@ -1,4 +1,4 @@
-namespace TA.Main
+namespace Automation.Common
 {
     /// <summary>
     /// The program's fixed values; each area keeps its own part.
