@@ -91,9 +91,9 @@ namespace TA.Main {
                 // "<app>\ReportsFiles\CHARTUC_Weekly.bmp".
                 string reportName = Path.GetFileNameWithoutExtension(chartControl.ReportFilePath);
 
-                string attachmentPath = Path.Combine(Routines.GetApplicationPath() + "\\ReportsFiles", reportName + "- 3.JPG");
+                string attachmentPath = Path.Combine(Routines.GetApplicationPath(), "ReportsFiles", reportName + "- 3.JPG");
 
-                string bitmapPath = Path.Combine(Routines.GetApplicationPath() + "\\ReportsFiles", "CHARTUC_" + reportName + ".bmp");
+                string bitmapPath = Path.Combine(Routines.GetApplicationPath(), "ReportsFiles", "CHARTUC_" + reportName + ".bmp");
 
                 string applicationPath = Routines.GetApplicationPath();
 

@@ -478,7 +478,7 @@ namespace TA.Main
 
                         saveFile = baseCommandUI.SaveFileAfterDialog;
 
-                        chartControl.ReportFilePath = saveFile.DefaultPath + "\\" + saveFile.Filename;
+                        chartControl.ReportFilePath = System.IO.Path.Combine(saveFile.DefaultPath, saveFile.Filename);
                         if (string.IsNullOrEmpty(chartControl.ReportFilePath) || string.IsNullOrEmpty(saveFile.Filename))
                         {
                             this.ShowMessage(ReportsConstants.FILE_EXTENSION);

@@ -89,18 +89,11 @@ namespace Automation.Core.CommonFiles.VisualLog
         }
 
         /// <summary>
-        /// Releases the pictures read from the file.
+        /// Nothing is held open (the file is read whole when the log is made), and the pictures
+        /// stay usable: callers such as the reports window show them after closing the log.
         /// </summary>
         public void Close()
         {
-            foreach (VisualLog log in Logs.OfType<VisualLog>())
-            {
-                if (log.VisualImage != null)
-                {
-                    log.VisualImage.Dispose();
-                    log.VisualImage = null;
-                }
-            }
         }
     }
 }
