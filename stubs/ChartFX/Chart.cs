@@ -314,7 +314,11 @@ namespace ChartFX.WinForms
                 DrawGantt(graphics, area);
                 return;
             }
-            double max = Math.Max(1e-9, Series.SelectMany(s => s.Values).DefaultIfEmpty(0).Max());
+            double max = Series.SelectMany(s => s.Values).DefaultIfEmpty(0).Max();
+            if (max <= 0)
+            {
+                max = 1;
+            }
             DrawValueAxis(graphics, area, 0, max, true);
             int points = PointCount;
             float slot = (float)area.Width / points;
