@@ -487,14 +487,14 @@ namespace TA.Main {
 
 
         /// <summary>
-        /// Timeout is 10000*60 = 600000 ms, which is ten minutes. SSL is on only for the exact
-        /// string "1". A non-numeric port throws FormatException.
+        /// Timeout is 10000*60 = 600000 ms, which is ten minutes. SSL is on only for the "True"
+        /// the options store. A non-numeric port throws FormatException.
         /// </summary>
         private SmtpClient CreateSmtpClient() {
 
             string value = ProductConfiguration.GetValue(ProductComponents.Ta, "Host", AAOptionEnums.HostServer.ToString(), "");
 
-            bool enableSsl = ProductConfiguration.GetValue(ProductComponents.Ta, "Host", AAOptionEnums.UseSSL.ToString(), "False").Equals(bool.TrueString, StringComparison.OrdinalIgnoreCase);
+            bool enableSsl = ProductConfiguration.GetValue(ProductComponents.Ta, "Host", AAOptionEnums.UseSSL.ToString(), bool.FalseString) == bool.TrueString;
 
             string userName = ProductConfiguration.GetValue(ProductComponents.Ta, "Host", AAOptionEnums.User.ToString(), "");
 
