@@ -23,7 +23,9 @@ namespace Automation.Common.Configuration
         Recorder,
         Settings,
         UserComponent,
-        Editor
+        Editor,
+        TestAccelerator,
+        Gateway = TestAccelerator
     }
 
     /// <summary>

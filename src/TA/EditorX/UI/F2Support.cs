@@ -4,6 +4,7 @@ using Automation.Core.TaskModel.VariableModel;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -11,7 +12,8 @@ namespace TA.EditorX.UI
 {
     /// <summary>
     /// Lets the user put a variable ($name$) into a command's input: lists of the variables a
-    /// command's task has, and the picker that F2 opens on an input.
+    /// command's task has, and the picker that F2 opens on an input; and the thumbnails of
+    /// pictures.
     /// </summary>
     public static class F2Support
     {
@@ -89,6 +91,24 @@ namespace TA.EditorX.UI
         public static bool IsValidVariable(string name, ICommand command)
         {
             return command != null && command.ParentTask != null && command.ParentTask.Variables[name] != null;
+        }
+
+        /// <summary>
+        /// The picture scaled down (never up) to fit the size, keeping its proportions, centred on
+        /// a bitmap of exactly that size.
+        /// </summary>
+        public static Bitmap GetThumbnailImg(Size size, Bitmap image)
+        {
+            Bitmap thumbnail = new Bitmap(Math.Max(1, size.Width), Math.Max(1, size.Height));
+            double scale = Math.Min(1.0, Math.Min((double)size.Width / image.Width, (double)size.Height / image.Height));
+            int width = Math.Max(1, (int)(image.Width * scale));
+            int height = Math.Max(1, (int)(image.Height * scale));
+            using (Graphics graphics = Graphics.FromImage(thumbnail))
+            {
+                graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
+                graphics.DrawImage(image, (size.Width - width) / 2, (size.Height - height) / 2, width, height);
+            }
+            return thumbnail;
         }
 
         private static List<string> VariableNames(ICommand command, string types, bool includeValues, bool includeLists, bool includeSystem,
