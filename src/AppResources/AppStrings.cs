@@ -155,6 +155,7 @@ namespace AppResources
         /// 1440 is 24 × 60, the number of minutes in one day.
         /// </summary>
         public const string InvalidMinutesMessage = "Invalid minutes (mins) value. Please enter a number between 0 and 1440.";
+        public const string TIME_BETWEEN_ERROR = InvalidMinutesMessage;
 
         public const string EnterHhMmSsMessage = "Please enter hh:mm:ss value.";
 

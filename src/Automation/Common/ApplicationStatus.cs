@@ -6,7 +6,20 @@ namespace Automation.Common
     internal enum LicenseStaus
     {
         Trial,
-        Licensed
+        Licensed,
+        WinAppDriver,
+        XamarinTest
+    }
+
+    /// <summary>
+    /// The mode the program's window works in: the normal one, or a guided mode (learning,
+    /// flow) that keeps the user on one path.
+    /// </summary>
+    internal enum TAAppMode
+    {
+        Normal,
+        LearningMode,
+        FlowMode
     }
 
     /// <summary>
@@ -17,6 +30,8 @@ namespace Automation.Common
         private static ApplicationStatus instance;
 
         public LicenseStaus LicenseStatus { get; private set; }
+
+        public TAAppMode AppMode { get; set; }
 
         public static ApplicationStatus GetInstance()
         {

@@ -52,5 +52,23 @@ namespace Automation.Common
             /// </summary>
             public const string USR_BINARY_PATH = AppResources.AppStrings.RunSuitesFolderName;
         }
+
+        public const string EXT_TASKFILE = Automation.Common.EnvironmentVariables.EXT_TASKFILE;
+        public const string EXT_TASKLIST = Automation.Common.EnvironmentVariables.EXT_TASKLIST;
+
+        /// <summary>
+        /// What the General tab shows for a task with no status, created time or last run.
+        /// </summary>
+        public const string TEST_CASE_DESCRIPTION = "Not run yet";
+        public const string TEST_CASE_DATE = "Unknown";
+        public const string TEST_CASE_REMARKS = "Never";
+
+        /// <summary>
+        /// Section names of the settings.
+        /// </summary>
+        internal static class Section
+        {
+            public const string Notify = "Notify";
+        }
     }
 }

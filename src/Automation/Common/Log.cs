@@ -18,6 +18,7 @@ namespace Automation.Common
             Anywhere,
             Common,
             Core,
+            CREATE,
             DefaultModule,
             Editor,
             FileOperations,

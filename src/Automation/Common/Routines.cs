@@ -177,5 +177,69 @@ namespace Automation.Common
                 EnvironmentVariables.EXT_SETPRODUCT, EnvironmentVariables.EXT_IDEAS, EnvironmentVariables.EXT_ENCRYPTEDIDEAS
             };
         }
+
+        /// <summary>
+        /// The browsers a web task can play in, by the number stored in the task.
+        /// </summary>
+        internal enum BrowserType
+        {
+            [StringValue("Internet Explorer")]
+            IE = 1,
+            [StringValue("Firefox")]
+            FF = 2,
+            Firefox = 2,
+            [StringValue("Chrome")]
+            Chrome = 3,
+            CHROME = 3
+        }
+
+        /// <summary>
+        /// The kinds of installation certificate; a demo one hides the play-mode controls.
+        /// </summary>
+        internal enum CertificateTypes
+        {
+            Standard,
+            Demo
+        }
+
+        /// <summary>
+        /// The installation's certificate kind, as the product configuration names it.
+        /// </summary>
+        public static CertificateTypes GetCertificateType()
+        {
+            string value = ProductConfiguration.GetValue(ProductComponents.Client, "Settings", "Certificate", CertificateTypes.Standard.ToString());
+            return value.Equals(CertificateTypes.Demo.ToString(), StringComparison.OrdinalIgnoreCase) ? CertificateTypes.Demo : CertificateTypes.Standard;
+        }
+
+        /// <summary>
+        /// The program's image of that name from the Images folder beside it; the art is missing,
+        /// so a blank placeholder stands in for any image not found.
+        /// </summary>
+        public static System.Drawing.Image GetImage(string name)
+        {
+            string folder = Path.GetDirectoryName(Application.ExecutablePath);
+            foreach (string candidate in new[] { name, name + ".png" })
+            {
+                string path = Path.Combine(folder, "Images", Path.GetFileName(candidate.Replace('\\', Path.DirectorySeparatorChar)));
+                if (File.Exists(path))
+                {
+                    return System.Drawing.Image.FromFile(path);
+                }
+            }
+            return new System.Drawing.Bitmap(16, 16);
+        }
+
+        /// <summary>
+        /// Opens the help topic with that number in the help file beside the program, when there
+        /// is one.
+        /// </summary>
+        public static void ShowHelp(int topicId, bool isModal)
+        {
+            string helpFile = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Help", topicId + ".htm");
+            if (File.Exists(helpFile))
+            {
+                Process.Start(new ProcessStartInfo(helpFile) { UseShellExecute = true });
+            }
+        }
     }
 }

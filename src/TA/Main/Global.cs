@@ -1,3 +1,6 @@
+using System.Drawing;
+using Automation.Common;
+
 namespace TA.Main
 {
     /// <summary>
@@ -11,5 +14,31 @@ namespace TA.Main
         /// </summary>
         public const string SECURITY_BUTTON = "btnSecurity";
         public const string NOTIFICATION_BUTTON = "btnNotification";
+
+        /// <summary>
+        /// The extension of web unit test files, whose run logs are run-suite logs.
+        /// </summary>
+        public const string WEBUNIT_EXT = ".wut";
+
+        /// <summary>
+        /// The client's session with the product server.
+        /// </summary>
+        public static ServerCommunicationMethods svrCommunication = new ServerCommunicationMethods();
+
+        /// <summary>
+        /// True while the user is logged in to the product server.
+        /// </summary>
+        public static bool IsOnline
+        {
+            get { return svrCommunication.IsLoggedIn; }
+        }
+
+        /// <summary>
+        /// The program's image of that name (a blank placeholder while the art is missing).
+        /// </summary>
+        public static Image GetImage(string name)
+        {
+            return Routines.GetImage(name);
+        }
     }
 }

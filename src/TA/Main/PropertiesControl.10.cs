@@ -55,7 +55,11 @@ namespace TA.Main
             /// <summary>
             /// Visual Logs tab page name
             /// </summary>
-            tpVisualLogs = 8
+            tpVisualLogs = 8,
+            /// <summary>
+            /// The "Properties" top tab, which opens at its General page
+            /// </summary>
+            tpProperties = tpGeneral
         }
         #endregion enum
 
@@ -544,12 +548,6 @@ namespace TA.Main
                     }
                 }
             }
-        }
-
-        private struct ChangeRecord
-        {
-            public int Index;
-            public string Value;
         }
 
         /// <summary>

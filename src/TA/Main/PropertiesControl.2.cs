@@ -17,8 +17,6 @@ namespace TA.Main
 {
     public partial class PropertiesControl : UserControl
     {
-        private List<ChangeRecord> pendingChanges;
-
         private void SaveProperties()
         {
             try
@@ -43,9 +41,9 @@ namespace TA.Main
                     // The interval is stored as "minutes : seconds" only when both boxes have
                     // text. For example, 5 and 30 give "5 : 30". If either box is empty, the
                     // placeholder " : " is used.
-                    if (eA6s3ABbmy.Text != string.Empty && customNameTextBox.Text != string.Empty)
+                    if (delayBeforeTextBox.Text != string.Empty && customNameTextBox.Text != string.Empty)
                     {
-                        timeBetRepsInterval = eA6s3ABbmy.Text + " : " + customNameTextBox.Text;
+                        timeBetRepsInterval = delayBeforeTextBox.Text + " : " + customNameTextBox.Text;
                     }
                     else
                     {
@@ -87,12 +85,12 @@ namespace TA.Main
                         {
                             check.Email = argumentsTextBox.Text.ToString();
                             isPropertyChange = true;
-                            LogChange(Convert.ToInt32(SystemLog.PropertiesEnum.Email), check.Email.ToString());
+                            LogChange(Convert.ToInt32(Automation.Common.SystemLog.PropertiesEnum.Email), check.Email.ToString());
                         }
                         // Convert.ToInt32 on a bool logs the flag as "1" or "0". The
                         // continue-on-error flag below is logged as "True" or "False" through
                         // bool.ToString.
-                        LogChange(Convert.ToInt32(SystemLog.PropertiesEnum.IsSendEmail), Convert.ToInt32(emailNotifyCheckBox.Checked).ToString());
+                        LogChange(Convert.ToInt32(Automation.Common.SystemLog.PropertiesEnum.IsSendEmail), Convert.ToInt32(emailNotifyCheckBox.Checked).ToString());
                     }
                     if (check.IsTimeBetReps != customPathCheckBox.Checked)
                     {
@@ -103,7 +101,7 @@ namespace TA.Main
                     {
                         check.IsUponErrorContinue = continueOnErrorCheck.Checked;
                         isPropertyChange = true;
-                        LogChange(Convert.ToInt32(SystemLog.PropertiesEnum.Continue), check.IsUponErrorContinue.ToString());
+                        LogChange(Convert.ToInt32(Automation.Common.SystemLog.PropertiesEnum.Continue), check.IsUponErrorContinue.ToString());
                     }
                     if (check.LastRunTime != argumentsLabel.Text.ToString())
                     {
@@ -118,7 +116,7 @@ namespace TA.Main
                     {
                         check.RepeatMode = Convert.ToInt32(focusIndex);
                         isPropertyChange = true;
-                        LogChange(Convert.ToInt32(SystemLog.PropertiesEnum.Repeatmode), check.RepeatMode.ToString());
+                        LogChange(Convert.ToInt32(Automation.Common.SystemLog.PropertiesEnum.Repeatmode), check.RepeatMode.ToString());
                     }
                     else
                     {
@@ -132,9 +130,9 @@ namespace TA.Main
                             isPropertyChange = true;
                             if (isLogAdded)
                             {
-                                LogChange(Convert.ToInt32(SystemLog.PropertiesEnum.Repeatmode), check.RepeatMode.ToString());
+                                LogChange(Convert.ToInt32(Automation.Common.SystemLog.PropertiesEnum.Repeatmode), check.RepeatMode.ToString());
                             }
-                            LogChange(Convert.ToInt32(SystemLog.PropertiesEnum.Repeat), check.RepeatTimes.ToString());
+                            LogChange(Convert.ToInt32(Automation.Common.SystemLog.PropertiesEnum.Repeat), check.RepeatTimes.ToString());
                         }
                     }
                     else if (check.RepeatMode == 3)
@@ -142,16 +140,16 @@ namespace TA.Main
                         // In mode 3 the three boxes are joined with ":" and no spaces. For
                         // example, 2, 15 and 0 give "2:15:0". Modes other than 1 and 3 leave
                         // RepeatTimes untouched.
-                        var repeatTimes = pathTextBox.Text + ":" + commandTextBox.Text + ":" + eOtstY89Kx.Text;
+                        var repeatTimes = pathTextBox.Text + ":" + commandTextBox.Text + ":" + extraTextBox.Text;
                         if (check.RepeatTimes != repeatTimes)
                         {
                             check.RepeatTimes = repeatTimes;
                             isPropertyChange = true;
                             if (isLogAdded)
                             {
-                                LogChange(Convert.ToInt32(SystemLog.PropertiesEnum.Repeatmode), check.RepeatMode.ToString());
+                                LogChange(Convert.ToInt32(Automation.Common.SystemLog.PropertiesEnum.Repeatmode), check.RepeatMode.ToString());
                             }
-                            LogChange(Convert.ToInt32(SystemLog.PropertiesEnum.Repeat), check.RepeatTimes.ToString());
+                            LogChange(Convert.ToInt32(Automation.Common.SystemLog.PropertiesEnum.Repeat), check.RepeatTimes.ToString());
                         }
                     }
                     if (check.Status != commandLabel.Text)
@@ -160,9 +158,9 @@ namespace TA.Main
                         isPropertyChange = true;
                     }
                     string timeBetRepsInterval;
-                    if (eA6s3ABbmy.Text != string.Empty && customNameTextBox.Text != string.Empty)
+                    if (delayBeforeTextBox.Text != string.Empty && customNameTextBox.Text != string.Empty)
                     {
-                        timeBetRepsInterval = eA6s3ABbmy.Text + " : " + customNameTextBox.Text;
+                        timeBetRepsInterval = delayBeforeTextBox.Text + " : " + customNameTextBox.Text;
                     }
                     else
                     {
@@ -175,19 +173,19 @@ namespace TA.Main
                     {
                         check.TimeBetRepsInterval = timeBetRepsInterval;
                         isPropertyChange = true;
-                        LogChange(Convert.ToInt32(SystemLog.PropertiesEnum.Interval), check.TimeBetRepsInterval.ToString());
+                        LogChange(Convert.ToInt32(Automation.Common.SystemLog.PropertiesEnum.Interval), check.TimeBetRepsInterval.ToString());
                     }
                     if (check.ReplaySpeed != modeIndex)
                     {
                         check.ReplaySpeed = modeIndex;
                         isPropertyChange = true;
-                        LogChange(Convert.ToInt32(SystemLog.PropertiesEnum.ReplaySpeed), check.ReplaySpeed.ToString());
+                        LogChange(Convert.ToInt32(Automation.Common.SystemLog.PropertiesEnum.ReplaySpeed), check.ReplaySpeed.ToString());
                     }
                     if (check.Description != descriptionBox.Text)
                     {
                         check.Description = descriptionBox.Text;
                         isPropertyChange = true;
-                        LogChange(Convert.ToInt32(SystemLog.PropertiesEnum.Description), check.Description.ToString());
+                        LogChange(Convert.ToInt32(Automation.Common.SystemLog.PropertiesEnum.Description), check.Description.ToString());
                     }
                     if (scheduleList.Items.Count > 0)
                     {
@@ -269,11 +267,11 @@ namespace TA.Main
                 // Minutes must be 0 to 1440 inclusive. Text that is empty, not numeric or too
                 // large for Int32 makes Convert.ToInt32 throw. It ends in the catch, which gives
                 // the same message and reset.
-                if (Convert.ToInt32(eA6s3ABbmy.Text) < 0 || Convert.ToInt32(eA6s3ABbmy.Text) > 1440)
+                if (Convert.ToInt32(delayBeforeTextBox.Text) < 0 || Convert.ToInt32(delayBeforeTextBox.Text) > 1440)
                 {
                     MessageBox.Show(AppResources.AppStrings.TIME_BETWEEN_ERROR, AppResources.AppStrings.ProductTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                    eA6s3ABbmy.Text = "0";
-                    eA6s3ABbmy.Focus();
+                    delayBeforeTextBox.Text = "0";
+                    delayBeforeTextBox.Focus();
                     // Marks the form dirty so the reset "0" gets saved.
                     isDirty = true;
                 }
@@ -282,8 +280,8 @@ namespace TA.Main
             {
                 Log.Write(Modules.CREATE, Automation.Common.Log.LogTypes.ERROR, new StackFrame().GetMethod().Name, string.Empty,ex);
                 MessageBox.Show(AppResources.AppStrings.TIME_BETWEEN_ERROR, AppResources.AppStrings.ProductTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                eA6s3ABbmy.Text = "0";
-                eA6s3ABbmy.Focus();
+                delayBeforeTextBox.Text = "0";
+                delayBeforeTextBox.Focus();
                 isDirty = true;
             }
         }
@@ -320,17 +318,19 @@ namespace TA.Main
             try
             {
                 // The extension is lower-cased before comparing, so ".ATMX"-style casing still
-                // matches. A null path makes ToLower throw, and the outer catch logs it.
+                // matches. A null path makes ToLower throw, and the outer catch logs it. Report
+                // files pass too, for the report branch below.
                 if (Path.GetExtension(_taskFilePath).ToLower().Equals(EnvironmentVariables.EXT_TASKFILE) ||
-                    Path.GetExtension(_taskFilePath).ToLower().Equals(EnvironmentVariables.EXT_COLLECTION))
+                    Path.GetExtension(_taskFilePath).ToLower().Equals(EnvironmentVariables.EXT_COLLECTION) ||
+                    Path.GetExtension(_taskFilePath).ToLower().Equals(EnvironmentVariables.EXT_REPORTFILE))
                 {
                     Enabled = true;
                     hotkeyControl.TaskFilePath = _taskFilePath;
                     hotkeyControl.SelectedKey = GetHotKey(_taskFilePath);
-                    etGsayYAtS.TaskPath = _taskFilePath;
-                    etGsayYAtS.IsEdit = false;
-                    etGsayYAtS.ScheduleList = scheduleList;
-                    etGsayYAtS.RefreshView();
+                    scheduleUIControl.TaskPath = _taskFilePath;
+                    scheduleUIControl.IsEdit = false;
+                    scheduleUIControl.ScheduleList = scheduleList;
+                    scheduleUIControl.RefreshView();
                     ToggleDisplayScheduleList();
                     fileNameTextBox.Text = Path.GetFileName(_taskFilePath);
                     ClearPropertyTab();
@@ -419,10 +419,10 @@ namespace TA.Main
                     hotkeyControl.SelectedKey = GetHotKey(_taskFilePath);
                     break;
                 case TabPageName.tpSchedule:
-                    etGsayYAtS.TaskPath = _taskFilePath;
-                    etGsayYAtS.IsEdit = false;
-                    etGsayYAtS.ScheduleList = scheduleList;
-                    etGsayYAtS.RefreshView();
+                    scheduleUIControl.TaskPath = _taskFilePath;
+                    scheduleUIControl.IsEdit = false;
+                    scheduleUIControl.ScheduleList = scheduleList;
+                    scheduleUIControl.RefreshView();
                     ToggleDisplayScheduleList();
                     break;
                 default:
@@ -458,7 +458,7 @@ namespace TA.Main
         #endregion
 
         /// <summary>
-        /// Key holds a SystemLog.PropertiesEnum value cast to int. Value is the new setting as
+        /// Key holds a Automation.Common.SystemLog.PropertiesEnum value cast to int. Value is the new setting as
         /// text.
         /// </summary>
         private struct ChangeRecord

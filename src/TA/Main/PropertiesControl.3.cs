@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 using System.Diagnostics;
-using Automation.ObjectModel;
 using Automation.Common;
 
 
@@ -20,7 +19,7 @@ namespace TA.Main
         {
             // Ext is compared with == below, which is case-sensitive, so it must match the case of
             // the extension constants. EnableDisablePropertyTab lowercases instead.
-            ScheduleUIControl1.SetLaunchScheduldeLabel(Ext);
+            scheduleUIControl.SetLaunchScheduldeLabel(Ext);
             // update UI on fresh task selection
             string formatStr = "Launch Schedule (this option is disabled for {0})";
             string show = "Show Log";
@@ -407,13 +406,13 @@ namespace TA.Main
             fileNameTextBox2.Text = string.Empty;
             pathTextBox.Text = string.Empty;
             commandTextBox.Text = string.Empty;
-            txtBoxViewLog.Text = string.Empty;
+            extraTextBox.Text = string.Empty;
             customPathCheckBox.Enabled = enable;
             continueOnErrorCheck.Enabled = enable;
             continueOnErrorCheck.Checked = false;
             // All four text boxes start disabled, and the checks below re-enable only the ones the
             // selected option uses.
-            fileNameTextBox2.Enabled = pathTextBox.Enabled = commandTextBox.Enabled = txtBoxViewLog.Enabled = false;
+            fileNameTextBox2.Enabled = pathTextBox.Enabled = commandTextBox.Enabled = extraTextBox.Enabled = false;
 
             if (monthlyRadio.Checked)
             {
@@ -425,7 +424,7 @@ namespace TA.Main
 
             if (advancedRadioButton.Checked)
             {
-                pathTextBox.Enabled = commandTextBox.Enabled = txtBoxViewLog.Enabled = true;
+                pathTextBox.Enabled = commandTextBox.Enabled = extraTextBox.Enabled = true;
             }
         }
 
@@ -479,14 +478,14 @@ namespace TA.Main
                 // reset below run.
                 if (!_blnAvail)
                 {
-                    ScheduleUIControl1.IsEdit = false;
+                    scheduleUIControl.IsEdit = false;
                 }
 
-                if (!ScheduleUIControl1.IsEdit)
+                if (!scheduleUIControl.IsEdit)
                 {
                     // The schedule type selection is reset only when not editing, so an edit in
                     // progress keeps its choice.
-                    ScheduleUIControl1.ResetScheduleTypeSelection(false);
+                    scheduleUIControl.ResetScheduleTypeSelection(false);
                 }
             }
             catch (Exception ex)

@@ -287,7 +287,7 @@ namespace TA.Main
             string hotKey = string.Empty;
             try
             {
-                ITrigger[] hotkeys = triggers.GetCollection(TriggerType.KeyStroke, Routines.ConvertToRelativePath(taskFilePath));
+                ITrigger[] hotkeys = triggers.GetCollection(TriggerType.HOTKEY, Routines.ConvertToRelativePath(taskFilePath));
 
                 if (hotkeys != null && hotkeys.Length > 0)
                 {
@@ -357,7 +357,7 @@ namespace TA.Main
 
             // Every existing keystroke trigger for the task is deleted first, so at most one
             // remains after the save.
-            ITrigger[] hotkeys = triggers.GetCollection(TriggerType.KeyStroke, taskPath);
+            ITrigger[] hotkeys = triggers.GetCollection(TriggerType.HOTKEY, taskPath);
 
             if (hotkeys != null && hotkeys.Length > 0)
             {
@@ -430,7 +430,7 @@ namespace TA.Main
             // The trigger collection is created here, before any hotkey lookup or save.
             triggers = new TriggerCollection();
             hotkeyControl.SetSmallButtonImage();
-            scheduleUserControl.SetPanelsToDisplay(UserControls.ScheduleUIControl.ParentMode.PropertyTab);
+            scheduleUIControl.SetPanelsToDisplay(UserControls.ScheduleUIControl.ParentMode.PropertyTab);
             HideAllSectionPanels();
             generalTabPanel.Location = new Point(0, 50);
             visualLogsPanel.Location = new Point(0, 25);

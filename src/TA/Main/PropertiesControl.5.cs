@@ -90,8 +90,8 @@ namespace TA.Main
 				{
 					this.TaskFile.PlayModeType = System.Convert.ToInt32(modeComboBox.SelectedIndex);
 					this.TaskFile.IsTracking = true;
-					objLog.propEnum = (int)SystemLog.PropertiesEnum.ApplicationServer;
-					objLog.propValue = TaskFile.PlayModeType.ToString();
+					objLog.Key = (int)Automation.Common.SystemLog.PropertiesEnum.ApplicationServer;
+					objLog.Value = TaskFile.PlayModeType.ToString();
 					objLogs.Add(objLog);
 				}
 				string browserTypes = this.BuildBrowserTypes();
@@ -102,8 +102,8 @@ namespace TA.Main
 					this.TaskFile.PlayBrowsers = System.Convert.ToInt32(GeneralTabRadio.Checked);
 					this.TaskFile.RepeatBrowsers = browserTypes;
 					this.TaskFile.IsTracking = true;
-					objLog.propEnum = (int)SystemLog.PropertiesEnum.TestAutomationSupport;
-					objLog.propValue = FormatBrowserTypes(this.TaskFile.RepeatBrowsers, this.TaskFile.PlayBrowsers);
+					objLog.Key = (int)Automation.Common.SystemLog.PropertiesEnum.TestAutomationSupport;
+					objLog.Value = FormatBrowserTypes(this.TaskFile.RepeatBrowsers, this.TaskFile.PlayBrowsers);
 					objLogs.Add(objLog);
 				}
 				if (TaskFile.Status != this.commandLabel.Text)
@@ -125,15 +125,15 @@ namespace TA.Main
 				{
 					this.TaskFile.IsRunWithSimilerWindows = enabledCheckBox.Checked;
 					this.TaskFile.IsTracking = true;
-					objLog.propEnum = (int)SystemLog.PropertiesEnum.CaptureResourceUtilisation;
-					objLog.propValue = Convert.ToInt32(TaskFile.IsRunWithSimilerWindows).ToString();
+					objLog.Key = (int)Automation.Common.SystemLog.PropertiesEnum.CaptureResourceUtilisation;
+					objLog.Value = Convert.ToInt32(TaskFile.IsRunWithSimilerWindows).ToString();
 					objLogs.Add(objLog);
 				}
 				// Convert.ToInt32 returns 0 for a null string but throws FormatException for empty
 				// or non-numeric text.
-				if (this.TaskFile.TotalMouseClicks != System.Convert.ToInt32(e48sHOOK3N.Text))
+				if (this.TaskFile.TotalMouseClicks != System.Convert.ToInt32(mouseClicksLabel.Text))
 				{
-					this.TaskFile.TotalMouseClicks = Convert.ToInt32(e48sHOOK3N.Text);
+					this.TaskFile.TotalMouseClicks = Convert.ToInt32(mouseClicksLabel.Text);
 					this.TaskFile.IsTracking = true;
 				}
 				if (this.TaskFile.TotalKeystrokes != System.Convert.ToInt32(delayLabel.Text))
@@ -157,8 +157,8 @@ namespace TA.Main
 				{
 					this.TaskFile.Description = descriptionBox.Text;
 					this.TaskFile.IsTracking = true;
-					objLog.propEnum = (int)SystemLog.PropertiesEnum.MachineSelected;
-					objLog.propValue = TaskFile.Description;
+					objLog.Key = (int)Automation.Common.SystemLog.PropertiesEnum.MachineSelected;
+					objLog.Value = TaskFile.Description;
 					objLogs.Add(objLog);
 				}
 
@@ -315,7 +315,7 @@ namespace TA.Main
 				ResetBrowserChecks();
 
 				enabledCheckBox.Checked = TaskFile.IsRunWithSimilerWindows;
-				e48sHOOK3N.Text = TaskFile.TotalMouseClicks.ToString();
+				mouseClicksLabel.Text = TaskFile.TotalMouseClicks.ToString();
 				delayLabel.Text = TaskFile.TotalKeystrokes.ToString();
 				maxLabel.Text = TaskFile.TotalObjectUsed.ToString();
 				intervalLabel2.Text = TaskFile.TotalClicks.ToString();
@@ -361,7 +361,7 @@ namespace TA.Main
 						System.Windows.Forms.Application.DoEvents();
 				}
 
-				this.loadThread = new System.Threading.Thread(new ThreadStart(this.LoadTestRunLogs));
+				this.loadThread = new System.Threading.Thread(new ThreadStart(this.LoadLogsInBackground));
 				// Cancellation is cleared only after the old loader has finished, so the new
 				// thread does not see the old request.
 				this.cancelRequested = false;
@@ -445,7 +445,7 @@ namespace TA.Main
 							{
 								LIData.strBrowser = testLogViewer.PlayBrowserType;
 							}
-							this.logEntries.Add(LIData);
+							this.logEntries.Add(new LogEntry(LIData));
 							this.taskListView.Invoke(new System.Windows.Forms.MethodInvoker(this.UpdateListCount));
 						}
 					}
@@ -546,7 +546,7 @@ namespace TA.Main
 							{
 								itemData.strBrowser = logSummary.GetPlayBrowserType();
 							}
-							this.logEntries.Add(itemData);
+							this.logEntries.Add(new LogEntry(itemData));
 						}
 					}
 				}

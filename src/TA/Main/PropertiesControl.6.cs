@@ -2,38 +2,26 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
-using TA.Utils;
 using System.Data;
 using System.IO;
-using TA.PluginServices;
 using TA.CustomControls;
 using TA.EditorX.UI;
 using System.Management;
 using TA.Repeat;
 
-using MindFusion.Diagramming.WinForms;
-using MindFusion.Diagramming;
 
-using AutomationMindFusionHelper;
 using System.Security.Principal;
-using TA.Routines;
 
-using TA.AATMSIntegration;
 
 using Automation.Common;
 using Automation.Common.Configuration;
 
-using TA.Common;
-using TA.Utils;
 using System.Drawing;
 using System.IO;
 using TA.EditorX.UI;
 using AAConstants = Automation.Common.Constants;
-using AAEnums = Automation.Common.Enums;
-using AALibParagon = Automation.Library.ParagonX;
 using PropertiesEnum = Automation.Common.SystemLog.PropertiesEnum;
 
-using Automation.SimpleServices;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Linq;
 
@@ -89,19 +77,20 @@ namespace TA.Main
                 }
 
                 // A missing token or a non-numeric count throws here and lands in the catch, which
-                // resets the labels to zero.
-                totalPassCount = Convert.ToInt64(resultArray[1].Replace("PASSED: ", ""));
-                totalFailureCount = Convert.ToInt64(resultArray[2].Replace("FAILED: ", "")) - lastCount;
-                totalErrorCount = Convert.ToInt64(resultArray[3].Replace("ERRORS: ", ""));
-                totalWarningCount = Convert.ToInt64(resultArray[4].Replace("WARNINGS: ", ""));
+                // resets the labels to zero. The tokens hold no space ("PASSED:3"), so the labels
+                // are stripped without one.
+                totalPassCount = Convert.ToInt64(resultArray[1].Replace("PASSED:", ""));
+                totalFailureCount = Convert.ToInt64(resultArray[2].Replace("FAILED:", "")) - lastCount;
+                totalErrorCount = Convert.ToInt64(resultArray[3].Replace("ERRORS:", ""));
+                totalWarningCount = Convert.ToInt64(resultArray[4].Replace("WARNINGS:", ""));
 
 
 
                 firstLabel.Text = "Passed=" + totalPassCount + "";
                 secondLabel.Text = "Failed=" + totalFailureCount + "";
                 frequencyLabel.Text = "This Iteration=" + lastCount + "";
-                durationLabel.Text = "ERRORS=" + totalWarningCount + "";
-                dateLabel.Text = "WARNINGS=" + totalErrorCount + "";
+                durationLabel.Text = "ERRORS=" + totalErrorCount + "";
+                dateLabel.Text = "WARNINGS=" + totalWarningCount + "";
                 graphChart.Gallery = ChartFX.WinForms.Gallery.Pie;
                 graphChart.Border.Color = Color.FromArgb(238, 238, 230);
                 graphChart.Data.Series = 0;
@@ -121,8 +110,8 @@ namespace TA.Main
                 graphChart.View3D.Cluster = true;
                 pieStyle.MaximumLabelMargin = 5;
                 graphChart.LegendBox.Visible = false;
-                // Colours follow the Y order above: 0 pass, 1 fail, 2 this iteration, 3 the value
-                // at Y index 3, 4 the value at Y index 4.
+                // Colours follow the Y order above: 0 pass, 1 fail, 2 this iteration, 3 warnings,
+                // 4 errors.
                 graphChart.Points[0].Color = Color.FromArgb(102, 153, 0);
                 graphChart.Points[1].Color = Color.FromArgb(204, 0, 0);
                 graphChart.Points[2].Color = Color.FromArgb(255, 102, 0);
@@ -225,7 +214,7 @@ namespace TA.Main
                 {
                     TaskFile.Set_Repeat_Type(focusIndex);
                     TaskFile.SetNew_Task_Settings(true);
-                    _propertiesInfo.Id = Convert.ToInt32(PropertiesEnum.RepeatType);
+                    _propertiesInfo.Key = Convert.ToInt32(PropertiesEnum.RepeatType);
                     int repeatCommand = TaskFile.Get_Repeat_Type();
                     _propertiesInfo.Value = repeatCommand.ToString();
                     lstPropertiesInfo.Add(_propertiesInfo);
@@ -252,12 +241,12 @@ namespace TA.Main
                                 TaskFile.SetNew_Task_Settings(true);
                                 if (load)
                                 {
-                                    _propertiesInfo.Id = Convert.ToInt32(PropertiesEnum.RepeatType);
+                                    _propertiesInfo.Key = Convert.ToInt32(PropertiesEnum.RepeatType);
                                     int repeatCommand = TaskFile.Get_Repeat_Type();
                                     _propertiesInfo.Value = repeatCommand.ToString();
                                     lstPropertiesInfo.Add(_propertiesInfo);
                                 }
-                                _propertiesInfo.Id = Convert.ToInt32(PropertiesEnum.RepeatInfinite);
+                                _propertiesInfo.Key = Convert.ToInt32(PropertiesEnum.RepeatInfinite);
                                 _propertiesInfo.Value = TaskFile.Get_Repeat_Infinite().ToString();
                                 lstPropertiesInfo.Add(_propertiesInfo);
 
@@ -280,12 +269,12 @@ namespace TA.Main
                             TaskFile.SetNew_Task_Settings(true);
                             if (load)
                             {
-                                _propertiesInfo.Id = Convert.ToInt32(PropertiesEnum.RepeatType);
+                                _propertiesInfo.Key = Convert.ToInt32(PropertiesEnum.RepeatType);
                                 int repeatCommand = TaskFile.Get_Repeat_Type();
                                 _propertiesInfo.Value = repeatCommand.ToString();
                                 lstPropertiesInfo.Add(_propertiesInfo);
                             }
-                            _propertiesInfo.Id = Convert.ToInt32(PropertiesEnum.RepeatInfinite);
+                            _propertiesInfo.Key = Convert.ToInt32(PropertiesEnum.RepeatInfinite);
                             _propertiesInfo.Value = TaskFile.Get_Repeat_Infinite().ToString();
                             lstPropertiesInfo.Add(_propertiesInfo);
                         }
@@ -296,8 +285,8 @@ namespace TA.Main
                     // The Maximum setting stores three colon-joined fields, for example "1:30:0".
                     // number always contains two colons, so IsValidTime alone decides whether the
                     // dialog opens.
-                    string number = pathTextBox.Text + ":" + commandTextBox.Text + ":" + cmbTimerSec.Text;
-                    if (string.IsNullOrEmpty(number) || !IsValidTime(pathTextBox.Text, commandTextBox.Text, cmbTimerSec.Text))
+                    string number = pathTextBox.Text + ":" + commandTextBox.Text + ":" + extraTextBox.Text;
+                    if (string.IsNullOrEmpty(number) || !IsValidTime(pathTextBox.Text, commandTextBox.Text, extraTextBox.Text))
                     {
                         frmRepeatOptions frmrepeat = new frmRepeatOptions(System.IO.Path.GetFileName(_taskFilePath), false);
                         frmrepeat.ShowDialog();
@@ -310,12 +299,12 @@ namespace TA.Main
                                 TaskFile.SetNew_Task_Settings(true);
                                 if (load)
                                 {
-                                    _propertiesInfo.Id = Convert.ToInt32(PropertiesEnum.RepeatType);
+                                    _propertiesInfo.Key = Convert.ToInt32(PropertiesEnum.RepeatType);
                                     int repeatCommand = TaskFile.Get_Repeat_Type();
                                     _propertiesInfo.Value = repeatCommand.ToString();
                                     lstPropertiesInfo.Add(_propertiesInfo);
                                 }
-                                _propertiesInfo.Id = Convert.ToInt32(PropertiesEnum.RepeatInfinite);
+                                _propertiesInfo.Key = Convert.ToInt32(PropertiesEnum.RepeatInfinite);
                                 _propertiesInfo.Value = TaskFile.Get_Repeat_Infinite().ToString();
                                 lstPropertiesInfo.Add(_propertiesInfo);
                             }
@@ -333,7 +322,7 @@ namespace TA.Main
                             // This branch logs only the new value, even when load is true.
                             TaskFile.Set_Repeat_Infinite(number);
                             TaskFile.SetNew_Task_Settings(true);
-                            _propertiesInfo.Id = Convert.ToInt32(PropertiesEnum.RepeatInfinite);
+                            _propertiesInfo.Key = Convert.ToInt32(PropertiesEnum.RepeatInfinite);
                             _propertiesInfo.Value = TaskFile.Get_Repeat_Infinite().ToString();
                             lstPropertiesInfo.Add(_propertiesInfo);
                         }
@@ -341,20 +330,20 @@ namespace TA.Main
                 }
                 // Blank timeout boxes are written as "0" so the stored value always has two parts,
                 // for example "0:15". loadrepeatTab reads parts [0] and [1].
-                if (txtKillAfterHour.Text == string.Empty)
+                if (delayBeforeTextBox.Text == string.Empty)
                 {
-                    txtKillAfterHour.Text = "0";
+                    delayBeforeTextBox.Text = "0";
                 }
                 if (customNameTextBox.Text == string.Empty)
                 {
                     customNameTextBox.Text = "0";
                 }
-                string repeatValues = txtKillAfterHour.Text + ":" + customNameTextBox.Text;
+                string repeatValues = delayBeforeTextBox.Text + ":" + customNameTextBox.Text;
                 if (TaskFile.Get_Repeat_Time_Out() != repeatValues)
                 {
                     TaskFile.Set_Repeat_Time_Out(repeatValues);
                     TaskFile.SetNew_Task_Settings(true);
-                    _propertiesInfo.Id = Convert.ToInt32(PropertiesEnum.RepeatTimeOut);
+                    _propertiesInfo.Key = Convert.ToInt32(PropertiesEnum.RepeatTimeOut);
                     _propertiesInfo.Value = TaskFile.Get_Repeat_Time_Out().ToString();
                     lstPropertiesInfo.Add(_propertiesInfo);
                 }
@@ -362,7 +351,7 @@ namespace TA.Main
                 {
                     TaskFile.Set_Repeat_Taskist_Save(continueOnErrorCheck.Checked);
                     TaskFile.SetNew_Task_Settings(true);
-                    _propertiesInfo.Id = Convert.ToInt32(PropertiesEnum.RepeatSave);
+                    _propertiesInfo.Key = Convert.ToInt32(PropertiesEnum.RepeatSave);
                     _propertiesInfo.Value = Convert.ToInt32(TaskFile.Get_Repeat_Taskist_Save()).ToString();
                     lstPropertiesInfo.Add(_propertiesInfo);
                 }
@@ -382,8 +371,9 @@ namespace TA.Main
             }
         }
         /// <summary>
-        /// Returns the checked browsers' enum values, comma-separated in the order IE, Firefox,
-        /// Chrome, for example "1,3". The trailing comma is dropped. Returns an empty string when
+        /// Returns the checked browsers' enum values, colon-separated (as CheckBrowsers and
+        /// FormatBrowserTypes split them) in the order IE, Firefox, Chrome, for example "1:3". The
+        /// trailing colon is dropped. Returns an empty string when
         /// none is checked.
         /// </summary>
         private string BuildBrowserTypes()
@@ -392,20 +382,20 @@ namespace TA.Main
             if (ChildOptionCheckBox3.Checked)
             {
                 sb.Append((int)Automation.Common.Routines.BrowserType.IE);
-                sb.Append(",");
+                sb.Append(":");
             }
             if (ChildOptionCheckBox2.Checked)
             {
                 sb.Append((int)Automation.Common.Routines.BrowserType.Firefox);
-                sb.Append(",");
+                sb.Append(":");
             }
             if (ChildOptionCheckBox1.Checked)
             {
                 sb.Append((int)Automation.Common.Routines.BrowserType.Chrome);
-                sb.Append(",");
+                sb.Append(":");
             }
             string value = sb.ToString();
-            if (value.EndsWith(","))
+            if (value.EndsWith(":"))
             {
                 return value.Substring(0, value.Length - 1);
             }
@@ -446,7 +436,7 @@ namespace TA.Main
                         {
                             pathTextBox.Text = Maxtimerset[0];
                             commandTextBox.Text = Maxtimerset[1];
-                            cmbTimerSec.Text = Maxtimerset[2];
+                            extraTextBox.Text = Maxtimerset[2];
                         }
                         break;
                     default:
@@ -455,7 +445,7 @@ namespace TA.Main
                 if (string.IsNullOrEmpty(TaskFile.Get_Repeat_Time_Out()))
                 {
                     customPathCheckBox.Checked = false;
-                    txtKillAfterHour.Text = string.Empty;
+                    delayBeforeTextBox.Text = string.Empty;
                     customNameTextBox.Text = string.Empty;
                 }
                 else
@@ -479,7 +469,7 @@ namespace TA.Main
                     {
                         customPathCheckBox.Checked = false;
                     }
-                    txtKillAfterHour.Text = (timeOut[0]);
+                    delayBeforeTextBox.Text = (timeOut[0]);
                     customNameTextBox.Text = (timeOut[1]);
                 }
                 continueOnErrorCheck.Checked = TaskFile.Get_Repeat_Taskist_Save();
@@ -524,7 +514,7 @@ namespace TA.Main
                 {
                     TaskFile.Set_Template_BusyOption(modeIndex);
                     TaskFile.SetNew_Task_Settings(true);
-                    _propertiesInfo.Id = Convert.ToInt32(PropertiesEnum.TemplateBusyOption);
+                    _propertiesInfo.Key = Convert.ToInt32(PropertiesEnum.TemplateBusyOption);
                     _propertiesInfo.Value = TaskFile.Get_Template_BusyOption().ToString();
                     _lstpropertiesInfo.Add(_propertiesInfo);
                 }
@@ -606,7 +596,7 @@ namespace TA.Main
                 {
                     TaskFile.Set_NotificationOption(emailNotifyCheckBox.Checked);
                     TaskFile.SetNew_Task_Settings(true);
-                    _propertiesInfo.Id = Convert.ToInt32(PropertiesEnum.NotificationOption);
+                    _propertiesInfo.Key = Convert.ToInt32(PropertiesEnum.NotificationOption);
                     _propertiesInfo.Value = Convert.ToInt32(TaskFile.Get_NotificationOption()).ToString();
                     _lstpropertiesInfo.Add(_propertiesInfo);
                 }
@@ -618,7 +608,7 @@ namespace TA.Main
                     {
                         TaskFile.Set_NotificationAddress(argumentsTextBox.Text);
                         TaskFile.SetNew_Task_Settings(true);
-                        _propertiesInfo.Id = Convert.ToInt32(PropertiesEnum.NotificationAddress);
+                        _propertiesInfo.Key = Convert.ToInt32(PropertiesEnum.NotificationAddress);
                         _propertiesInfo.Value = TaskFile.Get_NotificationAddress();
                         _lstpropertiesInfo.Add(_propertiesInfo);
                     }
@@ -680,10 +670,10 @@ namespace TA.Main
             try
             {
                 hotkeyControl.SelectedKey = GetHotKey(_taskFilePath);
-                Schedule.TaskPath = _taskFilePath;
-                Schedule.IsEdit = false;
-                Schedule.ScheduleList = scheduleList;
-                Schedule.RefreshView();
+                scheduleUIControl.TaskPath = _taskFilePath;
+                scheduleUIControl.IsEdit = false;
+                scheduleUIControl.ScheduleList = scheduleList;
+                scheduleUIControl.RefreshView();
                 ToggleDisplayScheduleList();
             }
             catch

@@ -175,13 +175,13 @@ namespace TA.Main
                                     // The shared schedule list is handed over only once. The task
                                     // path is set before RefreshView so the view reflects the
                                     // current file.
-                                    if (scheduleUIControl1.ScheduleList == null)
+                                    if (scheduleUIControl.ScheduleList == null)
                                     {
-                                        scheduleUIControl1.ScheduleList = this.scheduleList;
+                                        scheduleUIControl.ScheduleList = this.scheduleList;
                                     }
-                                    scheduleUIControl1.TaskPath = _taskFilePath;
-                                    scheduleUIControl1.RefreshView();
-                                    scheduleUIControl1.SelectScheduleTypeCombo();
+                                    scheduleUIControl.TaskPath = _taskFilePath;
+                                    scheduleUIControl.RefreshView();
+                                    scheduleUIControl.SelectScheduleTypeCombo();
                                 }
                                 if (mouseClickHandler != null) // Raise The event 
                                 {
@@ -290,7 +290,7 @@ namespace TA.Main
                     // in pairs.
                     for (int i = 0; i < LogProperty.Count; i++)
                     {
-                        TaskAction = LogProperty[i].TaskAction;
+                        TaskAction = LogProperty[i].Key;
                         val1 = LogProperty[i].Value;
 
                         switch ((PropertiesEnum)TaskAction)
@@ -453,17 +453,20 @@ namespace TA.Main
         {
             //Creating TaskROIProperty 
             TaskROIProperty taskROI = new TaskROIProperty();
-            // NEW is logged with the closed ROI value and CHANGED with the saved one. Any other
-            // status leaves the status and ROI at their initial values.
+            // NEW and Recorded (a new hotkey) are logged with the closed ROI value, CHANGED and
+            // Edited (a password change) with the saved one. Any other status leaves the status and
+            // ROI at their initial values.
             taskROI.taskName = taskName;
             switch (status)
             {
                 case TaskStatusEnum.NEW:
-                    taskROI.taskStatus = Automation.Common.ROI.TaskStatusEnum.NEW;
+                case TaskStatusEnum.Recorded:
+                    taskROI.taskStatus = status;
                     taskROI.taskRoi = Convert.ToDouble(ROIConstant.ROI_CLOSED);
                     break;
                 case Automation.Common.ROI.TaskStatusEnum.CHANGED:
-                    taskROI.taskStatus = Automation.Common.ROI.TaskStatusEnum.CHANGED;
+                case TaskStatusEnum.Edited:
+                    taskROI.taskStatus = status;
                     taskROI.taskRoi = Convert.ToDouble(ROIConstant.ROI_SAVED);
                     break;
                 default:

@@ -6,8 +6,6 @@ namespace TA.Main {
     using System.Linq;
     using System.Windows.Forms;
     using Automation.Common;
-    using ReportsDesigner;
-    using TA.JIRA;
 
     public partial class PropertiesControl : UserControl {
         #region Events
@@ -116,7 +114,7 @@ namespace TA.Main {
 
                 if (((ListView)taskListView).SelectedIndices.Count > 0) {
                     string logFile = logEntries[((ListView)taskListView).SelectedIndices[0]].fileName4.ToString();
-                    if (logFile.EndsWith(Automation.Common.EnvironmentVariables.EXT_TEST)) {
+                    if (logFile.EndsWith(FileExtensions.TestLogFileExtension)) {
                         TestLogViewer.frmTestLogViewer frmLogViewer = new TestLogViewer.frmTestLogViewer(logFile);
                         frmLogViewer.TaskFilePath = _taskFilePath;
                         frmLogViewer.ShowDialog();
@@ -219,7 +217,7 @@ namespace TA.Main {
 
         private void OnItemSelectionChanged(object sender, ListViewItemSelectionChangedEventArgs e) {
             // The statistics chart is refreshed only when the first selected row is a test log.
-            if (((ListView)taskListView).SelectedIndices.Count > 0 && ((ListView)taskListView).Items[((ListView)taskListView).SelectedIndices[0]].Tag.ToString().EndsWith(Automation.Common.EnvironmentVariables.EXT_TEST)) {
+            if (((ListView)taskListView).SelectedIndices.Count > 0 && ((ListView)taskListView).Items[((ListView)taskListView).SelectedIndices[0]].Tag.ToString().EndsWith(FileExtensions.TestLogFileExtension)) {
                 RefreshStatisticsChart();
             }
         }
@@ -285,7 +283,7 @@ namespace TA.Main {
                             e.Item.SubItems.Add(logEntries[e.ItemIndex].runDate);
                             e.Item.SubItems.Add(logEntries[e.ItemIndex].name);
                             e.Item.SubItems.Add(logEntries[e.ItemIndex].elapsedTime);
-                            if (e.Item.Tag.ToString().ToLower().EndsWith(Automation.Common.EnvironmentVariables.EXT_TEST)) {
+                            if (e.Item.Tag.ToString().ToLower().EndsWith(FileExtensions.TestLogFileExtension)) {
                                 // For test logs the run-mode cell is green when it reads "pass" in
                                 // any letter case, and red otherwise.
                                 e.Item.SubItems.Add(logEntries[e.ItemIndex].runMode, logEntries[e.ItemIndex].runMode.ToLower().Equals("pass") ? Color.Green : Color.Red, Color.White, null);

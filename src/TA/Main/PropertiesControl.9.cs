@@ -14,7 +14,7 @@ namespace TA.Main
     {
         private string FormatBrowserTypes(string element, int flag)
         {
-            SystemLog.LogXml _logObj = new SystemLog.LogXml();
+            Automation.Common.SystemLog.LogXml _logObj = new Automation.Common.SystemLog.LogXml();
 
             string str;
             str = string.Empty;
@@ -105,7 +105,7 @@ namespace TA.Main
                 TaskFile.LoadFile(_taskFilePath);
                 // The empty check keeps Convert.ToBoolean from throwing FormatException on an
                 // empty string. Any text other than "true" or "false" would still throw.
-                if (!string.IsNullOrEmpty(TaskFile.IsHybridSmartRecorder()) && Convert.ToBoolean(TaskFile.IsHybridSmartRecorder()))
+                if (!string.IsNullOrEmpty(TaskFile.IsHybridSmartRecorder) && Convert.ToBoolean(TaskFile.IsHybridSmartRecorder))
                 {
                     TA.Main.TestLogViewer.ToolTipForm form = new TA.Main.TestLogViewer.ToolTipForm(this.msg_HybridCbs);
                     form.ShowWarning = true;

@@ -2,7 +2,6 @@ using Automation.Common;
 using Automation.Core;
 using Automation.Core.TaskModel;
 using Automation.EventWatcherLibrary;
-using Automation.EventWatcherLibrary.Actions;
 using Automation.EventWatcherLibrary.Triggers;
 using ChartFX.WinForms;
 using ChartFX.WinForms.Adornments;
@@ -13,7 +12,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using TA.CustomControls;
-using TA.JIRA;
 using TA.Main.UserControls;
 using TaskRecording;
 
@@ -80,7 +78,7 @@ namespace TA.Main
         private bool isSelectionChanged;
 
         private int currentBrowserCode;
-        private List<ChangeRecord> pendingChanges;
+        private List<ChangeRecord> pendingChanges = new List<ChangeRecord>();
 
         private TaskPropertyUpdated taskPropertyChanged;
 

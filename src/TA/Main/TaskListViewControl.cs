@@ -268,7 +268,7 @@ namespace TA.Main
                 // "C:\App\Tasks\a.tsk" with "C:\App" gives "Tasks\a.tsk". A shorter path makes
                 // Substring throw, which is logged, and an empty hotkey is returned.
                 string relativeFilePath = taskFilePath.Substring(executionPath.Length + 1);
-                ITrigger[] hotKeyTriggers = this.triggerCollection.GetCollection(TriggerType.HotKeyTrigger, relativeFilePath);
+                ITrigger[] hotKeyTriggers = this.triggerCollection.GetCollection(TriggerType.HOTKEY, relativeFilePath);
 
                 // When several hotkey triggers exist for a task, only the first is shown.
                 if (hotKeyTriggers != null && hotKeyTriggers.Length > 0)

@@ -22,7 +22,17 @@ namespace Automation.Common.Configuration
         RunSuiteEditor,
         Recorder,
         Settings,
-        UserComponent
+        UserComponent,
+        TestAccelerator,
+        StudioHost
+    }
+
+    /// <summary>
+    /// Section names of the configuration file.
+    /// </summary>
+    internal static class ComponentSectionNames
+    {
+        public const string Email = "Email";
     }
 
     /// <summary>

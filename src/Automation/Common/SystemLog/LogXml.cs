@@ -136,5 +136,35 @@ namespace Automation.Common.SystemLog
                 document.Save(SystemLogFilePath);
             }
         }
+
+        /// <summary>
+        /// The texts of the properties panel's entries: a setting's name, then its new value.
+        /// </summary>
+        public string PlayModeTypeC = "Play mode set to ";
+        public string RunOtherWindC = "Run with similar windows";
+        public string DescriptionC = "Description changed";
+        public string RepeatDoNotC = "Repeat set to do not repeat";
+        public string RepeatTimeC = "Repeat set to ";
+        public string RepeatUntilC = "Repeat set to until stopped";
+        public string RepeatIntervalC = "Time between repetitions set to ";
+        public string RepeatOnErrorC = "Continue on error";
+        public string RunSpeedC = "Run speed set to ";
+        public string EmailNotifyC = "E-mail notification";
+        public string EmailAddressC = "Notification e-mail address set to ";
+        public string RemovePasswordC = "Password removed";
+        public string PsswordChangedC = "Password changed";
+        public string PasswordProtectC = "Password protected";
+        public string HotkeyRemovedC = "Hotkey removed";
+        public string HotkeyC = " to the task";
+        public string BrowserTypeC = "Browser type";
+        public static string PlayC = "play";
+        public static string PauseC = "pause";
+        public static string StopC = "stop";
+        public static string TimeTypeC = " time(s)";
+        public static string TimeC = "for ";
+        public static string AndC = " (hours:minutes:seconds)";
+        public static string NormalC = "normal";
+        public static string SlowMoC = "slow";
+        public static string VerySlowC = "very slow";
     }
 }

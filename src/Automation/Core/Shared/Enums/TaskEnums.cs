@@ -41,4 +41,25 @@ namespace Automation.Core.Shared.Enums
         EditOnly,
         PlayOnly
     }
+
+    /// <summary>
+    /// How a task repeats, as TaskProperties.RepeatType holds it (the Repeat tab's choices).
+    /// </summary>
+    public enum TaskRepeatIntervalTypes
+    {
+        RunOnce,
+        RepeatCount,
+        RepeatUntilStopped,
+        RepeatInterval
+    }
+
+    /// <summary>
+    /// How fast a task plays, as TaskProperties.ReplaySpeedType holds it.
+    /// </summary>
+    public enum ReplaySpeeds
+    {
+        Normal,
+        Fast,
+        Fastest
+    }
 }

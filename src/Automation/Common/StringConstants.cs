@@ -1,0 +1,40 @@
+namespace Automation.Common
+{
+    /// <summary>
+    /// Texts, file extensions, image names and setting names shared by the program's windows.
+    /// </summary>
+    internal static class StringConstants
+    {
+        public const string EXT_TEMPLATE = ".attx";
+        public const string EXT_REPORT = EnvironmentVariables.EXT_REPORT;
+
+        /// <summary>
+        /// Backgrounds of the properties panel's top strip (one per selected tab) and of its left
+        /// strip.
+        /// </summary>
+        public const string IMAGE_TAB1 = "PropertiesTab";
+        public const string IMAGE_TAB3 = "VisualLogsTab";
+        public const string IMAGE_TAB4 = "ScheduleTab";
+        public const string IMAGE_LINE2 = "PropertyAppearance_left";
+
+        /// <summary>
+        /// The section of the reports pinned to the dashboard, and the messages of pinning.
+        /// </summary>
+        public const string REPORT_DASHBOARD_SECTION = "ReportDashboard";
+        public const string REPORT_LOGSPEED_DUPLICATE = "This report is already shown on the dashboard.";
+        public const string REPORT_LOGSPEED_LIMIT = "The dashboard shows at most three reports. Remove one from the dashboard first.";
+        public const string REPORT_LOGSPEED_VALIDATION = "A timeline report cannot be shown on the dashboard.";
+        public const string REPORT_LOGSPEED_VALIDATION1 = "This type of report cannot be shown on the dashboard.";
+
+        /// <summary>
+        /// Where the e-mail settings keep whether they were configured: the default value means
+        /// they never were.
+        /// </summary>
+        public const string EMAIL_SETTINGS_SECTION = "Email";
+        public const string EMAIL_SETTINGS_KEY = "Status";
+        public const string EMAIL_SETTINGS_DEFAULT = "NotConfigured";
+        public const string EMAIL_SETTINGS_NOT_CONFIGURED = "NotConfigured";
+
+        public const string CHAR_BACKWARD_SLASH = "\\";
+    }
+}

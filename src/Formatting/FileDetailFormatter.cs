@@ -1,0 +1,37 @@
+using System.IO;
+using Automation.Common;
+
+namespace Formatting
+{
+    /// <summary>
+    /// Describes the program's files for lists: their type by extension.
+    /// </summary>
+    internal class FileDetailFormatter
+    {
+        /// <summary>
+        /// The type of file the name's extension names, e.g. "Task" for a task file; other files
+        /// are described by their extension.
+        /// </summary>
+        public string GetFileType(string fileName)
+        {
+            string extension = Path.GetExtension(fileName).ToLower();
+            switch (extension)
+            {
+                case EnvironmentVariables.EXT_TASKFILE:
+                    return "Task";
+                case EnvironmentVariables.EXT_TASKLIST:
+                    return "Task List";
+                case EnvironmentVariables.EXT_REPORTFILE:
+                    return "Report";
+                case EnvironmentVariables.EXT_COLLECTION:
+                    return "Collection";
+                case EnvironmentVariables.EXT_ATS:
+                    return "Script";
+                case ".exe":
+                    return "Application";
+                default:
+                    return extension.Length > 1 ? extension.Substring(1).ToUpper() + " File" : "File";
+            }
+        }
+    }
+}
