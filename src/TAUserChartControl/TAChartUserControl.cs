@@ -80,6 +80,17 @@ namespace TAUserChartControl
         public List<Status> TimeLineFilterProperty { get; set; }
 
         /// <summary>
+        /// Reads the report's type; true when the dashboard cannot show it: a timeline, or the
+        /// snapshots of one run, which draw no chart of their own.
+        /// </summary>
+        public bool IsTimeLineReport(string reportFilePath, out ReportType type)
+        {
+            TAReport report = File.Exists(reportFilePath) ? new ReportManager(reportFilePath).OpenReport() : null;
+            type = report == null ? ReportType.None : report.ReportType;
+            return type == ReportType.TimeLineChart || type == ReportType.TimeLineChartSnapshots;
+        }
+
+        /// <summary>
         /// Reads the report file at ReportFilePath into the chart's settings and draws the chart.
         /// </summary>
         public bool Open()

@@ -1,8 +1,10 @@
 // Stand-in for the commercial ChartFX.WinForms charting library: the chart control with the
 // members the program calls. It draws its data (bars, lines, pie, gantt bars), reports a click on
 // a drawn point, prints, and exports to a bitmap, an HTML page or a one-page PDF of its picture.
+// The properties panel fills it point by point (Data.Y, Points) and it draws series 0 as a pie.
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
@@ -28,6 +30,150 @@ namespace ChartFX.WinForms
         Pie,
         Gantt
     }
+    /// <summary>
+    /// Settings shared by every series.
+    /// </summary>
+    public class AllSeriesAttributes
+    {
+        private readonly Chart owner;
+
+        internal AllSeriesAttributes(Chart owner)
+        {
+            this.owner = owner;
+        }
+
+        public Gallery Gallery
+        {
+            get { return owner.Gallery; }
+            set { owner.Gallery = value; }
+        }
+    }
+
+    /// <summary>
+    /// The legend beside the chart; the stand-in only keeps its settings.
+    /// </summary>
+    public class LegendBox
+    {
+        public bool Visible { get; set; } = true;
+
+        public int MarginX { get; set; }
+
+        public int MarginY { get; set; }
+    }
+
+    /// <summary>
+    /// Three-dimensional view settings; kept only.
+    /// </summary>
+    public class View3D
+    {
+        public bool Cluster { get; set; }
+    }
+
+    /// <summary>
+    /// One data point's look.
+    /// </summary>
+    public class PointAttributes
+    {
+        public Color Color { get; set; } = Color.Empty;
+    }
+
+    /// <summary>
+    /// The points' looks, created on first use of an index.
+    /// </summary>
+    public class PointAttributesCollection
+    {
+        private readonly List<PointAttributes> points = new List<PointAttributes>();
+        private readonly Chart owner;
+
+        internal PointAttributesCollection(Chart owner)
+        {
+            this.owner = owner;
+        }
+
+        public PointAttributes this[int index]
+        {
+            get
+            {
+                while (points.Count <= index)
+                {
+                    points.Add(new PointAttributes());
+                }
+                owner.Invalidate();
+                return points[index];
+            }
+        }
+
+        internal Color ColorOf(int index)
+        {
+            return index < points.Count ? points[index].Color : Color.Empty;
+        }
+    }
+
+    /// <summary>
+    /// The values by series and point.
+    /// </summary>
+    public class ValueCollection
+    {
+        private readonly Dictionary<long, double> values = new Dictionary<long, double>();
+        private readonly ChartData data;
+
+        internal ValueCollection(ChartData data)
+        {
+            this.data = data;
+        }
+
+        public double this[int series, int point]
+        {
+            get
+            {
+                double value;
+                return values.TryGetValue(((long)series << 32) | (uint)point, out value) ? value : 0;
+            }
+            set
+            {
+                values[((long)series << 32) | (uint)point] = value;
+                data.Grow(series + 1, point + 1);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The chart's data: how many series and points it holds, and their values.
+    /// </summary>
+    public class ChartData
+    {
+        private readonly Chart owner;
+        private int series;
+        private int points;
+
+        internal ChartData(Chart owner)
+        {
+            this.owner = owner;
+            Y = new ValueCollection(this);
+        }
+
+        public int Series
+        {
+            get { return series; }
+            set { series = value; owner.Invalidate(); }
+        }
+
+        public int Points
+        {
+            get { return points; }
+            set { points = value; owner.Invalidate(); }
+        }
+
+        public ValueCollection Y { get; }
+
+        internal void Grow(int seriesCount, int pointCount)
+        {
+            series = Math.Max(series, seriesCount);
+            points = Math.Max(points, pointCount);
+            owner.Invalidate();
+        }
+    }
+
 
     /// <summary>
     /// The point a click hit: its series, its index and its value.
@@ -60,7 +206,7 @@ namespace ChartFX.WinForms
         public List<double> From { get; } = new List<double>();
     }
 
-    public class Chart : Control
+    public class Chart : Control, ISupportInitialize
     {
         private static readonly Color[] Palette =
         {
@@ -76,9 +222,57 @@ namespace ChartFX.WinForms
             BackColor = Color.White;
             Series = new List<SeriesData>();
             Labels = new List<string>();
+            AllSeries = new AllSeriesAttributes(this);
+            Data = new ChartData(this);
+            Points = new PointAttributesCollection(this);
+            LegendBox = new LegendBox();
+            View3D = new View3D();
+            Border = new Adornments.SimpleBorder(Adornments.SimpleBorderType.Color, Color.Gray);
         }
 
-        public Gallery Gallery { get; set; }
+        public AllSeriesAttributes AllSeries { get; }
+
+        /// <summary>
+        /// The gallery's own settings: a Galleries.Pie for a pie chart.
+        /// </summary>
+        public object GalleryAttributes
+        {
+            get { return Gallery == Gallery.Pie ? pieAttributes : null; }
+        }
+
+        private readonly Galleries.Pie pieAttributes = new Galleries.Pie();
+
+        public Adornments.SolidBackground Background { get; set; }
+
+        public Adornments.SimpleBorder Border { get; set; }
+
+        public LegendBox LegendBox { get; }
+
+        public View3D View3D { get; }
+
+        /// <summary>
+        /// The values set point by point; drawn when no Series is given.
+        /// </summary>
+        public ChartData Data { get; }
+
+        public PointAttributesCollection Points { get; }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+            Invalidate();
+        }
+
+        private Gallery gallery;
+
+        public Gallery Gallery
+        {
+            get { return gallery; }
+            set { gallery = value; Invalidate(); }
+        }
 
         public string Title { get; set; } = "";
 
@@ -109,6 +303,20 @@ namespace ChartFX.WinForms
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
+            if (Series.Count == 0)
+            {
+                Color back = Background != null ? Background.Color : BackColor;
+                e.Graphics.Clear(back.IsEmpty ? BackColor : back);
+                if (Gallery == Gallery.Pie)
+                {
+                    DrawDataPie(e.Graphics);
+                }
+                if (Border != null)
+                {
+                    ControlPaint.DrawBorder(e.Graphics, ClientRectangle, Border.Color, ButtonBorderStyle.Solid);
+                }
+                return;
+            }
             Draw(e.Graphics, ClientRectangle);
         }
 
@@ -458,5 +666,85 @@ namespace ChartFX.WinForms
                 row++;
             }
         }
+
+        private void DrawDataPie(Graphics graphics)
+        {
+            double total = 0;
+            for (int point = 0; point < Data.Points; point++)
+            {
+                total += Math.Max(0, Data.Y[0, point]);
+            }
+            int margin = 4 + pieAttributes.MaximumLabelMargin;
+            int size = Math.Min(ClientSize.Width, ClientSize.Height) - 2 * margin;
+            if (total <= 0 || size <= 0)
+            {
+                return;
+            }
+            Rectangle bounds = new Rectangle((ClientSize.Width - size) / 2, (ClientSize.Height - size) / 2, size, size);
+            graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+            float start = -90;
+            for (int point = 0; point < Data.Points; point++)
+            {
+                float sweep = (float)(Math.Max(0, Data.Y[0, point]) * 360 / total);
+                if (sweep <= 0)
+                {
+                    continue;
+                }
+                Color color = Points.ColorOf(point);
+                using (Brush brush = new SolidBrush(color.IsEmpty ? Palette[point % Palette.Length] : color))
+                {
+                    graphics.FillPie(brush, bounds, start, sweep);
+                }
+                start += sweep;
+            }
+        }
+    }
+}
+
+namespace ChartFX.WinForms.Adornments
+{
+    using System.Drawing;
+
+    public enum SimpleBorderType
+    {
+        None,
+        Color
+    }
+
+    /// <summary>
+    /// A plain border of one colour.
+    /// </summary>
+    public class SimpleBorder
+    {
+        public SimpleBorder(SimpleBorderType type, Color color)
+        {
+            Type = type;
+            Color = color;
+        }
+
+        public SimpleBorderType Type { get; set; }
+
+        public Color Color { get; set; }
+    }
+
+    /// <summary>
+    /// A background of one colour.
+    /// </summary>
+    public class SolidBackground
+    {
+        public string AssemblyName { get; set; }
+
+        public Color Color { get; set; }
+    }
+}
+
+namespace ChartFX.WinForms.Galleries
+{
+    /// <summary>
+    /// Pie settings: the margin kept free for labels around the pie.
+    /// </summary>
+    public class Pie
+    {
+        public int MaximumLabelMargin { get; set; }
     }
 }

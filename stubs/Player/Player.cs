@@ -122,8 +122,8 @@ namespace TAPlayer
                     if (IsCheckpoint(task.Commands[index]))
                     {
                         checkpoints++;
-                        passed += step.Status == Constants.PASSED_TEXT ? 1 : 0;
-                        run.FailedAtCheckpoint |= step.Status != Constants.PASSED_TEXT;
+                        passed += step.Status == TA.Main.Constants.PASSED_TEXT ? 1 : 0;
+                        run.FailedAtCheckpoint |= step.Status != TA.Main.Constants.PASSED_TEXT;
                     }
                     warnings += step.Warning.Length > 0 ? 1 : 0;
                     log.Logs.Add(step);
@@ -200,8 +200,8 @@ namespace TAPlayer
                     });
                 }
                 int differ = step.ObjectProperty.OfType<ObjectProperty>().Count(p => p.ExpectedValue != p.Value);
-                step.Status = differ == 0 && step.ObjectProperty.Count > 0 ? Constants.PASSED_TEXT : Constants.FAILED_TEXT;
-                if (step.Status == Constants.FAILED_TEXT)
+                step.Status = differ == 0 && step.ObjectProperty.Count > 0 ? TA.Main.Constants.PASSED_TEXT : TA.Main.Constants.FAILED_TEXT;
+                if (step.Status == TA.Main.Constants.FAILED_TEXT)
                 {
                     step.Error = step.ObjectProperty.Count == 0 ? "The check has nothing to compare." : differ + " of " + step.ObjectProperty.Count + " values differ.";
                 }

@@ -28,6 +28,7 @@ namespace TA.Main.Tests
             start.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(home, ".local", "share");
             start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(home, ".config");
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            start.EnvironmentVariables.Remove("MONO_REGISTRY_PATH");
             using (Process process = Process.Start(start))
             {
                 Assert.True(process.WaitForExit(60000));

@@ -215,5 +215,38 @@ namespace Automation.Common
         }
 
         internal const string HelpFileName = "Help.chm";
+
+        /// <summary>
+        /// The browsers a web task can play in, by the number stored in the task.
+        /// </summary>
+        internal enum BrowserType
+        {
+            [StringValue("Internet Explorer")]
+            IE = 1,
+            [StringValue("Firefox")]
+            FF = 2,
+            Firefox = 2,
+            [StringValue("Chrome")]
+            Chrome = 3,
+            CHROME = 3
+        }
+
+        /// <summary>
+        /// The kinds of installation certificate; a demo one hides the play-mode controls.
+        /// </summary>
+        internal enum CertificateTypes
+        {
+            Standard,
+            Demo
+        }
+
+        /// <summary>
+        /// The installation's certificate kind, as the product configuration names it.
+        /// </summary>
+        public static CertificateTypes GetCertificateType()
+        {
+            string value = ProductConfiguration.GetValue(ProductComponents.Client, "Settings", "Certificate", CertificateTypes.Standard.ToString());
+            return value.Equals(CertificateTypes.Demo.ToString(), StringComparison.OrdinalIgnoreCase) ? CertificateTypes.Demo : CertificateTypes.Standard;
+        }
     }
 }

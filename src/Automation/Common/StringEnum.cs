@@ -23,14 +23,28 @@ namespace Automation.Common
     public static class StringEnum
     {
         /// <summary>
-        /// The member's StringValue text, or its name when it has none.
+        /// The member's StringValue text (an alias's, that of a member with its value), or its name
+        /// when it has none.
         /// </summary>
         public static string GetStringValue(Enum value)
         {
             string name = value.ToString();
             FieldInfo field = value.GetType().GetField(name);
             StringValueAttribute attribute = field == null ? null : (StringValueAttribute)Attribute.GetCustomAttribute(field, typeof(StringValueAttribute));
-            return attribute == null ? name : attribute.Value;
+            if (attribute != null)
+            {
+                return attribute.Value;
+            }
+            // An alias without a text of its own shows the text of a member with its value.
+            foreach (FieldInfo other in value.GetType().GetFields(BindingFlags.Public | BindingFlags.Static))
+            {
+                attribute = (StringValueAttribute)Attribute.GetCustomAttribute(other, typeof(StringValueAttribute));
+                if (attribute != null && Equals(other.GetValue(null), value))
+                {
+                    return attribute.Value;
+                }
+            }
+            return name;
         }
 
         /// <summary>
@@ -49,16 +63,5 @@ namespace Automation.Common
             }
             throw new ArgumentException("'" + value + "' names no member of " + enumType.Name + ".");
         }
-    }
-
-    /// <summary>
-    /// Fixed command names the editor and the recorders share.
-    /// </summary>
-    public static class StringConstants
-    {
-        /// <summary>
-        /// The name of the window-control checkpoint command.
-        /// </summary>
-        public const string WindowControlCmdTbId = "Window Control";
     }
 }

@@ -197,7 +197,7 @@ namespace TA.SMARTRecording
             {
                 return;
             }
-            ICommand command = new Command(task, Constants.TA_MAIN_ON_RECORDER_INPUT, KeystrokesCommand);
+            ICommand command = new Command(task, TA.Main.Constants.TA_MAIN_ON_RECORDER_INPUT, KeystrokesCommand);
             command.SetParameter(KeystrokesCommand, typed);
             managingUI.AddCommandInQueue(command);
         }

@@ -25,7 +25,16 @@ namespace Automation.Common.Configuration
         UserComponent,
         Editor,
         TestAccelerator,
-        Gateway = TestAccelerator
+        Gateway = TestAccelerator,
+        StudioHost
+    }
+
+    /// <summary>
+    /// Section names of the configuration file.
+    /// </summary>
+    internal static class ComponentSectionNames
+    {
+        public const string Email = "Email";
     }
 
     /// <summary>

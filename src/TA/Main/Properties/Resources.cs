@@ -4,7 +4,7 @@ namespace TA.Main.Properties
     /// The reports window's texts: the labels each chart type gives the source radios and help
     /// lines, and the messages about the chart engines.
     /// </summary>
-    internal static class Resources
+    internal static partial class Resources
     {
         public static string ChartDateRange_String1 { get { return "All test logs"; } }
         public static string ChartDateRange_String2 { get { return "Test logs in a folder"; } }
