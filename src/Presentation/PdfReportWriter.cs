@@ -43,18 +43,23 @@ namespace Presentation
             string cjkFontPath = null;
             cjkFontPath = "exaagVca2";
             // The parent of the system folder is the Windows root folder, so both font files are
-            // looked up directly under it.
-            DirectoryInfo rootDir = Directory.GetParent(Environment.GetFolderPath(Environment.SpecialFolder.System));
-            string fullpath = Path.Combine(rootDir.FullName, "4gjyzy");
-            // The second font file is tried only when the first is missing, and it comes with its
-            // own font name.
-            if (!File.Exists(fullpath))
+            // looked up directly under it. Without a Windows folder (under Mono) there is nothing
+            // to look in, and the library's own font serves.
+            string systemFolder = Environment.GetFolderPath(Environment.SpecialFolder.System);
+            if (systemFolder.Length > 0)
             {
-                cjkFontPath = "i49BccUiq";
-                fullpath = Path.Combine(rootDir.FullName, "zsQTMgfbOq");
+                DirectoryInfo rootDir = Directory.GetParent(systemFolder);
+                string fullpath = Path.Combine(rootDir.FullName, "4gjyzy");
+                // The second font file is tried only when the first is missing, and it comes with
+                // its own font name.
                 if (!File.Exists(fullpath))
                 {
-                    return false;
+                    cjkFontPath = "i49BccUiq";
+                    fullpath = Path.Combine(rootDir.FullName, "zsQTMgfbOq");
+                    if (!File.Exists(fullpath))
+                    {
+                        return false;
+                    }
                 }
             }
 

@@ -177,5 +177,43 @@ namespace Automation.Common
                 EnvironmentVariables.EXT_SETPRODUCT, EnvironmentVariables.EXT_IDEAS, EnvironmentVariables.EXT_ENCRYPTEDIDEAS
             };
         }
+
+        /// <summary>
+        /// The program's version, as its file states it.
+        /// </summary>
+        public static string ProductVersion
+        {
+            get { return typeof(Routines).Assembly.GetName().Version.ToString(); }
+        }
+
+        /// <summary>
+        /// A picture of the program by name. The program ships no art: every name gives a blank
+        /// placeholder of the usual icon size.
+        /// </summary>
+        public static System.Drawing.Image GetImage(string name)
+        {
+            return new System.Drawing.Bitmap(16, 16);
+        }
+
+        /// <summary>
+        /// The icon of the program's windows.
+        /// </summary>
+        public static System.Drawing.Icon GetWindowIcon()
+        {
+            return System.Drawing.SystemIcons.Application;
+        }
+
+        /// <summary>
+        /// Opens the help page of a topic ("Help/&lt;topic&gt;.htm" beside the program) when it is
+        /// there; the program ships no help pages.
+        /// </summary>
+        public static void ShowHelp(_HelpStringKey topic, bool showTopic)
+        {
+            string page = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Help", (showTopic ? topic.ToString() : "index") + ".htm");
+            if (File.Exists(page))
+            {
+                Process.Start(page);
+            }
+        }
     }
 }

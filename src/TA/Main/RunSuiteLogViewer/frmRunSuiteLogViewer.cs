@@ -44,7 +44,7 @@ namespace TA.Main.RunSuiteLogViewer
  
             InitializeComponent();
 
-            headerFont = new System.Drawing.Font(Constants.RunSuiteLogViewer.UI.HEADER_FONT_1, 8F);
+            headerFont = new System.Drawing.Font(Automation.Common.Constants.RunSuiteLogViewer.UI.HEADER_FONT_1, 8F);
 
             logFilePath = string.Empty;
             selectedItemIndex = -1;
@@ -103,11 +103,13 @@ namespace TA.Main.RunSuiteLogViewer
 
         private void InitializeColumns()
         {
-            columnHeaders[0] = "Test Case";
-            columnHeaders[1] = "Lib File Version";
-            columnHeaders[2] = "Start Time";
-            columnHeaders[3] = "End Time";
-            columnHeaders[4] = "Elapsed Time";
+            // The captions follow the row's cells: run number, test, version, start, end and
+            // result (they used to be shifted one column against the data).
+            columnHeaders[0] = "No.";
+            columnHeaders[1] = "Test Case";
+            columnHeaders[2] = "Lib File Version";
+            columnHeaders[3] = "Start Time";
+            columnHeaders[4] = "End Time";
             columnHeaders[5] = "Result";
 
             this.lvTestEntries.Columns.Add("Col 0", columnHeaders[0], 45);
@@ -125,9 +127,9 @@ namespace TA.Main.RunSuiteLogViewer
         {
             // The match must be past the first character: the substring starts one character
             // before it, so a match at 0 would give an index of -1.
-            if (logFilePath.IndexOf(TA.Main.Constants.EnvironmentVariables.USR_BINARY_PATH) > 0)
+            if (logFilePath.IndexOf(Automation.Common.Constants.EnvironmentVariables.USR_BINARY_PATH) > 0)
             {
-                txtFilePath.Text = logFilePath.Substring(logFilePath.IndexOf(TA.Main.Constants.EnvironmentVariables.USR_BINARY_PATH) - 1);
+                txtFilePath.Text = logFilePath.Substring(logFilePath.IndexOf(Automation.Common.Constants.EnvironmentVariables.USR_BINARY_PATH) - 1);
             }
             else
             {
@@ -235,9 +237,11 @@ namespace TA.Main.RunSuiteLogViewer
 
                 switch (entry.GetResult().ToLower())
                 {
+                    // A passed test shows its result in green (it used to show "Failed" in red),
+                    // and any result without a case of its own in red.
                     case "passed":
-                        resultSubItem = new ListViewItem.ListViewSubItem(item, "Failed",
-                                            Color.Red, Color.Transparent, new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular));
+                        resultSubItem = new ListViewItem.ListViewSubItem(item, entry.GetResult(),
+                                            Color.Green, Color.Transparent, new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular));
                         resultSubItem.Tag = (object)entry.GetResult();
                         item.ImageIndex = 0;
                         break;
@@ -254,6 +258,11 @@ namespace TA.Main.RunSuiteLogViewer
                     case "fatal":
                         resultSubItem = new ListViewItem.ListViewSubItem(item, entry.GetResult(),
                                             Color.Blue, Color.Transparent, new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular));
+                        resultSubItem.Tag = (object)entry.GetResult();
+                        break;
+                    default:
+                        resultSubItem = new ListViewItem.ListViewSubItem(item, entry.GetResult(),
+                                            Color.Red, Color.Transparent, new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular));
                         resultSubItem.Tag = (object)entry.GetResult();
                         break;
                 }
@@ -389,7 +398,10 @@ namespace TA.Main.RunSuiteLogViewer
                         sb.Append(
                             "Log file for " + "[JOB_FILE_NAME]" + " does not exist at Location: " + @"[TAWORKING_DIR_LOCATION]\bin/logs/[DATERUNSUITEWASLAUNCHED]/[JOB_FILE_NAME].xml." + "" + "Log file was either deleted or moved." + "");
                         sb = sb.Replace("[JOB_FILE_NAME]", selectedEntry.GetJobFileName());
-                        sb = sb.Replace("", System.Environment.NewLine);
+                        // Empty text cannot be replaced (this used to throw); the path's other
+                        // placeholders are filled in instead.
+                        sb = sb.Replace("[TAWORKING_DIR_LOCATION]", currentPath);
+                        sb = sb.Replace("[DATERUNSUITEWASLAUNCHED]", selectedEntry.GetStartTime());
                         MessageBox.Show(sb.ToString(), AppResources.AppStrings.ProductTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                 }

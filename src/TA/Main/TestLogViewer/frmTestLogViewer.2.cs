@@ -1,15 +1,8 @@
 using Automation.Common;
-using Automation.Core.CommonFiles.Logs;
 using Automation.Core.CommonFiles.TestLog;
-using Automation.Core.CommonFiles.TestResult;
 using Automation.Core.CommonFiles.VisualLog;
-using Automation.Core.EventWatcher;
-using Automation.Core.EventWatcher.BusinessProcess.EventLogs;
-using Automation.Core.Helpers;
 using Automation.Core.Shared;
 using Automation.Core.Shared.Enums;
-using Automation.Core.UIInspector;
-using Automation.ObjectAccessibility;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -17,9 +10,7 @@ using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using TA.CustomControls;
-using TA.CustomControls.Properties;
 using TA.EditorX.UI;
-using TA.EditorX.UI.BusinessObjects;
 using Automation.Core.TaskModel;
 
 namespace TA.Main.TestLogViewer
@@ -306,13 +297,13 @@ namespace TA.Main.TestLogViewer
                 visualLogFile = visualLogFile.Replace(FileExtensions.TestLogFileExtension, FileExtensions.VisualLogFileExtenstion);
                 try
                 {
-                    if (visualLog != null)
+                    if (ewGDrUIGRL != null)
                     {
-                        visualLog.Close();
+                        ewGDrUIGRL.Close();
                     }
                     if (System.IO.File.Exists(visualLogFile))
                     {
-                        visualLog = new VisualLogFile(visualLogFile);
+                        ewGDrUIGRL = new VisualLogFile(visualLogFile);
                     }
                 }
                 catch (Exception ex)
@@ -556,14 +547,17 @@ namespace TA.Main.TestLogViewer
                     if (projectFilesIndex >= 0)
                     {
                         _path = oFileDialog.FileName.Substring(0, projectFilesIndex);
-                        _path = _path.Substring(0, Math.Max(0, _path.LastIndexOf(@"\")));
+                        _path = _path.Substring(0, Math.Max(0, _path.LastIndexOf(Path.DirectorySeparatorChar)));
                     }
-                    if (!_path.StartsWith(Routines.GetApplicationPath()+@"\"+Routines.GetProductName(false)))
+                    if (!_path.StartsWith(Path.Combine(Routines.GetApplicationPath(), Routines.GetProductName(false))))
                     {
                         MessageBox.Show(TViewerConstants.TEST_LOG_OUTSIDE_MAGIC_ALERT_MESSAGE + Routines.GetApplicationPath() + " of " + Routines.GetProductName(false) + " product", AppResources.AppStrings.ProductTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         return;
                     }
-                    _path = _path.Remove(_path.IndexOf(@"\"), @"\".Length);
+                    // The text before the marker, cut back to its last separator, is the task's
+                    // results folder; the task file is that folder with the task extension (the
+                    // first separator used to be stripped here, which lost the path).
+                    _path = _path + EnvironmentVariables.EXT_TASKFILE;
                     if (!File.Exists(_path))
                     {
                         MessageBox.Show(TViewerConstants.TASK_FILE_NOT_FOUND, AppResources.AppStrings.ProductTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -573,9 +567,9 @@ namespace TA.Main.TestLogViewer
 
                     if (CheckTaskAccess())
                     {
-                        if (visualLog != null)
+                        if (ewGDrUIGRL != null)
                         {
-                            visualLog.Close();
+                            ewGDrUIGRL.Close();
                         }
                         // Set before StartBackgroundLoad because the load and the visual log path
                         // are both derived from this field.

@@ -99,7 +99,8 @@ namespace TA.Main.TestLogViewer
                     // the button.
                     string value = ProductConfiguration.GetValue(ProductComponents.ObjectDefinition, "BugIssue", AAOptionEnums.ConfigureJira.ToString(), "ENABLE");
 
-                    if (value == "DISABLE")
+                    // The options keep "True" or "False" under this key.
+                    if (value == "DISABLE" || value == "False")
                     {
                         this.detailsButton.Visible = false;
                     }
@@ -262,12 +263,16 @@ namespace TA.Main.TestLogViewer
                 sPath = sPath.Replace("Testcases", "SmartFilters");
 
                 string sSmartFilters = sPath;
-                sSmartFilters = sSmartFilters.Substring(0, sSmartFilters.IndexOf(@"\") + 1);
+                // The folder name is cut out and put back whole, so the path keeps every folder
+                // (the cut used to keep only the drive and the rest doubled part of the name).
+                sSmartFilters = sSmartFilters.Substring(0, sSmartFilters.IndexOf(@"SmartFilters"));
                 sSmartFilters += @"SmartFilters";
-                sSmartFilters += sPath.Substring(sPath.IndexOf(@"SmartFilters") + 1);
+                sSmartFilters += sPath.Substring(sPath.IndexOf(@"SmartFilters") + @"SmartFilters".Length);
 
                 string sFilterId = entries[index].RecordImageId;
-                if (sFilterId.StartsWith(""))
+                // Only a leading separator is dropped (the test used to be always true, dropping
+                // the id's first character).
+                if (sFilterId.StartsWith(Path.DirectorySeparatorChar.ToString()))
                 {
                     sFilterId = sFilterId.Substring(1);
                 }
@@ -323,7 +328,7 @@ namespace TA.Main.TestLogViewer
                 if (string.IsNullOrEmpty(lineNo)) { return null; }
 
                 Image oImage = null;
-                foreach (VisualLog oVisualLog in m_oVisualLogFile.Logs)
+                foreach (VisualLog oVisualLog in ewGDrUIGRL.Logs)
                 {
                     if (oVisualLog.LineNumber.Equals("" + lineNo + ""))
                     {
@@ -527,7 +532,7 @@ namespace TA.Main.TestLogViewer
 			 // The overwrite prompt is turned off because the code below asks its own Yes/No
 			 // question.
 			 saveFileDialog.OverwritePrompt = false;
-			 saveFileDialog.Filter = "HTML(*.htm)|*.htm|Excel WorkBook (*.xlsx)|*.xlsx";
+			 saveFileDialog.Filter = "HTML(*.htm)|*.htm|Text(*.txt)|*.txt|PDF(*.pdf)|*.pdf";
 
 			 // Any result other than Cancel goes on to save.
 			 if( !saveFileDialog.ShowDialog().Equals( DialogResult.Cancel ) )
@@ -542,11 +547,15 @@ namespace TA.Main.TestLogViewer
 
 				 if( oShowMgs.Equals( DialogResult.Yes ))
 				 {
-					 // FilterIndex starts at 1, so 1 is the HTML entry and anything else exports
-					 // the spreadsheet.
+					 // FilterIndex starts at 1: 1 is the HTML entry, 3 the PDF report, and anything
+					 // else exports the tab-separated text.
 					 if( saveFileDialog.FilterIndex == 1)
 					 {
 						 SaveLogAsHTML( saveFileDialog.FileName );
+					 }
+					 else if( saveFileDialog.FilterIndex == 3)
+					 {
+						 ExportPDFLogFile( saveFileDialog.FileName );
 					 }
 					 else
 					 {

@@ -13,7 +13,6 @@ using Automation.Core.CommonFiles.VisualLog;
 using System.Linq;
 using System.Xml.Serialization;
 using System.ComponentModel.Design;
-using MindFusion.Diagramming;
 using System.Management;
 using System.Data.SqlTypes;
 
@@ -34,8 +33,10 @@ namespace TA.Main.TestLogViewer
                 lobjWriter.WriteLine(string.Empty);
                 lobjWriter.WriteLine(TestNameTextBox.Text);
                 lobjWriter.WriteLine(string.Empty);
-                lobjWriter.WriteLine(@"Build Version:- " + StatusLabel.Text);
-                lobjWriter.WriteLine(@"Result:- " + TesterLabel.Text);
+                // The status is StatusLabel and the build version TesterLabel, as in the PDF
+                // report (the two captions used to be swapped).
+                lobjWriter.WriteLine(@"Result:- " + StatusLabel.Text);
+                lobjWriter.WriteLine(@"Build Version:- " + TesterLabel.Text);
                 lobjWriter.WriteLine(@"Start Time:- " + MachineLabel.Text);
                 lobjWriter.WriteLine(@"End Time:- " + OperatorLabel.Text);
                 lobjWriter.WriteLine(@"Duration:- " + ProjectLabel.Text);
@@ -116,7 +117,7 @@ namespace TA.Main.TestLogViewer
                 Cursor.Current = Cursors.WaitCursor;
                 reportWriter = new Presentation.PdfReportWriter();
                 reportWriter.LogoPath = Application.StartupPath + "\\";
-                reportWriter.eKaPItnk3 = TestNameTextBox.Text;
+                reportWriter.Username = TestNameTextBox.Text;
                 reportWriter.Edition = StatusLabel.Text;
                 // On failure nothing has been drawn. Clearing reportWriter and returning still
                 // runs the finally block that restores the cursor.
@@ -136,7 +137,7 @@ namespace TA.Main.TestLogViewer
                 double headerHeight = 0;
                 bool isNewPage = false;
                 int lineOut = 0;
-                reportWriter.e5iLiaxhQ();
+                reportWriter.AddLogo();
                 reportWriter.DrawSeparatorLine(y - 5, height, 500, height);
                 height += 10;
                 // For a log at C:\a\b\c\run.log this is C:\a\b, and only "b" is printed as the
@@ -403,8 +404,7 @@ namespace TA.Main.TestLogViewer
 
         /// <summary>
         /// Returns null when there is no log path, no line number, no matching visual log, or any
-        /// exception. The first log whose LineNumber equals "Log Line:" plus the line, such as "Log
-        /// Line:12", wins.
+        /// exception. The first log whose LineNumber equals the line, such as "12", wins.
         /// </summary>
         private byte[] GetRunImageBytes(string logLine)
         {
@@ -423,7 +423,9 @@ namespace TA.Main.TestLogViewer
                 foreach (AbstractEntry item in ewGDrUIGRL.Logs)
                 {
                     lobjVL = (VisualLog)item;
-                    if (lobjVL.LineNumber.Equals("Log Line:" + logLine))
+                    // Visual logs key their pictures by the bare line number, as FindVisualImage
+                    // matches them (this used to look for "Log Line:" + line).
+                    if (lobjVL.LineNumber.Equals(logLine))
                     {
                         lobj = imageToByteArray(lobjVL.VisualImage);
                         break;
@@ -451,7 +453,7 @@ namespace TA.Main.TestLogViewer
                 y = 18;
                 newPage = true;
                 reportWriter.NewPage();
-                reportWriter.e5iLiaxhQ();
+                reportWriter.AddLogo();
                 y = reportWriter.DrawHeaderBlock(y,(isAddFooterTitle));
             }
             return y;

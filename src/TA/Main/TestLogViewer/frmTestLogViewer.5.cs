@@ -8,8 +8,6 @@ using System.Text;
 using System.Windows.Forms;
 using Automation.Core.CommonFiles;
 using TA.CustomControls;
-using Automation.Common.Reporting;
-using TA.EditorX.Controls;
 using TA.EditorX.UI;
 using System.Drawing.Drawing2D;
 using Automation.Core.CommonFiles.TestLog;
@@ -245,8 +243,8 @@ namespace TA.Main.TestLogViewer
                     Application.DoEvents();
                 }
             }
-            if (visualLogFile != null)
-                visualLogFile.Close();
+            if (ewGDrUIGRL != null)
+                ewGDrUIGRL.Close();
         }
 
         private void ShowSmartTip(object sender, EventArgs e)
@@ -328,7 +326,9 @@ namespace TA.Main.TestLogViewer
                 TestNameTextBox.Text = @"...\" + Path.GetFileName(logFilePath);
             }
             TestNameTextBox.ToolTip = logFilePath;
-            logListView.Items.Clear();
+            // The list is virtual: it is emptied through its size (Items.Clear throws in virtual
+            // mode, which stopped every load here).
+            ClearListSize();
         }
 
         private void ReloadLogFile()

@@ -4,15 +4,10 @@ using System.Drawing;
 using System.IO.Compression;
 using System.Threading;
 using System.Windows.Forms;
-using Automation.Common.CommonFiles;
-using Automation.Common.CommonFiles.Parameter;
 using Automation.Core.CommonFiles.VisualLog;
 using Presentation;
 using TA.CustomControls;
 using TA.EditorX.UI;
-using TA.Main.ProcessesRepositoryControls;
-using MindFusion.Diagramming;
-using MindFusion.Diagramming.WinForms;
 
 namespace TA.Main.TestLogViewer
 {

@@ -23,7 +23,8 @@ namespace Automation.Core.Shared.Enums
         ReadOnly,
         ReadOnlyForcibly,
         CheckOutIncremential,
-        MultipleOpening
+        MultipleOpening,
+        CheckOut
     }
 
     /// <summary>
