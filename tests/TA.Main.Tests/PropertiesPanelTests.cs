@@ -471,6 +471,7 @@ namespace TA.Main.Tests
             form.Show();
             System.Collections.Generic.List<ToolsControl.Tools> raised = new System.Collections.Generic.List<ToolsControl.Tools>();
             tools.OnToolsControlClicked += raised.Add;
+            int reports = Application.OpenForms.OfType<frmReports>().Count();
             foreach (string caption in new[] { "Trigger Manager", "Schedule Manager", "Avatar Properties", "Workflow Designer", "Orchestra", "Report Manager" })
             {
                 tools.Caption = caption;
@@ -478,7 +479,7 @@ namespace TA.Main.Tests
             }
             Assert.Equal(new[] { ToolsControl.Tools.TriggerManager, ToolsControl.Tools.ScheduleManager, ToolsControl.Tools.AvatarRepository }, raised.ToArray());
             Assert.Equal(2, Application.OpenForms.OfType<DesignerPrograms.DesignerWindow>().Count());
-            Assert.Single(Application.OpenForms.OfType<frmReports>());
+            Assert.Equal(reports + 1, Application.OpenForms.OfType<frmReports>().Count());
             Answer("frmSMLogin", dialog => { ((frmSMLogin)dialog).userTextBox.Text = "tester"; ((frmSMLogin)dialog).loginButton.PerformClick(); });
             Answer("frmServerCommunication", dialog => dialog.Close());
             tools.Caption = "Server Communication";

@@ -2,6 +2,9 @@ using Automation.Common;
 using Microsoft.Win32;
 using System;
 using System.IO;
+using System.Windows.Forms;
+using System.Reflection;
+using System.Linq;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -32,6 +35,7 @@ namespace TA.Main.Tests
 
         public void Dispose()
         {
+            DropWaitingAnswers();
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Routines.RegistryKeyPath))
             {
                 if (oldPath == null)
@@ -49,6 +53,26 @@ namespace TA.Main.Tests
             }
             catch (IOException)
             {
+            }
+        }
+
+        /// <summary>
+        /// A test whose dialog never came leaves its answer waiting on Application.Idle, where it
+        /// would answer the next test's dialog: drop every answer this assembly left there.
+        /// </summary>
+        private static void DropWaitingAnswers()
+        {
+            Type xplatUI = typeof(Application).Assembly.GetType("System.Windows.Forms.XplatUI");
+            object driver = xplatUI.GetField("driver", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            FieldInfo idle = driver.GetType().GetField("Idle", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static);
+            EventHandler handlers = idle == null ? null : (EventHandler)idle.GetValue(idle.IsStatic ? null : driver);
+            if (handlers == null)
+            {
+                return;
+            }
+            foreach (EventHandler handler in handlers.GetInvocationList().Cast<EventHandler>().Where(h => h.Method.DeclaringType.Assembly == typeof(TestData).Assembly))
+            {
+                Application.Idle -= handler;
             }
         }
     }

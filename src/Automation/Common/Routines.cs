@@ -180,6 +180,14 @@ namespace Automation.Common
         }
 
         /// <summary>
+        /// The program's version, as its file states it.
+        /// </summary>
+        public static string ProductVersion
+        {
+            get { return typeof(Routines).Assembly.GetName().Version.ToString(); }
+        }
+
+        /// <summary>
         /// A picture the windows show by file name. The program's art is not shipped, so each call
         /// gives a new blank placeholder (callers keep their own state in its Tag).
         /// </summary>
@@ -247,6 +255,14 @@ namespace Automation.Common
         {
             string value = ProductConfiguration.GetValue(ProductComponents.Client, "Settings", "Certificate", CertificateTypes.Standard.ToString());
             return value.Equals(CertificateTypes.Demo.ToString(), StringComparison.OrdinalIgnoreCase) ? CertificateTypes.Demo : CertificateTypes.Standard;
+        }
+
+        /// <summary>
+        /// Opens the help of a topic the windows name by key.
+        /// </summary>
+        public static void ShowHelp(_HelpStringKey topic, bool showTopic)
+        {
+            ShowHelp((int)topic, showTopic);
         }
     }
 }

@@ -1,3 +1,4 @@
+using Automation.Common;
 using Automation.Core.SystemVariables;
 using Automation.Core.TaskModel.CommandModel;
 using Automation.Core.TaskModel.VariableModel;
@@ -109,6 +110,17 @@ namespace TA.EditorX.UI
                 graphics.DrawImage(image, (size.Width - width) / 2, (size.Height - height) / 2, width, height);
             }
             return thumbnail;
+        }
+
+        /// <summary>
+        /// F1 opens the help of the window the key was pressed in.
+        /// </summary>
+        public static void ShowHelpOnKeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.F1)
+            {
+                Routines.ShowHelp(_HelpStringKey.h_TestLogViewer, false);
+            }
         }
 
         private static List<string> VariableNames(ICommand command, string types, bool includeValues, bool includeLists, bool includeSystem,
