@@ -12,5 +12,10 @@ namespace Automation.Common
         public const string EXT_SETPRODUCT = ".wset";
         public const string EXT_IDEAS = ".wproj";
         public const string EXT_ENCRYPTEDIDEAS = ".exend";
+
+        /// <summary>
+        /// The run suite file, as the main window and the command line open it.
+        /// </summary>
+        public const string EXT_RUNSUITEFILE = ".aarunsuite";
     }
 }

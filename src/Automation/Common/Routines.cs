@@ -177,5 +177,39 @@ namespace Automation.Common
                 EnvironmentVariables.EXT_SETPRODUCT, EnvironmentVariables.EXT_IDEAS, EnvironmentVariables.EXT_ENCRYPTEDIDEAS
             };
         }
+
+        /// <summary>
+        /// The picture the windows show under name. The product's art is not part of this
+        /// program, so every name gives a blank placeholder.
+        /// </summary>
+        public static System.Drawing.Image GetImage(string name)
+        {
+            return new System.Drawing.Bitmap(16, 16);
+        }
+
+        /// <summary>
+        /// The icon of the program's windows: a blank placeholder, as its art is missing.
+        /// </summary>
+        public static System.Drawing.Icon GetWindowIcon()
+        {
+            using (System.Drawing.Bitmap picture = new System.Drawing.Bitmap(16, 16))
+            {
+                return System.Drawing.Icon.FromHandle(picture.GetHicon());
+            }
+        }
+
+        /// <summary>
+        /// Opens the product's help file at a topic (or, when isKey, at the keyword helpId names).
+        /// </summary>
+        public static void ShowHelp(int helpId, bool isKey)
+        {
+            string helpFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, AppStrings.AppName + ".chm");
+            if (!File.Exists(helpFile))
+            {
+                MessageBox.Show(string.Format(AppStrings.FileNotFoundFormat, helpFile), GetProductTitle(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            Help.ShowHelp(null, helpFile, isKey ? HelpNavigator.KeywordIndex : HelpNavigator.TopicId, helpId.ToString());
+        }
     }
 }

@@ -11,5 +11,26 @@ namespace TA.Main
         /// </summary>
         public const string SECURITY_BUTTON = "btnSecurity";
         public const string NOTIFICATION_BUTTON = "btnNotification";
+
+        /// <summary>
+        /// The task editor, the program beside this one that edits tasks.
+        /// </summary>
+        private const string EditorProgramName = "TAEditor";
+
+        /// <summary>
+        /// Starts the task editor with argument: a task file to edit, or nothing for an empty
+        /// editor.
+        /// </summary>
+        public static void OpenEditor(string argument)
+        {
+            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo(
+                System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, EditorProgramName + ".exe"));
+            if (!string.IsNullOrEmpty(argument))
+            {
+                start.Arguments = "\"" + argument + "\"";
+            }
+            start.UseShellExecute = false;
+            System.Diagnostics.Process.Start(start).Dispose();
+        }
     }
 }

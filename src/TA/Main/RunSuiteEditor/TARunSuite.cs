@@ -8,7 +8,6 @@ using Automation.Common;
 using TA.AATMSIntegration.AAHPQCIntegration;
 using Automation.Core.TaskModel;
 using Automation.Core.Shared.Enums;
-using Automation.Core.MetaData.ClassModel;
 
 namespace TA.Main.RunSuiteEditor
 {
@@ -93,10 +92,10 @@ namespace TA.Main.RunSuiteEditor
             repeatProperty = string.Empty;
 			try
             {
-                // The parameterless constructor uses STRING_TestCasesPath as the base, while the
-                // file constructor uses STRING_TestAnywherePath. Both end with a backslash so a
-                // relative file name can be appended directly.
-                TestingAnywherePath = Routines.GetApplicationPath() + STRING_TestCasesPath;
+                // Both constructors use the application data folder as the base, the folder the
+                // editor's Contents tree and save dialog resolve against. It ends with a separator
+                // so a relative file name can be appended directly.
+                TestingAnywherePath = Routines.GetApplicationPath() + Path.DirectorySeparatorChar;
                 rs = new RunSuite();
                 FillTestList();
             }
@@ -116,7 +115,7 @@ namespace TA.Main.RunSuiteEditor
         {
             TestingAnywherePath = string.Empty;
             repeatProperty = string.Empty;
-            TestingAnywherePath = Routines.GetApplicationPath() + STRING_TestAnywherePath;
+            TestingAnywherePath = Routines.GetApplicationPath() + Path.DirectorySeparatorChar;
             rs = new RunSuite(filepath);
             FileName = filepath;
             FillTestList();
@@ -364,7 +363,7 @@ namespace TA.Main.RunSuiteEditor
         /// </summary>
         public void Edit(string filepath)
         {
-            filepath = TestingAnywherePath + Routines.ConvertToShortPath(filepath);
+            filepath = TestingAnywherePath + Routines.ConvertToRelativePath(filepath);
             Global.OpenEditor(filepath);
         }
         #endregion Edit
@@ -502,9 +501,9 @@ namespace TA.Main.RunSuiteEditor
         {
             try
             {
-                // The path is turned into the short form and prefixed with the base path. Edit
-                // builds its path the same way.
-                filepath = TestingAnywherePath + Routines.ConvertToShortPath(filepath);
+                // The path is made relative to the application data folder and prefixed with the
+                // base path. Edit builds its path the same way.
+                filepath = TestingAnywherePath + Routines.ConvertToRelativePath(filepath);
                 
                 Automation.Core.TaskModel.Task taskHeaderFile = new Automation.Core.TaskModel.Task(filepath, TaskOpenModes.MultipleOpening);
 
@@ -553,10 +552,10 @@ namespace TA.Main.RunSuiteEditor
                     HPQCViewer1.PnlLink.Visible = true;
                 }
                 ListViewItem lsvItem = new ListViewItem();
-                lsvItem.Text = Routines.ConvertToShortPath(ti.TestFilePath);
+                lsvItem.Text = Routines.ConvertToRelativePath(ti.TestFilePath);
                 // Text and Name both hold the short path, so RemoveFromListview can find the item
                 // by that text.
-                lsvItem.Name = Routines.ConvertToShortPath(ti.TestFilePath);
+                lsvItem.Name = Routines.ConvertToRelativePath(ti.TestFilePath);
                 if (string.IsNullOrEmpty(ti.TestName))
                 {
                     lsvItem.SubItems.Add(STRING_LBL_None);
@@ -580,7 +579,7 @@ namespace TA.Main.RunSuiteEditor
         {
             if (hpqcviewer != null && !string.IsNullOrEmpty(rs.TestSet))
             {
-                testname = Routines.ConvertToShortPath(testname);
+                testname = Routines.ConvertToRelativePath(testname);
                 HPQCViewer1.LstviewHPQC.Items.Remove(HPQCViewer1.LstviewHPQC.FindItemWithText(testname));
                 HPQCViewer1.LstviewHPQC.Refresh();
                 // Hides the link panel once the last item is gone, the reverse of AddToListview

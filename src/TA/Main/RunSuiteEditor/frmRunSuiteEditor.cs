@@ -270,6 +270,10 @@ namespace TA.Main.RunSuiteEditor
 		{
 			this.Icon = Routines.GetWindowIcon();
 			InitializeComponent();
+			SetImages();
+			// Enabled tests are drawn in the list's text colour, disabled ones greyed.
+			textColor = lvwList.ForeColor;
+			shellColor = SystemColors.GrayText;
 			this.lvwList.VirtualMode = true;
 			dragdrophelper = new DragDropHelper();
 			frmitemDrag = new frmItemDrag();
@@ -355,7 +359,8 @@ namespace TA.Main.RunSuiteEditor
                 tableLayoutPanel1.ColumnStyles[2].SizeType = System.Windows.Forms.SizeType.Absolute;
                 tableLayoutPanel1.ColumnStyles[2].Width = 0f ;
                 imgHPQC.Image = imgPanelClose;
-                hpqcviewer.IsVisible = false;
+                // The viewer exists only once the server was enabled.
+                if (hpqcviewer != null) hpqcviewer.IsVisible = false;
                 imgHPQC.Visible = false;
                 tsStatusBar.Visible = false;
             }
@@ -394,11 +399,16 @@ namespace TA.Main.RunSuiteEditor
                 
                 runsuiteeditor.HPQCViewer1 = hpqcviewer;
 
+                // Each handler is removed before it is added, so enabling the server again does
+                // not run it twice.
+                backgroundWorkerHPQCConnect.DoWork -= new System.ComponentModel.DoWorkEventHandler(this.BackgroundWorkerHPQCConnect);
                 if (string.IsNullOrEmpty(hpqcConnectionMessage))
                 {
                     backgroundWorkerHPQCConnect.DoWork += new System.ComponentModel.DoWorkEventHandler(this.BackgroundWorkerHPQCConnect);
                 }
                 hpqcviewer.Runsuite = runsuiteeditor.Suite;
+                TA.AATMSIntegration.AAHPQCIntegration.HPQCViewer.SaveHPQC -= new TA.AATMSIntegration.AAHPQCIntegration.HPQCViewer.HPQCSaveDelegate(HPQCSavedHandle);
+                TA.AATMSIntegration.AAHPQCIntegration.HPQCViewer.CloseHPQCViewer -= new TA.AATMSIntegration.AAHPQCIntegration.HPQCViewer.HPQCCloseDelegate(HPQCViewerClosed);
                 TA.AATMSIntegration.AAHPQCIntegration.HPQCViewer.SaveHPQC += new TA.AATMSIntegration.AAHPQCIntegration.HPQCViewer.HPQCSaveDelegate(HPQCSavedHandle);
                 TA.AATMSIntegration.AAHPQCIntegration.HPQCViewer.CloseHPQCViewer += new TA.AATMSIntegration.AAHPQCIntegration.HPQCViewer.HPQCCloseDelegate(HPQCViewerClosed);
 
@@ -708,7 +718,7 @@ namespace TA.Main.RunSuiteEditor
 					}else{
 						this.ShellcolorforBookmark = Color.White;
 					}
-                    e.Item.SubItems.Add("Testfile:" + Routines.ConvertToShortPath(runsuiteeditor.TestList[e.ItemIndex].TestFilePath) + " -> testcase:" + this.datamapName, this.forecolor, this.ShellcolorforBookmark, lvwList.Font);
+                    e.Item.SubItems.Add("Testfile:" + Routines.ConvertToRelativePath(runsuiteeditor.TestList[e.ItemIndex].TestFilePath) + " -> testcase:" + this.datamapName, this.forecolor, this.ShellcolorforBookmark, lvwList.Font);
                     // Marks that at least one row has been built; the selectFirstItem wait in Load
                     // depends on this.
                     this.IsItemExist = true;
@@ -748,7 +758,7 @@ namespace TA.Main.RunSuiteEditor
 				lblSelectTestMessage.Visible = false;
 				lblCountItems.Visible = true;
                 lblLoadingRunsuite.Visible = true;
-				this.Text=Routines.GetProductTitle() + " - " + runsuiteeditor.FileName.Replace(Routines.GetApplicationPath()+ @"\Contents\Runsuite\","") + " - [Modified]";
+				this.Text=Routines.GetProductTitle() + " - " + runsuiteeditor.FileName.Replace(Path.Combine(Routines.GetApplicationPath(), "Contents", "Runsuite") + Path.DirectorySeparatorChar,"") + " - [Modified]";
 				btnSave.ButtonEnabled=false;
 				mnuSave.Enabled=false;
                 btnRun.ButtonEnabled = true;
@@ -807,7 +817,9 @@ namespace TA.Main.RunSuiteEditor
 
 		private void LoadDirectoryTree()
 		{
-            dirView.DefaultDirectory = runsuiteeditor.TestingAnywherePath + "\\Contents";
+            dirView.DefaultDirectory = Path.Combine(runsuiteeditor.TestingAnywherePath, "Contents");
+            // Node paths use the system separator, so a node's FullPath is a path under the base.
+            dirView.PathSeparator = Path.DirectorySeparatorChar.ToString();
 
             // The root text must be "Contents" because BuildTree and AddChatsToTree resolve each
             // node's FullPath against the application folder.
@@ -1077,16 +1089,15 @@ namespace TA.Main.RunSuiteEditor
 		}
 		
 		/// <summary>
-		/// Builds the path as DefaultPath + "\" + Filename, for example
-		/// "&lt;app&gt;\Contents\Runsuite" + "\" + "a.tst". It returns empty on cancel or error.
+		/// Builds the path from DefaultPath and Filename, for example
+		/// "&lt;app&gt;\Contents\Runsuite" and "a.aarunsuite". It returns empty on cancel or error.
 		/// </summary>
 		private string GetSaveFileName()
 		{
 			try
 			{
                 TA.EditorX.UI.SaveFile savefile = new TA.EditorX.UI.SaveFile();
-                string runsuitepath = "\\Contents\\Runsuite";
-                savefile.DefaultPath = Routines.GetApplicationPath() + runsuitepath;
+                savefile.DefaultPath = Path.Combine(Routines.GetApplicationPath(), "Contents", "Runsuite");
 
                 frmSaveRunSuite saverunsuite = new frmSaveRunSuite(savefile);
                 saverunsuite.ShowDialog();
@@ -1095,7 +1106,7 @@ namespace TA.Main.RunSuiteEditor
 
                 if (saverunsuite.DialogResult == DialogResult.OK)
                 {
-                    tmp = savefile.DefaultPath + '\\' + savefile.Filename;
+                    tmp = Path.Combine(savefile.DefaultPath, savefile.Filename);
                 }
                 return tmp;
 			}		
@@ -1211,6 +1222,8 @@ namespace TA.Main.RunSuiteEditor
                     if (res == DialogResult.Yes)
                     {
                         btnSave_Click(null, null);
+                        // A save that did not happen (dialog cancelled) keeps the current suite.
+                        if (!IsSaved) return;
                     }
                     else if (res == DialogResult.Cancel)
                     {
@@ -1311,6 +1324,8 @@ namespace TA.Main.RunSuiteEditor
                     if (res == DialogResult.Yes)
                     {
                         btnSave_Click(null, null);
+                        // A save that did not happen (dialog cancelled) keeps the current suite.
+                        if (!IsSaved) return;
                     }
                     else if (res == DialogResult.Cancel)
                     {
@@ -1323,13 +1338,14 @@ namespace TA.Main.RunSuiteEditor
                 RemoveFromCollectionEvent(runsuiteeditor.FileName);
             }
 
-            // Only names ending in ".tst", matched case-sensitively, are opened. FileName is
-            // cleared before ShowDialog, so a cancelled dialog leaves it empty and nothing loads.
-            this.openFileDialog1.Filter = "Run Suite (.tst)|*.tst";
+            // Only names ending in the run-suite extension, matched case-sensitively, are opened.
+            // FileName is cleared before ShowDialog, so a cancelled dialog leaves it empty and
+            // nothing loads.
+            this.openFileDialog1.Filter = "Run Suite (" + EnvironmentVariables.EXT_RUNSUITEFILE + ")|*" + EnvironmentVariables.EXT_RUNSUITEFILE;
             // The dialog falls back to the application folder when the Runsuite folder is missing.
-            if (Directory.Exists(runsuiteeditor.TestingAnywherePath + @"\Contents\Runsuite"))
+            if (Directory.Exists(Path.Combine(runsuiteeditor.TestingAnywherePath, "Contents", "Runsuite")))
             {
-                this.openFileDialog1.InitialDirectory = runsuiteeditor.TestingAnywherePath + @"\Contents\Runsuite";
+                this.openFileDialog1.InitialDirectory = Path.Combine(runsuiteeditor.TestingAnywherePath, "Contents", "Runsuite");
             }
             else
             {
@@ -1337,18 +1353,27 @@ namespace TA.Main.RunSuiteEditor
             }
             this.openFileDialog1.FileName = string.Empty;
             this.openFileDialog1.ShowDialog();
-            if (!string.IsNullOrEmpty(openFileDialog1.FileName) && openFileDialog1.FileName.EndsWith(".tst"))
+            if (!string.IsNullOrEmpty(openFileDialog1.FileName) && openFileDialog1.FileName.EndsWith(EnvironmentVariables.EXT_RUNSUITEFILE))
             {
-                runsuiteeditor = new TARunSuite(openFileDialog1.FileName);
-                IsSaved = true;
-                skipSavePrompt = false;
-                dragdrophelper.rnst = runsuiteeditor;
-                ChangeTitle();
-                this.lvwList.VirtualListSize = 0;
-                TestSelected();
-                Application.DoEvents();
-                this.lvwList.VirtualListSize = runsuiteeditor.TestList.Count;
+                OpenRunSuite(openFileDialog1.FileName);
             }
+		}
+
+		/// <summary>
+		/// Shows the suite at path in place of the current one, saved. The Open menu and
+		/// RunSuiteManager open a suite through this.
+		/// </summary>
+		internal void OpenRunSuite(string path)
+		{
+            runsuiteeditor = new TARunSuite(path);
+            IsSaved = true;
+            skipSavePrompt = false;
+            dragdrophelper.rnst = runsuiteeditor;
+            ChangeTitle();
+            this.lvwList.VirtualListSize = 0;
+            TestSelected();
+            Application.DoEvents();
+            this.lvwList.VirtualListSize = runsuiteeditor.TestList.Count;
 		}
 		#endregion
 		
@@ -1435,10 +1460,8 @@ namespace TA.Main.RunSuiteEditor
 		#region ExitApp
 		private void menuExitApp_Click(object sender, EventArgs e)
 		{
-			if(IfApplicationCanClose())
-			{
-				Close();
-			}
+			// FormClosing asks to save, so asking here as well would ask twice.
+			Close();
 		}
 
         /// <summary>
@@ -1588,12 +1611,12 @@ namespace TA.Main.RunSuiteEditor
         /// </summary>
         private void BuildTree(System.Windows.Forms.TreeNode tn)
         {
-            if (!Directory.Exists(Routines.GetApplicationPath() + @"\" + tn.FullPath)) return;
+            if (!Directory.Exists(Path.Combine(Routines.GetApplicationPath(), tn.FullPath))) return;
             string ApplicationPath = Routines.GetApplicationPath();
-            string[] direc = Directory.GetDirectories(ApplicationPath + @"\" + tn.FullPath);
+            string[] direc = Directory.GetDirectories(Path.Combine(ApplicationPath, tn.FullPath));
             foreach (string directory in direc)
             {
-                if (directory != ApplicationPath + @"\" + tn.FullPath + @"\BaseVariables")
+                if (directory != Path.Combine(ApplicationPath, tn.FullPath, "BaseVariables"))
                 {
                     TreeNode tnnew = new TreeNode(Path.GetFileName(directory));
                     tnnew.ImageIndex = 0;
@@ -1606,16 +1629,16 @@ namespace TA.Main.RunSuiteEditor
         }
 
         /// <summary>
-        /// Only ".tst" files are listed, matched case-sensitively. A repeat call on the same node
+        /// Only task files are listed, matched case-sensitively. A repeat call on the same node
         /// adds duplicates, so callers check Nodes.Count first.
         /// </summary>
         private void AddChatsToTree(System.Windows.Forms.TreeNode tn)
         {
-            if (!Directory.Exists(Routines.GetApplicationPath() + @"\" + tn.FullPath)) return;
-            string[] file = Directory.GetFiles(Routines.GetApplicationPath() + @"\" + tn.FullPath);
+            if (!Directory.Exists(Path.Combine(Routines.GetApplicationPath(), tn.FullPath))) return;
+            string[] file = Directory.GetFiles(Path.Combine(Routines.GetApplicationPath(), tn.FullPath));
             foreach (string filename in file)
             {
-                if (filename.EndsWith(".tst"))
+                if (filename.EndsWith(EnvironmentVariables.EXT_TASKFILE))
                 {
                     TreeNode tnnew = new TreeNode(Path.GetFileName(filename));
                     tnnew.ImageIndex = 1;
@@ -2268,6 +2291,7 @@ namespace TA.Main.RunSuiteEditor
             this.pnlTree = new TA.CustomControls.AAPanel();
             this.dirView = new DirectoryViewControl(this.components);
             this.AAImageList = new System.Windows.Forms.ImageList(this.components);
+            this.backgroundWorkerHPQCConnect = new System.ComponentModel.BackgroundWorker();
             this.lblContents = new TA.CustomControls.AALabel();
             this.pnlRight = new TA.CustomControls.AAPanel();
             this.splitRight = new System.Windows.Forms.SplitContainer();
