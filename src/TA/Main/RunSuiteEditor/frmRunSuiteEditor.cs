@@ -708,6 +708,8 @@ namespace TA.Main.RunSuiteEditor
 					// same count and order.
 					this.datamapName = runsuiteeditor.ProperetyList[e.ItemIndex];
 					e.Item = new ListViewItem((e.ItemIndex+1).ToString());
+					// The test column keeps its own colours, so a disabled test shows greyed.
+					e.Item.UseItemStyleForSubItems = false;
 					if(runsuiteeditor.TestList[e.ItemIndex].Enabled){
 						this.forecolor = this.textColor;
 					}else{
