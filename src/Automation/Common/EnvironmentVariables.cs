@@ -73,5 +73,10 @@ namespace Automation.Common
         /// </summary>
         public const string TaskFileRootFolder = "My Tasks";
         public const string ResultsFolderPath = "My Results";
+
+        /// <summary>
+        /// The run suite file, as the main window and the command line open it.
+        /// </summary>
+        public const string EXT_RUNSUITEFILE = ".aarunsuite";
     }
 }
