@@ -12,5 +12,17 @@ namespace Automation.Common
         public const string EXT_SETPRODUCT = ".wset";
         public const string EXT_IDEAS = ".wproj";
         public const string EXT_ENCRYPTEDIDEAS = ".exend";
+
+        /// <summary>
+        /// A task's resource file, packed beside it into a built executable.
+        /// </summary>
+        public const string EXT_TASK_RES_FILE = ".atmr";
+
+        // Messages of Create EXE.
+        public const string NOTALLOW_CREATEEXE = "An executable cannot be created: files it needs are missing beside the program.";
+        public const string CANNOT_CREATEEVALUATE_EXE = "An evaluation executable cannot be created: EvaluateCreateExe.cs is missing beside the program.";
+        public const string TOPAY_CREATEEVALUATE_EXE = "An executable cannot be created: neither RegularCreateExe.cs nor EvaluateCreateExe.cs is beside the program.";
+        public const string MESSAGE_NOREPLAY_OF_CAPTUREONLY = "A capture-only task cannot be played, so no executable is made from it.";
+        public const string noTaskFile = "Select a task first.";
     }
 }

@@ -177,5 +177,17 @@ namespace Automation.Common
                 EnvironmentVariables.EXT_SETPRODUCT, EnvironmentVariables.EXT_IDEAS, EnvironmentVariables.EXT_ENCRYPTEDIDEAS
             };
         }
+
+        /// <summary>
+        /// The player a built executable carries: the release player, the limited-hours player,
+        /// the trial edition's player, or none (TrialPlayer, which cannot build).
+        /// </summary>
+        public enum PlayerTypes
+        {
+            TrialPlayer,
+            ReleasePlayer,
+            LimitedHoursPlayer,
+            Trial
+        }
     }
 }

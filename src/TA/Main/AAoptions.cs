@@ -322,7 +322,7 @@ namespace TA.Main
         {
             try
             {
-                this._optEmailNotification.val_aaOpt_EmailNotification_To = ProductConfiguration.GetValue(ProductComponents.AAVATAR, Constants.RegSubKeys.EMAILNOTIFICATIONSETTINGS, AAOptionEnums.To.ToString(), defaultMsgBody);
+                this._optEmailNotification.val_aaOpt_EmailNotification_To = ProductConfiguration.GetValue(ProductComponents.AAVATAR, Constants.RegSubKeys.EMAILNOTIFICATIONSETTINGS, AAOptionEnums.To.ToString(), "");
                 this._optEmailNotification.val_aaOpt_EmailNotification_From = ProductConfiguration.GetValue(ProductComponents.AAVATAR, Constants.RegSubKeys.EMAILNOTIFICATIONSETTINGS, AAOptionEnums.From.ToString(), "False");
                 this._optEmailNotification.val_aaOpt_EmailNotification_Bcc = ProductConfiguration.GetValue(ProductComponents.AAVATAR, Constants.RegSubKeys.EMAILNOTIFICATIONSETTINGS, AAOptionEnums.Bcc.ToString(), "");
                 this._optEmailNotification.val_aaOpt_EmailNotification_Cc = ProductConfiguration.GetValue(ProductComponents.AAVATAR, Constants.RegSubKeys.EMAILNOTIFICATIONSETTINGS, AAOptionEnums.Cc.ToString(), "");

@@ -14,11 +14,8 @@ using Automation.Common;
 using System.Security;
 using System.IO.Packaging;
 using System.Configuration;
-using AAInterfaces;
-using AATMS;
 using TA.EditorX.UI;
 using Automation.Core.TaskModel.VariableModel;
-using TA.Utility;
 
 #endregion
 
@@ -92,6 +89,29 @@ namespace TA.Main
         /// </summary>
         internal string workingDirectory;
         private string licenseType;
+
+        /// <summary>
+        /// Prepares one build of task: a working directory of its own (under the temporary
+        /// folder, in FOLDER_NAME), the package name, the compiler parameters with the framework
+        /// assemblies the built program uses, the licence file of this edition and the key the
+        /// package is encrypted with.
+        /// </summary>
+        public ExeBuilder(Automation.Core.TaskModel.Task task)
+        {
+            this.task = task;
+            // The directory ends with a separator, since file names are appended to it directly.
+            workingDirectory = Path.Combine(Path.GetTempPath(), FOLDER_NAME, Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(workingDirectory);
+            packageName = Path.GetFileNameWithoutExtension(task.FilePath) + ".package";
+            createExe_CompilerParams = new CompilerParameters(new string[] { "System.dll", "System.Core.dll", "WindowsBase.dll" });
+            // A trial edition's executable carries the licence without the done marks.
+            licenseType = Automation.Common.Routines.IsTrialVersion() ? LICENSE_NoDone : LICENSE_WithDone;
+            // The built program decrypts its package with the same key (Properties.Resources.AAExeCode).
+            SetEncryptionKey(Automation.Common.Constants.AAEncryptKey);
+            // The player plays the task through the program's own classes, so the program's
+            // assembly is packed beside it.
+            extraFilePaths.Add(typeof(ExeBuilder).Assembly.Location);
+        }
 
         /// <summary>
         /// Collects every file the player needs for one task into extraFilePaths and returns an
@@ -183,9 +203,9 @@ namespace TA.Main
                 #endregion
                 #region [code for variables]
                 // Variables of these value types need their support library in the player.
-                foreach (Automation.Core.TaskModel.VariableModel.IVariable detail in taskHandler.Variables)
+                foreach (Automation.Core.TaskModel.VariableModel.Variable detail in taskHandler.Variables)
                 {
-                    switch (detail.ValueType)
+                    switch (detail.Type)
                     {
                         case Variable.ValueTypes.Filename:
                             licenseFileName = Application.StartupPath + @"\Variables.dll";
@@ -425,13 +445,14 @@ namespace TA.Main
                                     }
                                     break;
                                 case "sendsmtpmail":
-                                    if (taskCommand.Name.ToLower().Equals("attachment"))
+                                    // A mail that carries an attachment has its file packaged.
+                                    if (!string.IsNullOrEmpty(Convert.ToString(taskCommand.GetParameter("Attachment"))))
                                     {
                                         string varAttachment = Convert.ToString(taskCommand.GetParameter("Attachment"));
                                         string tempFilename2 = string.Empty;
                                         if (taskCommand.ParentTask.Variables[varAttachment] != null)
                                         {
-                                            if (taskCommand.ParentTask.Variables[varAttachment].Type == Variable.Types.Text)
+                                            if (taskCommand.ParentTask.Variables[varAttachment].Type == Variable.ValueTypes.String)
                                             {
                                                 tempFilename2 = ((Variable)taskCommand.ParentTask.Variables[varAttachment]).Value.ToString();
                                             }
@@ -605,7 +626,7 @@ namespace TA.Main
                     text = Application.StartupPath + @"\Simple2DiffFileViewer.dll";
                     exceptionMsg = createXmlFromStringAndWriteIntoEXe(ResourceStrings.MemoryAccessor.DecryptStringBlock(160298), text);
                 }
-                if (string.IsNullOrEmpty(exceptionMsg) && !command.Parameters[ResourceStrings.MemoryAccessor.DecryptStringBlock(160330)].Value.ToString().Equals(ResourceStrings.MemoryAccessor.DecryptStringBlock(160346)))
+                if (string.IsNullOrEmpty(exceptionMsg) && !command.GetParameter(ResourceStrings.MemoryAccessor.DecryptStringBlock(160330)).ToString().Equals(ResourceStrings.MemoryAccessor.DecryptStringBlock(160346)))
                 {
                     text = Application.StartupPath + ResourceStrings.MemoryAccessor.DecryptStringBlock(160352);
                     exceptionMsg += createXmlFromStringAndWriteIntoEXe(ResourceStrings.MemoryAccessor.DecryptStringBlock(160420), text);
@@ -852,8 +873,8 @@ namespace TA.Main
                 // "C:\x\".
                 dirPath = dllPath.Replace(fileName, "");
                 exceptionMsg = "System could not recover the operation since the {0} file or its directory path \r\n'{1}'\r\ndo not exist.                                          \r\n                                           \r\nCheck if Test Now! Professional is installed correctly";
-                exceptionMsg = exceptionMsg.Replace("{0}{1}", fileName);
-                exceptionMsg = exceptionMsg.Replace("{0}{2}", dirPath);
+                exceptionMsg = exceptionMsg.Replace("{0}", fileName);
+                exceptionMsg = exceptionMsg.Replace("{1}", dirPath);
             }
             else
             {
@@ -927,7 +948,7 @@ namespace TA.Main
                     tempFilename2 = string.Empty;
                     if (taskCommand.ParentTask.Variables[varFilePath] != null)
                     {
-                        if (taskCommand.ParentTask.Variables[varFilePath].Type == Variable.Types.Text)
+                        if (taskCommand.ParentTask.Variables[varFilePath].Type == Variable.ValueTypes.String)
                         {
                             tempFilename2 = taskCommand.ParentTask.Variables[varFilePath].Value.ToString();
                         }
@@ -1127,7 +1148,11 @@ namespace TA.Main
                 // The encrypted package is embedded under the file name that
                 // encryptAndWriteTaskToFile returned.
                 createExe_CompilerParams.EmbeddedResources.Add(workingDirectory + ResourceStrings.MemoryAccessor.DecryptStringBlock(166084) + resourceFileName);
-                createExe_CompilerParams.EmbeddedResources.Add(Application.StartupPath + ResourceStrings.MemoryAccessor.DecryptStringBlock(166090));
+                // Only a file can be embedded; a name that leaves the bare folder embeds nothing.
+                if (File.Exists(Application.StartupPath + ResourceStrings.MemoryAccessor.DecryptStringBlock(166090)))
+                {
+                    createExe_CompilerParams.EmbeddedResources.Add(Application.StartupPath + ResourceStrings.MemoryAccessor.DecryptStringBlock(166090));
+                }
                 if (File.Exists(Application.StartupPath + ResourceStrings.MemoryAccessor.DecryptStringBlock(166140)))
                 {
                     createExe_CompilerParams.CompilerOptions = ResourceStrings.MemoryAccessor.DecryptStringBlock(166174) + Application.StartupPath + ResourceStrings.MemoryAccessor.DecryptStringBlock(166232);
@@ -1555,15 +1580,15 @@ namespace TA.Main
             string aaExePath = string.Empty;
             if (playerType == Automation.Common.Routines.PlayerTypes.ReleasePlayer)
             {
-                aaExePath = Application.StartupPath + "{0}AA.exe";
+                aaExePath = Application.StartupPath + Path.DirectorySeparatorChar + "AA.exe";
             }
             else if (playerType == Automation.Common.Routines.PlayerTypes.LimitedHoursPlayer)
             {
-                aaExePath = Application.StartupPath + "{0}AALh.exe";
+                aaExePath = Application.StartupPath + Path.DirectorySeparatorChar + "AALh.exe";
             }
             else if (playerType == Automation.Common.Routines.PlayerTypes.Trial)
             {
-                aaExePath = Application.StartupPath + "{0}AAF.exe";
+                aaExePath = Application.StartupPath + Path.DirectorySeparatorChar + "AAF.exe";
             }
             else
             {
@@ -1582,11 +1607,11 @@ namespace TA.Main
             // TrialPlayer, which ValidateAndPrepareExe refuses.
             if (!Automation.Common.Routines.IsTrialVersion())
             {
-                if (File.Exists(Application.StartupPath + "{0}AA.exe"))
+                if (File.Exists(Application.StartupPath + Path.DirectorySeparatorChar + "AA.exe"))
                 {
                     playerType = Automation.Common.Routines.PlayerTypes.ReleasePlayer;
                 }
-                else if (File.Exists(Application.StartupPath + "{0}AALh.exe"))
+                else if (File.Exists(Application.StartupPath + Path.DirectorySeparatorChar + "AALh.exe"))
                 {
                     playerType = Automation.Common.Routines.PlayerTypes.LimitedHoursPlayer;
                 }
@@ -1598,7 +1623,7 @@ namespace TA.Main
             else
             {
                 // A trial install gets the Trial type only when its player is present.
-                if (File.Exists(Application.StartupPath + "{0}AATrial.EXE"))
+                if (File.Exists(Application.StartupPath + Path.DirectorySeparatorChar + "AATrial.EXE"))
                 {
                     playerType = Automation.Common.Routines.PlayerTypes.Trial;
                 }
@@ -1712,7 +1737,7 @@ namespace TA.Main
                 Automation.Common.Security.SecurityMethods securityMethods = new Automation.Common.Security.SecurityMethods();
                 loginByte = File.ReadAllBytes(workingDirectory + "{0}" + packageName);
                 encrpLoginByte = securityMethods.EncryptBytes(loginByte, GetEncryptionKey());
-                File.WriteAllBytes(workingDirectory + "{0}" + loggingAndROIByte, encrpLoginByte);
+                File.WriteAllBytes(workingDirectory + Path.DirectorySeparatorChar + loggingAndROIByte, encrpLoginByte);
                 return exceptionMsg;
             }
             catch (Exception exception)

@@ -539,8 +539,9 @@ namespace TA.Main
         }
 
         /// <summary>
-        /// Returns false if any listed file is missing or if a check throws. The ini file is
-        /// resolved from the application path, the rest from the startup folder.
+        /// Returns false if any file the build needs is missing or if a check throws: the
+        /// program's assembly (its Automation libraries, packed with the player) and a player of
+        /// this edition beside it.
         /// </summary>
         private bool CheckRequiredFilesExist()
         {
@@ -548,21 +549,10 @@ namespace TA.Main
             try
             {
                 ch = true;
-                if (!File.Exists(Application.StartupPath + @"\Automation.Core.dll"))
+                if (!File.Exists(Application.ExecutablePath))
                     ch = false;
-                if (!File.Exists(Application.StartupPath + @"\Automation.Common.dll"))
-                    ch = false;
-                if (!File.Exists(Application.StartupPath + @"\Automation.ObjectModel.dll"))
-                    ch = false;
-                if (!File.Exists(Application.StartupPath + @"\Automation.Core.dll"))
-                    ch = false;
-                if (!File.Exists(Application.StartupPath + @"\TA.DisplayChartEditor.dll"))
-                    ch = false;
-                if (!File.Exists(Application.StartupPath + ""))
-                    ch = false;
-                if (!File.Exists(Routines.GetApplicationPath() + @"\Data\TargetApplication.ini"))
-                    ch = false;
-                if (!File.Exists(Application.StartupPath + @"\TransactionTester.dll"))
+                string[] players = Routines.IsTrialVersion() ? new[] { "AATrial.EXE" } : new[] { "AA.exe", "AALh.exe" };
+                if (!Array.Exists(players, player => File.Exists(Path.Combine(Application.StartupPath, player))))
                     ch = false;
             }
             catch

@@ -27,7 +27,7 @@ namespace Automation.Core.TaskModel
 
         List<ICommand> Commands { get; }
 
-        List<Variable> Variables { get; }
+        VariableCollection Variables { get; }
 
         /// <summary>
         /// Why the last open or save failed; empty when it did not.
@@ -72,7 +72,7 @@ namespace Automation.Core.TaskModel
             TaskType = TaskTypes.Normal;
             Properties = new TaskProperties { Created = DateTime.Now.ToString() };
             Commands = new List<ICommand>();
-            Variables = new List<Variable>();
+            Variables = new VariableCollection();
             LastErrorMessage = string.Empty;
         }
 
@@ -134,6 +134,8 @@ namespace Automation.Core.TaskModel
             {
                 Command command = new Command(this, (string)element.Attribute("Group"), (string)element.Attribute("Name"));
                 command.AllowSnap = (bool?)element.Attribute("AllowSnap") ?? false;
+                command.IsDisabled = (bool?)element.Attribute("Disabled") ?? false;
+                command.HasSnapPoint = (bool?)element.Attribute("SnapPoint") ?? false;
                 foreach (XElement parameter in element.Elements("Parameter"))
                 {
                     ValueTypes type = (ValueTypes)Enum.Parse(typeof(ValueTypes), (string)parameter.Attribute("Type"));
@@ -159,7 +161,7 @@ namespace Automation.Core.TaskModel
 
         public List<ICommand> Commands { get; }
 
-        public List<Variable> Variables { get; }
+        public VariableCollection Variables { get; }
 
         public string LastErrorMessage { get; private set; }
 
@@ -246,6 +248,22 @@ namespace Automation.Core.TaskModel
         {
         }
 
+        /// <summary>
+        /// Writes the task's resource file for a built executable at path: the task it belongs
+        /// to and the licence the executable plays it under; the licence file itself (named
+        /// licenseType) is written into folder beside it.
+        /// </summary>
+        public void CreateLimitedResourceFile(string path, string licenseType, string folder)
+        {
+            new XElement("TaskResources", new XAttribute("Task", Path.GetFileName(FilePath)), new XAttribute("License", licenseType ?? string.Empty),
+                new XAttribute("Commands", Commands.Count(c => !c.IsDisabled))).Save(path);
+            if (!string.IsNullOrEmpty(licenseType))
+            {
+                new XElement("License", new XAttribute("Type", licenseType), new XAttribute("Task", Path.GetFileName(FilePath)))
+                    .Save(Path.Combine(folder.TrimEnd('\\', Path.DirectorySeparatorChar), licenseType));
+            }
+        }
+
         private void SetPassword(string password, bool whileEditing, bool whileRunning)
         {
             passwordHash = string.IsNullOrEmpty(password) ? string.Empty : Hash(password);
@@ -304,7 +322,8 @@ namespace Automation.Core.TaskModel
         private static XElement WriteCommand(ICommand command)
         {
             return new XElement("Command", new XAttribute("Group", command.Group ?? ""), new XAttribute("Name", command.Name ?? ""),
-                new XAttribute("AllowSnap", command.AllowSnap),
+                new XAttribute("AllowSnap", command.AllowSnap), new XAttribute("Disabled", command.IsDisabled),
+                new XAttribute("SnapPoint", command.HasSnapPoint),
                 command.Parameters.Select(p =>
                 {
                     XElement parameter = new XElement("Parameter", new XAttribute("Name", p.Name), new XAttribute("Type", p.BaseValue.Type),

@@ -17,6 +17,16 @@ namespace Automation.Core.TaskModel.CommandModel
         /// </summary>
         bool AllowSnap { get; set; }
 
+        /// <summary>
+        /// A disabled command stays in the task but is not played.
+        /// </summary>
+        bool IsDisabled { get; set; }
+
+        /// <summary>
+        /// A screenshot is taken when the command is played (a snap point set on the step).
+        /// </summary>
+        bool HasSnapPoint { get; set; }
+
         List<IParameter> Parameters { get; }
 
         object GetParameter(string name);
@@ -53,6 +63,10 @@ namespace Automation.Core.TaskModel.CommandModel
         public string Name { get; set; }
 
         public bool AllowSnap { get; set; }
+
+        public bool IsDisabled { get; set; }
+
+        public bool HasSnapPoint { get; set; }
 
         public List<IParameter> Parameters { get; }
 

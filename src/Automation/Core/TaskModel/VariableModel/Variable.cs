@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+
 namespace Automation.Core.TaskModel.VariableModel
 {
     /// <summary>
@@ -8,7 +11,9 @@ namespace Automation.Core.TaskModel.VariableModel
         public enum ValueTypes
         {
             String,
-            Number
+            Number,
+            Filename,
+            DynamicLookupService
         }
 
         public Variable(ITask parentTask, string name, ValueTypes type, string value)
@@ -26,5 +31,19 @@ namespace Automation.Core.TaskModel.VariableModel
         public ValueTypes Type { get; }
 
         public string Value { get; set; }
+    }
+
+    /// <summary>
+    /// A task's variables, found by name (names are compared ignoring case).
+    /// </summary>
+    public class VariableCollection : List<Variable>
+    {
+        /// <summary>
+        /// The variable of that name, or null when the task has none.
+        /// </summary>
+        public Variable this[string name]
+        {
+            get { return Find(v => string.Equals(v.Name, name, StringComparison.OrdinalIgnoreCase)); }
+        }
     }
 }
