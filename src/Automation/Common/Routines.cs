@@ -264,5 +264,17 @@ namespace Automation.Common
         {
             ShowHelp((int)topic, showTopic);
         }
+
+        /// <summary>
+        /// The player a built executable carries: the release player, the limited-hours player,
+        /// the trial edition's player, or none (TrialPlayer, which cannot build).
+        /// </summary>
+        public enum PlayerTypes
+        {
+            TrialPlayer,
+            ReleasePlayer,
+            LimitedHoursPlayer,
+            Trial
+        }
     }
 }

@@ -135,7 +135,10 @@ namespace Automation.ObjectModel
         JAVA,
         Java,
         MICROSOFT_EXCELL,
-        SAPGUI
+        SAPGUI,
+        AndroidMobile,
+        Environment,
+        EnvironmentBrowser
     }
 
     /// <summary>

@@ -1,11 +1,13 @@
+using System.Globalization;
+using System.Resources;
 using System.IO;
 
 namespace TA.Main.Properties
 {
     /// <summary>
-    /// The program's resources: the reports window's texts (the labels each chart type gives the
-    /// source radios and help lines, the messages about the chart engines) and its cursor, a blank
-    /// placeholder, as it ships no art.
+    /// The program's resources: the sources of a built executable (Resources.resx), the reports
+    /// window's texts (the labels each chart type gives the source radios and help lines, the
+    /// messages about the chart engines) and its cursor, a blank placeholder, as it ships no art.
     /// </summary>
     internal static partial class Resources
     {
@@ -67,6 +69,36 @@ namespace TA.Main.Properties
                     return stream.ToArray();
                 }
             }
+        }
+
+        private static ResourceManager resourceManager;
+
+        internal static ResourceManager ResourceManager
+        {
+            get
+            {
+                if (resourceManager == null)
+                {
+                    resourceManager = new ResourceManager("TA.Main.Properties.Resources", typeof(Resources).Assembly);
+                }
+                return resourceManager;
+            }
+        }
+
+        /// <summary>
+        /// The program of a built executable (AAExe.cs.txt).
+        /// </summary>
+        internal static string AAExeCode
+        {
+            get { return ResourceManager.GetString("AAExeCode", CultureInfo.InvariantCulture); }
+        }
+
+        /// <summary>
+        /// The assembly attributes of a built executable (AssemblyInfo.cs.txt).
+        /// </summary>
+        internal static string AssemblyInfo
+        {
+            get { return ResourceManager.GetString("AssemblyInfo", CultureInfo.InvariantCulture); }
         }
     }
 }
