@@ -100,7 +100,8 @@ namespace TA.Main.Tests
             };
             using (Process process = Process.Start(start))
             {
-                string output = process.StandardOutput.ReadToEnd() + process.StandardError.ReadToEnd();
+                // Mono's own note on the X locale is not the program's output.
+                string output = process.StandardOutput.ReadToEnd() + process.StandardError.ReadToEnd().Replace("Could not set X locale modifiers\n", "");
                 Assert.True(process.WaitForExit(120000));
                 return output;
             }
