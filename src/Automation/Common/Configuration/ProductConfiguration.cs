@@ -23,7 +23,13 @@ namespace Automation.Common.Configuration
         Recorder,
         Settings,
         UserComponent,
-        Editor
+        Editor,
+        Studio,
+        Main,
+        EditorX,
+        Record,
+        TestAutomation,
+        TestingAnywhere
     }
 
     /// <summary>
