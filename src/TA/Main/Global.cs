@@ -3,7 +3,7 @@ namespace TA.Main
     /// <summary>
     /// Values the windows of the program share.
     /// </summary>
-    internal static class Global
+    internal static partial class Global
     {
         /// <summary>
         /// The buttons of the properties panel that open the options at a page:

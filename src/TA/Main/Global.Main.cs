@@ -1,0 +1,45 @@
+using TA.Main.ServerCommunication;
+
+namespace TA.Main
+{
+    /// <summary>
+    /// What a call to the product server is for; the server dialogs read it to know what the
+    /// login they start leads to.
+    /// </summary>
+    internal enum CommunicationType
+    {
+        None,
+        Upload,
+        ServerCommunication
+    }
+
+    internal static partial class Global
+    {
+        /// <summary>
+        /// Set by the main window once it has loaded; the splash shown at start closes when it is
+        /// set.
+        /// </summary>
+        public static volatile bool CloseSplashScreen;
+
+        /// <summary>
+        /// True while this client is logged in to the product server.
+        /// </summary>
+        public static bool IsOnline;
+
+        /// <summary>
+        /// What the current call to the product server is for.
+        /// </summary>
+        public static CommunicationType commType;
+
+        /// <summary>
+        /// This client as the product server knows it after a login (its permissions); null while
+        /// not logged in.
+        /// </summary>
+        public static ClientInformation ClientInfo;
+
+        /// <summary>
+        /// The connection to the product server.
+        /// </summary>
+        public static ServerCommunicationMethods svrCommunication = new ServerCommunicationMethods();
+    }
+}
