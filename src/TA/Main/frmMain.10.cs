@@ -34,18 +34,18 @@ namespace TA.Main
                 SuspendTrayMenu();
                 // The filter is rebuilt from scratch on every click because OnOpenFileClick reuses
                 // the same dialog with its own filter.
-                this.eoowLe1Nxu.Filter = ResourceStrings.MemoryAccessor.DecryptStringBlock(91018) + EnvironmentVariables.EXT_TASKFILE + ResourceStrings.MemoryAccessor.DecryptStringBlock(91048) + EnvironmentVariables.EXT_TASKFILE;
-                this.eoowLe1Nxu.Filter += ResourceStrings.MemoryAccessor.DecryptStringBlock(91060);
-                this.eoowLe1Nxu.Filter += ResourceStrings.MemoryAccessor.DecryptStringBlock(91126);
-                this.eoowLe1Nxu.Filter += ResourceStrings.MemoryAccessor.DecryptStringBlock(91184);
-                this.eoowLe1Nxu.Filter += ResourceStrings.MemoryAccessor.DecryptStringBlock(91252);
-                this.eoowLe1Nxu.Filter += ResourceStrings.MemoryAccessor.DecryptStringBlock(91322);
+                this.openFileDialog.Filter = ResourceStrings.MemoryAccessor.DecryptStringBlock(91018) + EnvironmentVariables.EXT_TASKFILE + ResourceStrings.MemoryAccessor.DecryptStringBlock(91048) + EnvironmentVariables.EXT_TASKFILE;
+                this.openFileDialog.Filter += ResourceStrings.MemoryAccessor.DecryptStringBlock(91060);
+                this.openFileDialog.Filter += ResourceStrings.MemoryAccessor.DecryptStringBlock(91126);
+                this.openFileDialog.Filter += ResourceStrings.MemoryAccessor.DecryptStringBlock(91184);
+                this.openFileDialog.Filter += ResourceStrings.MemoryAccessor.DecryptStringBlock(91252);
+                this.openFileDialog.Filter += ResourceStrings.MemoryAccessor.DecryptStringBlock(91322);
                 // Single selection, because only FileName is read below.
-                this.eoowLe1Nxu.Multiselect = false;
+                this.openFileDialog.Multiselect = false;
 
-                if (this.eoowLe1Nxu.ShowDialog() == DialogResult.OK)
+                if (this.openFileDialog.ShowDialog() == DialogResult.OK)
                 {
-                    string filePath = this.eoowLe1Nxu.FileName;
+                    string filePath = this.openFileDialog.FileName;
                     FileInfo fileInfo = new FileInfo(filePath);
 
                     // FileInfo.Extension includes the leading dot, and Equals is case-sensitive.
@@ -81,12 +81,12 @@ namespace TA.Main
                     }
                 }
 
-                // Skipped when an exception reaches the catch below.
                 ResumeTrayMenu();
             }
             catch (Exception ex)
             {
                 Log.Write(Log.Modules.Unknown, Log.LogTypes.Error, ResourceStrings.MemoryAccessor.DecryptStringBlock(91440), string.Empty, ex);
+                ResumeTrayMenu();
             }
         }
 
@@ -102,20 +102,20 @@ namespace TA.Main
                     }
 
                     SuspendTrayMenu();
-                    this.eoowLe1Nxu.Filter = ResourceStrings.MemoryAccessor.DecryptStringBlock(91480) + EnvironmentVariables.EXT_TASKFILE + ResourceStrings.MemoryAccessor.DecryptStringBlock(91510) + EnvironmentVariables.EXT_TASKFILE;
-                    this.eoowLe1Nxu.Filter += ResourceStrings.MemoryAccessor.DecryptStringBlock(91522);
-                    this.eoowLe1Nxu.Filter += ResourceStrings.MemoryAccessor.DecryptStringBlock(91588);
-                    this.eoowLe1Nxu.Filter += ResourceStrings.MemoryAccessor.DecryptStringBlock(91646);
-                    this.eoowLe1Nxu.Filter += ResourceStrings.MemoryAccessor.DecryptStringBlock(91714);
-                    this.eoowLe1Nxu.Filter += ResourceStrings.MemoryAccessor.DecryptStringBlock(91784);
-                    this.eoowLe1Nxu.Multiselect = false;
+                    this.openFileDialog.Filter = ResourceStrings.MemoryAccessor.DecryptStringBlock(91480) + EnvironmentVariables.EXT_TASKFILE + ResourceStrings.MemoryAccessor.DecryptStringBlock(91510) + EnvironmentVariables.EXT_TASKFILE;
+                    this.openFileDialog.Filter += ResourceStrings.MemoryAccessor.DecryptStringBlock(91522);
+                    this.openFileDialog.Filter += ResourceStrings.MemoryAccessor.DecryptStringBlock(91588);
+                    this.openFileDialog.Filter += ResourceStrings.MemoryAccessor.DecryptStringBlock(91646);
+                    this.openFileDialog.Filter += ResourceStrings.MemoryAccessor.DecryptStringBlock(91714);
+                    this.openFileDialog.Filter += ResourceStrings.MemoryAccessor.DecryptStringBlock(91784);
+                    this.openFileDialog.Multiselect = false;
 
-                    if (this.eoowLe1Nxu.ShowDialog() == DialogResult.OK)
+                    if (this.openFileDialog.ShowDialog() == DialogResult.OK)
                     {
-                        string filePath = this.eoowLe1Nxu.FileName;
+                        string filePath = this.openFileDialog.FileName;
                         // FileName is read before Multiselect is changed, so the selection already
                         // made is unaffected.
-                        this.eoowLe1Nxu.Multiselect = true;
+                        this.openFileDialog.Multiselect = true;
 
                         if (File.Exists(filePath))
                         {
@@ -132,7 +132,7 @@ namespace TA.Main
                                 if (fileInfo.Extension.Contains(ResourceStrings.MemoryAccessor.DecryptStringBlock(91848)))
                                 {
                                     MessageBox.Show(ResourceStrings.MemoryAccessor.DecryptStringBlock(91860) + filePath + ResourceStrings.MemoryAccessor.DecryptStringBlock(91938), AppResources.AppStrings.ProductTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                                    // This return and the one below leave before ResumeTrayMenu.
+                                    ResumeTrayMenu();
                                     return;
                                 }
                                 else if (fileInfo.Extension.Equals(ResourceStrings.MemoryAccessor.DecryptStringBlock(91966)))
@@ -156,6 +156,7 @@ namespace TA.Main
                                 else
                                 {
                                     MessageBox.Show(ResourceStrings.MemoryAccessor.DecryptStringBlock(92056), AppResources.AppStrings.ProductTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                    ResumeTrayMenu();
                                     return;
                                 }
                             }
@@ -167,6 +168,7 @@ namespace TA.Main
                 catch (Exception ex)
                 {
                     Log.Write(Log.Modules.Unknown, Log.LogTypes.Error, ResourceStrings.MemoryAccessor.DecryptStringBlock(92130), string.Empty, ex);
+                    ResumeTrayMenu();
                 }
             }
         }

@@ -4,7 +4,7 @@ namespace TA.Main
     using System;
     using System.Linq;
     using System.Windows.Forms;
-    using TA.Business.TestVault;
+    using CompactRunHistory = efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot;
 
     public partial class frmMain : Form, IMessageFilter
     {
@@ -30,57 +30,57 @@ namespace TA.Main
                         // ToList makes taskItems a new list in the new order. Each direction has
                         // its own key selector, so a change to one column's key needs the matching
                         // change in the other branch.
-                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(this.SelectTaskPathKey).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(SelectTaskPathKey).ToList<CompactRunHistory>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93238))
                     {
-                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(this.SelectTaskName).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(SelectTaskName).ToList<CompactRunHistory>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93274))
                     {
-                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(this.SelectTaskTitle).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(SelectTaskTitle).ToList<CompactRunHistory>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93302))
                     {
-                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(this.SelectTaskOwner).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(SelectTaskOwner).ToList<CompactRunHistory>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93314))
                     {
-                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(this.SelectTaskStatus).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(SelectTaskStatus).ToList<CompactRunHistory>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93338))
                     {
-                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(this.SelectTaskKind).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(SelectTaskKind).ToList<CompactRunHistory>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93364))
                     {
-                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(this.SelectTaskSummary).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(SelectTaskSummary).ToList<CompactRunHistory>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93380))
                     {
-                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(this.SelectTaskDetail).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(SelectTaskDetail).ToList<CompactRunHistory>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93410))
                     {
-                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(this.SelectTaskNote).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(SelectTaskNote).ToList<CompactRunHistory>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93426))
                     {
-                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(this.SelectTaskLabel).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(SelectTaskLabel).ToList<CompactRunHistory>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93438))
                     {
-                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(this.SelectTaskGroup).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(SelectTaskGroup).ToList<CompactRunHistory>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93454))
                     {
-                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(this.SelectTaskRegion).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(SelectTaskRegion).ToList<CompactRunHistory>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93474))
                     {
                         // This column uses an int key, so it sorts by number: 2, 9, 10. A string
                         // key would give "10", "2", "9".
-                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, int>(this.SelectTaskIndex).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, int>(SelectTaskIndex).ToList<CompactRunHistory>();
                     }
                     // The direction is flipped only after a successful sort. If the sort throws,
                     // control jumps to the catch and the direction stays as it was.
@@ -90,56 +90,56 @@ namespace TA.Main
                 {
                     if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93502))
                     {
-                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(this.SelectTaskPathValue).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(SelectTaskPathValue).ToList<CompactRunHistory>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93524))
                     {
-                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(this.SelectTaskNameValue).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(SelectTaskNameValue).ToList<CompactRunHistory>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93560))
                     {
-                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(this.SelectTaskTitleValue).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(SelectTaskTitleValue).ToList<CompactRunHistory>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93588))
                     {
-                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(this.SelectTaskOwnerValue).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(SelectTaskOwnerValue).ToList<CompactRunHistory>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93600))
                     {
-                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(this.SelectTaskStatusValue).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(SelectTaskStatusValue).ToList<CompactRunHistory>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93624))
                     {
-                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(this.SelectTaskKindValue).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(SelectTaskKindValue).ToList<CompactRunHistory>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93650))
                     {
-                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(this.SelectTaskSummaryValue).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(SelectTaskSummaryValue).ToList<CompactRunHistory>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93666))
                     {
-                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(this.SelectTaskDetailValue).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(SelectTaskDetailValue).ToList<CompactRunHistory>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93696))
                     {
-                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(this.SelectTaskNoteValue).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(SelectTaskNoteValue).ToList<CompactRunHistory>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93712))
                     {
-                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(this.SelectTaskLabelValue).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(SelectTaskLabelValue).ToList<CompactRunHistory>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93724))
                     {
-                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(this.SelectTaskGroupValue).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(SelectTaskGroupValue).ToList<CompactRunHistory>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93740))
                     {
-                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(this.SelectTaskRegionValue).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(SelectTaskRegionValue).ToList<CompactRunHistory>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93760))
                     {
                         // This is the numeric descending sort, giving 10, 9, 2.
-                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, int>(this.SelectTaskIndexValue).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, int>(SelectTaskIndexValue).ToList<CompactRunHistory>();
                     }
                     this.sortingOrder = 0;
                 }

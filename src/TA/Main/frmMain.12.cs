@@ -360,17 +360,17 @@ namespace TA.Main
                 return;
             }
             //for last column always full width
-            if (e.ColumnIndex == this.taskListView.Columns.Count - 1 && !e4twitpVnR)
+            if (e.ColumnIndex == this.taskListView.Columns.Count - 1 && !lastColumnStretched)
             {
                 if (this.taskListView.Columns[e.ColumnIndex].Width != -2)
                     e.NewWidth = -2;
-                e4twitpVnR = true;
+                lastColumnStretched = true;
                 return;
             }
-            else if (e.ColumnIndex == this.taskListView.Columns.Count - 1 && e4twitpVnR)
+            else if (e.ColumnIndex == this.taskListView.Columns.Count - 1 && lastColumnStretched)
             {
                 e.NewWidth = -2;
-                e4twitpVnR = false;
+                lastColumnStretched = false;
                 e.Cancel = true;
             }
             else
@@ -390,7 +390,7 @@ namespace TA.Main
             if (this.taskListView.Columns.Count > 0)
             {
                 this.taskListView.Columns[this.taskListView.Columns.Count - 1].Width = -2;
-                e4twitpVnR = false;
+                lastColumnStretched = false;
             }
         }
 

@@ -26,6 +26,7 @@ using TA.Tools.RemoteAccess;
 using TA.UI;
 using TA.WindowsAPI;
 using System.Linq;
+using TaskInfo = efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot;
 
 
 
@@ -325,7 +326,7 @@ namespace TA.Main
 
         private static string SelectTaskSummary(TaskInfo e)
         {
-            return e.Description();
+            return e.Description;
         }
 
         private static string SelectTaskDetail(TaskInfo e)
@@ -393,7 +394,7 @@ namespace TA.Main
 
         private static string SelectTaskSummaryValue(TaskInfo e)
         {
-            return e.Description();
+            return e.Description;
         }
 
         private static string SelectTaskDetailValue(TaskInfo e)

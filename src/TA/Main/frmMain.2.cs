@@ -106,7 +106,7 @@ namespace TA.Main
                 ExportXmlMenuItem = new ToolStripMenuItem();
                 ExportHtmlMenuItem = new ToolStripMenuItem();
                 ExportPdfMenuItem = new ToolStripMenuItem();
-                epgwGindSG = new ToolStripMenuItem();
+                ExportMoreMenuItem = new ToolStripMenuItem();
                 EditorPropertiesMenuItem = new ToolStripMenuItem();
                 EditorMenuSeparatorOne = new ToolStripSeparator();
                 EditorMenuSeparatorTwo = new ToolStripSeparator();
@@ -136,7 +136,7 @@ namespace TA.Main
                                     this.EditorMenuSeparatorTwo,
                                     this.ExportMenuItem,
                                     this.EditorMenuSeparatorThree,
-                                    this.epgwGindSG,
+                                    this.ExportMoreMenuItem,
                                     this.EditorMenuSeparatorFour,
                                     this.EditorPropertiesMenuItem
                                 }
@@ -200,10 +200,10 @@ namespace TA.Main
                 this.ExportPdfMenuItem.Size = new Size(210, 22);
                 this.ExportPdfMenuItem.Text = ResourceStrings.MemoryAccessor.DecryptStringBlock(73094);
                 this.ExportPdfMenuItem.Click += new EventHandler(this.CopyToDocuments);
-                this.epgwGindSG.Name = ResourceStrings.MemoryAccessor.DecryptStringBlock(73122);
-                this.epgwGindSG.Size = new Size(0x98, 0x16);
-                this.epgwGindSG.Text = ResourceStrings.MemoryAccessor.DecryptStringBlock(73178);
-                this.epgwGindSG.Click += new EventHandler(this.OnCreateExeClick);
+                this.ExportMoreMenuItem.Name = ResourceStrings.MemoryAccessor.DecryptStringBlock(73122);
+                this.ExportMoreMenuItem.Size = new Size(0x98, 0x16);
+                this.ExportMoreMenuItem.Text = ResourceStrings.MemoryAccessor.DecryptStringBlock(73178);
+                this.ExportMoreMenuItem.Click += new EventHandler(this.OnCreateExeClick);
                 this.EditorPropertiesMenuItem.Name = ResourceStrings.MemoryAccessor.DecryptStringBlock(73202);
                 this.EditorPropertiesMenuItem.Size = new Size(0x98, 0x16);
                 this.EditorPropertiesMenuItem.Text = ResourceStrings.MemoryAccessor.DecryptStringBlock(73252);
@@ -390,7 +390,7 @@ namespace TA.Main
                     dp.CheckAndCreateSettingsXMLFile(this.SettingsFilePath);
                     this.ColumnList = dp.columnlist;
                 }
-                this.ec7LaytYq9 = new string[this.ColumnList.Count];
+                this.columnNames = new string[this.ColumnList.Count];
 
                 if (this.ColumnList.Count > 0)
                 {
@@ -427,7 +427,7 @@ namespace TA.Main
                             // The name is recorded even when no ListView column was added for this
                             // spec. Indexes with no matching spec stay null, because the array is
                             // sized to ColumnList.Count.
-                            this.ec7LaytYq9[i] = value[0];
+                            this.columnNames[i] = value[0];
                         }
                     }
                 }

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
-using TaskData;
+using TaskFileInfo = efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot;
 using Log = Automation.Common.Log;
 
 namespace TA.Main
@@ -205,7 +205,7 @@ namespace TA.Main
                 {
                     if (directoryView.SelectedNode.FullPath.Contains(ResourceStrings.MemoryAccessor.DecryptStringBlock(78322)))
                     {
-                        this.e4nwXSUSSI.Visible = true;
+                        this.actionButton.Visible = true;
                         // A column width of 0 hides the button's column in LayoutTable, and 73
                         // shows it.
                         this.LayoutTable.ColumnStyles[2].Width = 73;
@@ -213,7 +213,7 @@ namespace TA.Main
                     }
                     else
                     {
-                        this.e4nwXSUSSI.Visible = false;
+                        this.actionButton.Visible = false;
                         this.LayoutTable.ColumnStyles[2].Width = 0;
                         this.EditorRefreshMenuItem.Visible = false;
                     }

@@ -78,13 +78,13 @@ namespace TA.Main
                     if (this.createPermitted == false)
                     {
                         this.SetPermittedVisibility(false);
-                        this.epgwGindSG.Visible = false;
+                        this.ExportMoreMenuItem.Visible = false;
                         this.EditorMenuSeparatorFour.Visible = false;
                     }
                     else
                     {
                         this.SetPermittedVisibility(true);
-                        this.epgwGindSG.Visible = true;
+                        this.ExportMoreMenuItem.Visible = true;
                         this.EditorMenuSeparatorFour.Visible = true;
                     }
 
@@ -270,8 +270,8 @@ namespace TA.Main
 
                 for (int i = 0; i < this.excludedNames.Length; i++)
                 {
-                    // Each extension gets a dot and a space in front, so "abc" becomes ". abc".
-                    this.excludedNames[i] = ". " + this.excludedNames[i];
+                    // Each extension becomes a search pattern, so ".abc" becomes "*.abc".
+                    this.excludedNames[i] = "*" + this.excludedNames[i];
                 }
 
                 this.Invoke(new MethodInvoker(InitializeTreeContext));
@@ -288,7 +288,7 @@ namespace TA.Main
                 }
 
                 this.addButton.Cursor = M_Cursor;
-                this.e4nwXSUSSI.Cursor = M_Cursor;
+                this.actionButton.Cursor = M_Cursor;
                 this.exitButton.Cursor = M_Cursor;
                 this.PrimaryCommandButton.Cursor = M_Cursor;
                 this.SecondaryCommandButton.Cursor = M_Cursor;
@@ -764,19 +764,19 @@ namespace TA.Main
                 colList = dCol.GetColurmList();
                 for (int i = 0; i < colList.Count; i++)
                 {
-                    // The header text before the first comma is matched against column headers. An
-                    // entry without a comma throws here, and the catch below then skips saving
+                    // The header text before the first pipe is matched against column headers. An
+                    // entry without a pipe throws here, and the catch below then skips saving
                     // every column.
-                    this.CurrentColumnIndex = colList[i].Substring(0, colList[i].IndexOf(","));
+                    this.CurrentColumnIndex = colList[i].Substring(0, colList[i].IndexOf("|"));
                     for (int j = 0; j < taskListView.Columns.Count; j++)
                     {
                         // Only the first column whose header equals the key is used. Entries with
                         // no matching column keep their stored width.
                         if (this.taskListView.Columns[j].Text.Equals(this.CurrentColumnIndex))
                         {
-                            // Entries have the form "header,...|width@rest", and only the width
-                            // between '|' and '@' is replaced. For example, "Name,1|120@0" with
-                            // the column now 150 px wide becomes "Name,1|150@0".
+                            // Entries have the form "header|width@rest", and only the width
+                            // between '|' and '@' is replaced. For example, "Name|120@0" with
+                            // the column now 150 px wide becomes "Name|150@0".
                             string[] strOne = colList[i].Trim().Split('|');
                             string[] pos = strOne[1].Trim().Split('@');
                             pos[0] = this.taskListView.Columns[j].Width.ToString();

@@ -239,7 +239,7 @@ namespace TA.Main
 					}
 				}
 
-				if (ec7LaytYq9.Length == 0)
+				if (columnNames.Length == 0)
 				{
 					LoadColumns();
 				}
@@ -260,13 +260,13 @@ namespace TA.Main
 				{
 					e.Item.Text = taskItems[e.ItemIndex].Name;
 				}
-				// Element 0 of ec7LaytYq9 is the first column, shown as the item's own text, so
+				// Element 0 of columnNames is the first column, shown as the item's own text, so
 				// the loop starts at 1 and adds one sub item per further entry in order. An entry
 				// that matches no case adds nothing, which shifts every later value one column to
 				// the left.
-				for (int i = 0; i < ec7LaytYq9.Length - 1; i++)
+				for (int i = 0; i < columnNames.Length - 1; i++)
 				{
-					switch (ec7LaytYq9[i + 1])
+					switch (columnNames[i + 1])
 					{
 						case LanguageInfoCollector.C_NAME:
 							e.Item.SubItems.Add(taskItems[e.ItemIndex].Name);
@@ -329,9 +329,9 @@ namespace TA.Main
 			// The blank row follows the same column rule as OnRetrieveVirtualItem, one empty sub
 			// item per known column after the first, so it lines up with filled rows.
 			item1 = new ListViewItem(string.Empty);
-			for (i = 0; i < ec7LaytYq9.Length - 1; i++)
+			for (i = 0; i < columnNames.Length - 1; i++)
 			{
-				switch (ec7LaytYq9[i + 1])
+				switch (columnNames[i + 1])
 				{
 					case LanguageInfoCollector.C_NAME:
 						item1.SubItems.Add(string.Empty);
@@ -399,10 +399,10 @@ namespace TA.Main
 						{
 							string[] arColValus = colNames[index1].Trim().Split(new Char[] { '|' });
 							// The part after the pipe holds the width before '@', and the value
-							// after it is kept.
+							// after it is kept, in the form LoadColumns reads.
 							string[] arWidths = arColValus[1].Trim().Split(new Char[] { '@' });
 							arWidths[0] = taskListView.Columns[index2].Width.ToString();
-							colNames[index1] = arColValus[0] + Logger.PIPE_SYMBOL + arWidths[0] + Logger.PIPE_SYMBOL + arWidths[1];
+							colNames[index1] = arColValus[0] + Logger.PIPE_SYMBOL + arWidths[0] + "@" + arWidths[1];
 							break;
 						}
 					}
@@ -441,8 +441,8 @@ namespace TA.Main
 			string hotKey = string.Empty;
 			try
 			{
-				// With no path or no eblLmaPafc, an empty key is returned without a lookup.
-				if (string.IsNullOrEmpty(taskFilePath) || eblLmaPafc == null)
+				// With no path or no triggers, an empty key is returned without a lookup.
+				if (string.IsNullOrEmpty(taskFilePath) || triggers == null)
 				{
 					return hotKey;
 				}
@@ -451,7 +451,7 @@ namespace TA.Main
 				// e.g. "C:\App" and "C:\App\Tasks\a.x" give "Tasks\a.x". A path shorter than the
 				// application path throws and is logged, which returns an empty key.
 				string name = taskFilePath.Substring(appPath.Length + 1);
-				ITrigger[] trigger = eblLmaPafc.GetCollection(TriggerType.HOTKEY, name);
+				ITrigger[] trigger = triggers.GetCollection(TriggerType.HOTKEY, name);
 				if (trigger != null && trigger.Length > 0)
 				{
 					// Only the first hotkey trigger is used when several match.

@@ -253,9 +253,9 @@ namespace TA.Main
                 // The form must be a message filter, or the hotkey message never reaches
                 // PreFilterMessage.
                 Application.AddMessageFilter(this);
-                // The start hotkey uses id eMvLog44uL and the stop hotkey uses rowCount; the
+                // The start hotkey uses id columnCount and the stop hotkey uses rowCount; the
                 // unregister methods must pass the same ids.
-                bool registered = CommonMethods.RegisterHotKey(Handle, eMvLog44uL, modifiers, key);
+                bool registered = CommonMethods.RegisterHotKey(Handle, columnCount, modifiers, key);
                 Application.DoEvents();
                 // When the configured combination cannot be registered, a fixed fallback
                 // combination is tried once under the same id.
@@ -263,7 +263,7 @@ namespace TA.Main
                 {
                     CommonMethods.GetHotkeyModifier(ResourceStrings.MemoryAccessor.DecryptStringBlock(90044), out modifiers, out key);
                     Application.AddMessageFilter(this);
-                    registered = CommonMethods.RegisterHotKey(Handle, eMvLog44uL, modifiers, key);
+                    registered = CommonMethods.RegisterHotKey(Handle, columnCount, modifiers, key);
                     Application.DoEvents();
                 }
             }
@@ -301,7 +301,7 @@ namespace TA.Main
 
 		public void UnregisterStartRecordingHotkey()
 		{
-			CommonMethods.UnregisterHotKey(Handle, eMvLog44uL);
+			CommonMethods.UnregisterHotKey(Handle, columnCount);
 		}
 
 		public void UnregisterStopRecordingHotkey()
@@ -322,10 +322,10 @@ namespace TA.Main
 		{
             try
             {
-                eoowLe1Nxu.Filter = AA_CONSTANTS.COMPONENT_TASKS_TSK_FILE_FILTER;
-                eoowLe1Nxu.ShowDialog();
+                openFileDialog.Filter = AA_CONSTANTS.COMPONENT_TASKS_TSK_FILE_FILTER;
+                openFileDialog.ShowDialog();
 
-                string[] fileNames = eoowLe1Nxu.FileNames;
+                string[] fileNames = openFileDialog.FileNames;
 
                 for (int index = 0; index < fileNames.Length; index++)
                 {
@@ -640,7 +640,7 @@ namespace TA.Main
 
 				    // The closed handler is subscribed only when the form is created, so it is
 				    // attached once per instance.
-				    ScheduleManagerForm.OnScheduleManagerFormClosed += OnScheduleManagerClosed;
+				    ScheduleManagerForm.OnScheduleManagerFormClosed += HandleScheduleManagerHasClosed;
 				}
 				if (ScheduleManagerForm != null)
 				{

@@ -9,6 +9,19 @@ namespace TA.Main
     public partial class frmMain : Form, IMessageFilter
     {
         /// <summary>
+        /// The tools list beside the task list (schedule and trigger managers, ...).
+        /// </summary>
+        private ToolsControl toolsControl;
+        /// <summary>
+        /// The direction of the next sort by a column header: 0 ascending, 1 descending.
+        /// </summary>
+        private int sortingOrder;
+        /// <summary>
+        /// Set while the last column was just stretched to the list's width.
+        /// </summary>
+        private bool lastColumnStretched;
+
+        /// <summary>
         /// The main window: starts transparent (its Load makes it opaque once the tree and list
         /// are filled) and handles the command line first.
         /// </summary>
