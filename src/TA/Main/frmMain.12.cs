@@ -7,14 +7,7 @@ using System.Windows.Forms;
 using System.Xml.XPath;
 
 using Automation.Common;
-using Automation.Common.ClassExtensions;
 using CommonMethods = Automation.Common.CommonMethods;
-using AAOption = TA.AutomationPlayer.Option.frmOption;
-using AAOptionEnums = TA.AutomationPlayer.Option.enumOptionEnums;
-using TA.AutomationPlayer.Option;
-using TA.ReportsDesigner;
-using TA.Resources;
-using TA.Localisation;
 using Automation.Common.ROI;
 
 namespace TA.Main

@@ -10,21 +10,9 @@ using System.Windows.Forms;
 using Automation.Common;
 using Automation.Core.CommonFiles.Avatar;
 
-using TA.Application;
 using TA.CustomControls;
-using TA.DataConnection;
-using TA.DataProvider;
 using TA.EditorX.UI;
-using TA.EditorX.UI.AvatarRepository;
-using TA.Main.AdditionalFileEditor;
 using TA.Main.RunSuiteEditor;
-using TA.Main.Commons;
-using TA.Main.QualityCenter;
-using TA.Reports;
-using TA.ReportsDesigner;
-using TA.Tools.RemoteAccess;
-using TA.UI;
-using TA.WindowsAPI;
 using System.Linq;
 using TaskInfo = efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot;
 

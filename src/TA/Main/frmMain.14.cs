@@ -1,18 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.DirectoryServices;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Automation.Common;
 using TA.AATMSIntegration;
-using TA.AATMSIntegration.UTF;
-using TA.Client;
-using TA.JIRA;
-using TA.Support;
-using TA.Update;
 
 namespace TA.Main
 {

@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using Automation.Common;
 using Automation.Common.Configuration;
 using TA.CustomControls;
-using TA.Main.Properties;
 using TA.Main.RunSuiteEditor;
 using TA.Main.ServerCommunication;
 using TA.Main.UserControls;

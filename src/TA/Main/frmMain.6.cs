@@ -7,23 +7,14 @@ using System.Windows.Forms;
 using Automation.Common;
 using Automation.Core;
 using Automation.Core.CommonFiles;
-using Automation.Core.CommonFiles.AATMS;
-using Automation.Core.CommonFiles.NetworkListner;
 using Automation.Core.CommonFiles.Report;
-using Automation.Core.CommonFiles.Scheduler;
-using Automation.Core.OCR;
-using Automation.Core.ResourceModel;
 using Automation.Core.Shared.Enums;
 using Automation.Core.TaskModel;
-using Automation.Core.WebEditor;
-using Automation.Core.WorkSpace.ResourceModel;
 using Automation.ObjectAccessibility;
-using Automation.ObjectAccessibility.Browsers;
 using Automation.ObjectModel;
 using Control = System.Windows.Forms.Control;
 using File = System.IO.File;
 using MessageBox = System.Windows.Forms.MessageBox;
-using TA.DisplayChartEditor;
 using System.Diagnostics.Eventing.Reader;
 
 namespace TA.Main

@@ -7,14 +7,11 @@ using TA.CustomControls;
 using TA.EditorX.UI;
 using Automation.Common;
 using Automation.Common.Configuration;
-using Automation.Core.Database;
 using Automation.Core.CommonFiles;
 using System.IO;
-using Automation.Common.Encryption;
 using TA.Main;
 using System.Net.NetworkInformation;
 using System.Data.SqlClient;
-using TA.EditorX.UI.Common;
 using Microsoft.Win32;
 using System.Diagnostics.Eventing.Reader;
 using System.Threading.Tasks;
@@ -22,20 +19,10 @@ using System.Xml;
 using StringWriter = System.IO.StringWriter;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
-using TA.EditorX.UI.Controls;
-using TA.Main.MySchedule;
-using TA.Main.WebService;
 using Automation.Core.CommonFiles.Report;
 using TA.Main.EventWatcher;
-using static TA.Main.EventWatcher.WatchFolder;
-using TA.Main.TaskOperation.UI;
-using TA.Main.Enums;
-using Automation.Core.Renderer;
-using Automation.Core.TaskEditor;
-using TDT.CustomControls;
 using System.Management;
 using TA.AATMSIntegration;
-using TA.Main.CreateExe;
 
 namespace TA.Main
 {

@@ -5,37 +5,11 @@ using System.IO;
 using System.Windows.Forms;
 using System.ServiceModel;
 using Automation.EventWatcherLibrary.Triggers;
-using Automation.EventWatcherLibrary.Scheduler;
 using TA.Main.EventWatcher;
 using TA.AATMSIntegration;
-using TA.Main.EventWatcher.Infra.Environment;
-using TA.Main.EventWatcher.Infra;
-using System.Web.Services;
-using TA.Stella;
-using TA.Main.Utilities;
 using System.Xml;
 using System.Xml.XPath;
-using TA.JIRA;
-using TA.Main.JIRA;
-using TA.ReportsDesigner;
-using TA.ReportsDesigner.Core;
-using TA.Main.Infra;
-using TA.Main.Core.Task;
-using TA.Main.Views;
-using TA.Main.Core;
-using TA.Main.Reports;
-using TA.AATMSIntegration.DataContracts;
-using TA.Main.AATMS;
-using TA.Main.Core.AATMS;
-using TA.Main.Core.AATMS.Core;
-using FSLibrary = TA.Main.EventWatcher.Infra.Environment.FileSystem;
-using AutomationInfra = Automation.Common.Infra;
 using CustomControls = TA.CustomControls;
-using BDD = TA.Main.BDD;
-using TA.AATMSIntegration.ApiServices;
-using Automation.EventWatcherLibrary.Components.EmailService;
-using TA.Main.Core.BDD;
-using TA.Main.Core.TaskFlow;
 
 namespace TA.Main
 {

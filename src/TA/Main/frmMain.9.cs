@@ -12,7 +12,6 @@ using Automation.ObjectModel;
 using TA.Recorder.Standard;
 using Automation.Common.SystemLog;
 using Automation.Common.Configuration;
-using Automation.Plugin.Processes;
 using System.Diagnostics;
 
 namespace TA.Main

@@ -8,6 +8,7 @@ using TA.Main;
 using TA.Main.UserControls;
 using TA.CustomControls;
 using TA.Recorder.Standard;
+using TA.SMARTRecording;
 
 using TA.EditorX.UI;
 
