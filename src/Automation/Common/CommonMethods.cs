@@ -13,5 +13,80 @@ namespace Automation.Common
                 return activation.Status;
             }
         }
+
+        /// <summary>
+        /// Set when closing the main window should end the program rather than hide it.
+        /// </summary>
+        public static bool allowExitApplication;
+
+        /// <summary>
+        /// Set while the program was started by an auto-login; LogOfforLocked then tells whether
+        /// the session is logged off (1) or locked (2) after the task.
+        /// </summary>
+        public static bool isFromAutologin;
+        public static int LogOfforLocked;
+
+        /// <summary>
+        /// Set while the SMART recorder records.
+        /// </summary>
+        public static bool SmartRecordingFlag;
+
+        /// <summary>
+        /// Whether a process named processName runs.
+        /// </summary>
+        public static bool GetProcesses(string processName)
+        {
+            return System.Diagnostics.Process.GetProcessesByName(processName).Length > 0;
+        }
+
+        /// <summary>
+        /// Splits a hotkey text ("Ctrl+Shift+F10") into its modifiers and key; the key is None
+        /// when the text names none.
+        /// </summary>
+        public static void GetHotkeyModifier(string hotkey, out TA.Main.KeyModifiers modifiers, out System.Windows.Forms.Keys key)
+        {
+            modifiers = TA.Main.KeyModifiers.None;
+            key = System.Windows.Forms.Keys.None;
+            foreach (string part in (hotkey ?? string.Empty).Split('+'))
+            {
+                string name = part.Trim();
+                switch (name.ToLower())
+                {
+                    case "ctrl":
+                    case "control":
+                        modifiers |= TA.Main.KeyModifiers.Control;
+                        break;
+                    case "alt":
+                        modifiers |= TA.Main.KeyModifiers.Alt;
+                        break;
+                    case "shift":
+                        modifiers |= TA.Main.KeyModifiers.Shift;
+                        break;
+                    case "win":
+                        modifiers |= TA.Main.KeyModifiers.Windows;
+                        break;
+                    default:
+                        System.Windows.Forms.Keys parsed;
+                        if (name.Length > 0 && System.Enum.TryParse(name, true, out parsed))
+                        {
+                            key = parsed;
+                        }
+                        break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Registers a system-wide hotkey for the window handle under id; false when it is taken.
+        /// </summary>
+        public static bool RegisterHotKey(System.IntPtr handle, int id, TA.Main.KeyModifiers modifiers, System.Windows.Forms.Keys key)
+        {
+            return Shell.GlobalHotkeys.Register(handle, id, (int)modifiers, (int)key);
+        }
+
+        public static void UnregisterHotKey(System.IntPtr handle, int id)
+        {
+            Shell.GlobalHotkeys.Unregister(handle, id);
+        }
     }
 }

@@ -12,5 +12,58 @@ namespace Automation.Common
         public const string EXT_SETPRODUCT = ".wset";
         public const string EXT_IDEAS = ".wproj";
         public const string EXT_ENCRYPTEDIDEAS = ".exend";
+
+        /// <summary>
+        /// Other files the main window lists: task packs, task executables, templates and their
+        /// compiled forms, and the folder a task's data is kept in.
+        /// </summary>
+        public const string EXT_TASKPACK_FILE = ".atpk";
+        public const int EXT_TASKPACK_FILE_IMG_IDX = 2;
+        public const string EXT_TSKEXE_FILE = ".exe";
+        public const string EXT_TEMPLATE = ".atmt";
+        public const string EXT_BIN_TASKFILE = ".atmb";
+        public const string EXT_BIN_TEMPLATE = ".atmtb";
+        public const string ExtBuild = ".build";
+        public const string DOTSTRING = ".";
+        public const string TaskDataFolder = "TaskData";
+        public static readonly string HelpPDFFilePath = System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Help.pdf");
+
+        /// <summary>
+        /// The task list's texts for a task's repeat mode, replay speed, size and missing dates.
+        /// </summary>
+        public const string onceTime = "Run once";
+        public const string xtimes = "Repeat ";
+        public const string xtimesMore = " times";
+        public const string UntilClose = "Repeat until stopped";
+        public const string RunOnceforTimes = "Repeat for ";
+        public const string Unit = " minutes";
+        public const string NotApplicable = "N/A";
+        public const string Normal = "Normal";
+        public const string Slow = "Slow";
+        public const string Fast = "Fast";
+        public const string privousKeywordNormal = " speed";
+        public const string privousKeywordSlow = " speed";
+        public const string privousKeywordFast = " speed";
+        public const string noLastRun = "False";
+        public const string DateTimeNA = "False";
+        public const string TaskFileSizeFormat = "0.0";
+        public const string TaskFileSizeUnit = " KB";
+        public const string ReportFileSizeFormat = "0.0";
+        public const string ReportFileSizeUnit = " KB";
+
+        /// <summary>
+        /// Pictures of the task list's rows (blank placeholders: the art is not shipped).
+        /// </summary>
+        public const string ReportFile = "ReportFile.png";
+        public const string DocIconPath = "Doc.png";
+        public const string XlsIconPath = "Xls.png";
+        public const string CSVIconPath = "Csv.png";
+        public const string TaskFileIconPath = "TaskFile.png";
+
+        /// <summary>
+        /// The text the product key is while no key was entered: the edition then builds
+        /// evaluation executables only.
+        /// </summary>
+        public const string MON_BALA_3_DRASTIC = "";
     }
 }

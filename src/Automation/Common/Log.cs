@@ -36,7 +36,8 @@ namespace Automation.Common
             UI,
             Unknown,
             WorkAreaSubSystem,
-            mdlGoTest
+            mdlGoTest,
+            AutoLogin
         }
 
         internal enum LogTypes

@@ -195,5 +195,30 @@ namespace Automation.Common
         {
             return SystemIcons.Application;
         }
+
+        /// <summary>
+        /// The editions of the product.
+        /// </summary>
+        public enum ProductTypes
+        {
+            TAI,
+            Studio
+        }
+
+        /// <summary>
+        /// This program's edition.
+        /// </summary>
+        public static ProductTypes GetProductType()
+        {
+            return ProductTypes.Studio;
+        }
+
+        /// <summary>
+        /// The avatar file all tasks share, in the avatar folder of the application data folder.
+        /// </summary>
+        public static string GetGlobalAvatarFilePath()
+        {
+            return Path.Combine(Path.Combine(GetApplicationPath(), "Avatars"), "GlobalAvatar.xml");
+        }
     }
 }

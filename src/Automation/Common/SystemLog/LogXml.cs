@@ -131,10 +131,22 @@ namespace Automation.Common.SystemLog
                 document.Root.Add(new XElement("Entry",
                     new XAttribute("DateTime", DateTime.ToString("o")), new XAttribute("MainType", MainType),
                     new XAttribute("SubCategory", (SysLogSubCat)SysLogSubC), new XAttribute("FileName", FileName),
-                    new XAttribute("FileRelPath", FileRelPath), new XAttribute("Comment", Comment), new XAttribute("Description", Description ?? "")));
+                    new XAttribute("FileRelPath", FileRelPath), new XAttribute("Comment", Comment), new XAttribute("Description", Description ?? ""), new XAttribute("Status", Status ?? "")));
                 Directory.CreateDirectory(Path.GetDirectoryName(SystemLogFilePath));
                 document.Save(SystemLogFilePath);
             }
         }
+
+        public string RunC = " run";
+
+        /// <summary>
+        /// The kind of work the entry records (a SysLogMainCat).
+        /// </summary>
+        public int SysLogMainC { get; set; }
+
+        /// <summary>
+        /// The outcome of the run the entry records.
+        /// </summary>
+        public string Status { get; set; } = "";
     }
 }
