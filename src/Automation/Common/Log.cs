@@ -75,5 +75,13 @@ namespace Automation.Common
             {
             }
         }
+
+        /// <summary>
+        /// Writes an entry that comes with no exception.
+        /// </summary>
+        public static void Write(Modules module, LogTypes type, string message, string details)
+        {
+            Write(module, type, message, details, null);
+        }
     }
 }

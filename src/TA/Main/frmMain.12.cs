@@ -9,6 +9,7 @@ using System.Xml.XPath;
 using Automation.Common;
 using CommonMethods = Automation.Common.CommonMethods;
 using Automation.Common.ROI;
+using SessionServices;
 
 namespace TA.Main
 {
@@ -148,7 +149,7 @@ namespace TA.Main
                                     // The setting is read with "false" as its default; the
                                     // autologin attempt is made only when it does not equal
                                     // CPP_TRUE.
-                                    if (Configuration.ProductConfiguration.GetValue(Configuration.ProductComponents.TestingAnywhere, ApplicationConstants.AUTOLOGIN_SECTION, AAOptionEnums.Autologin.ToString(), "false") != ApplicationConstants.CPP_TRUE)
+                                    if (Automation.Common.Configuration.ProductConfiguration.GetValue(Automation.Common.Configuration.ProductComponents.TestingAnywhere, ApplicationConstants.AUTOLOGIN_SECTION, AAOptionEnums.Autologin.ToString(), "false") != ApplicationConstants.CPP_TRUE)
                                     {
                                         if (TryAutologin())
                                         {
@@ -422,7 +423,7 @@ namespace TA.Main
         {
 
             if (this.directoryView.SelectedNode != null && this.directoryView.SelectedNode.FullPath.Length > 0)
-                Configuration.UserConfiguration.SetValue(Configuration.ProductComponents.TestingAnywhere, ApplicationConstants.TA_UI_SECTION, ApplicationConstants.TA_UI_SELECTED_NODE, this.directoryView.SelectedNode.FullPath);
+                Automation.Common.UserConfiguration.SetValue(Automation.Common.Configuration.ProductComponents.TestingAnywhere, ApplicationConstants.TA_UI_SECTION, ApplicationConstants.TA_UI_SELECTED_NODE, this.directoryView.SelectedNode.FullPath);
 
             SaveColumnSettings();
             Process[] colLocalByName = Process.GetProcessesByName(ApplicationConstants.EDITOR_PROCESS_NAME);

@@ -12,6 +12,7 @@ using Automation.Core.CommonFiles.Avatar;
 
 using TA.CustomControls;
 using TA.EditorX.UI;
+using TA.EditorX.UI.AvatarRepository;
 using TA.Main.RunSuiteEditor;
 using System.Linq;
 using TaskInfo = efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot;

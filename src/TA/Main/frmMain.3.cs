@@ -6,6 +6,7 @@ using ApplicationSetup;
 using Automation.Common;
 using Automation.Common.Configuration;
 using Automation.Common.SystemLog;
+using Automation;
 
 namespace TA.Main
 {

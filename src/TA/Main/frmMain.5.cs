@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using Automation.Common;
 using Automation.Common.Configuration;
 using TA.CustomControls;
+using TA.Main.Properties;
 using TA.Main.RunSuiteEditor;
 using TA.Main.ServerCommunication;
 using TA.Main.UserControls;

@@ -557,7 +557,7 @@ namespace TA.Main
 	            MessageBox.Show("The file " + textParts[1] + " does not exist.", AppResources.AppStrings.ProductTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
 	            // The entry is removed by its path relative to the application folder, the same
 	            // form used when the menu was built.
-	            Automation.Common.Configuration.UserConfiguration.DeleteEntryInFixedList(Automation.Common.Configuration.ProductComponents.TestAutomation, AA_MAIN_STRING_CONSTANTS.MENUITEM_FILE_MRUFILE, Routines.ConvertToRelativePath(menuItem.Tag.ToString()));
+	            Automation.Common.UserConfiguration.DeleteEntryInFixedList(Automation.Common.Configuration.ProductComponents.TestAutomation, AA_MAIN_STRING_CONSTANTS.MENUITEM_FILE_MRUFILE, Routines.ConvertToRelativePath(menuItem.Tag.ToString()));
 	        }
 		}
 		#endregion
