@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using TaskFileInfo = efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot;
 using Log = Automation.Common.Log;
+using Automation.Common;
 
 namespace TA.Main
 {

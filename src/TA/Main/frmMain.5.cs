@@ -17,6 +17,7 @@ using TA.Main.ServerCommunication;
 using TA.Main.UserControls;
 using TA.Main.WebRecorder;
 using TA.Recorder.Standard;
+using TA.SMARTRecording;
 using Microsoft.Win32;
 using System.Linq;
 using System.Threading.Tasks;

@@ -116,7 +116,7 @@ namespace TA.Main
 
 					taskItems[index].Duration = task.Properties.RunDuration;
 					// Taskfile record and replay
-					taskItems[index].TotalClicks = task.Properties.TotalClicks;
+					taskItems[index].TotalClicks = Convert.ToString(task.Properties.TotalClicks);
 
 					System.IO.FileInfo fileInformation = new System.IO.FileInfo(taskItems[index].Path);
 					if (fileInformation.Length > 0)

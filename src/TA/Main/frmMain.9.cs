@@ -13,6 +13,7 @@ using TA.Recorder.Standard;
 using Automation.Common.SystemLog;
 using Automation.Common.Configuration;
 using System.Diagnostics;
+using Automation;
 
 namespace TA.Main
 {

@@ -27,6 +27,15 @@ namespace Automation.Common.SystemLog
     }
 
     /// <summary>
+    /// The kind of work an entry of the system log records.
+    /// </summary>
+    internal enum SysLogMainCat
+    {
+        Files,
+        TestServices
+    }
+
+    /// <summary>
     /// Which setting of a file's properties changed, for the system log.
     /// </summary>
     internal enum PropertiesEnum
@@ -131,7 +140,7 @@ namespace Automation.Common.SystemLog
                 document.Root.Add(new XElement("Entry",
                     new XAttribute("DateTime", DateTime.ToString("o")), new XAttribute("MainType", MainType),
                     new XAttribute("SubCategory", (SysLogSubCat)SysLogSubC), new XAttribute("FileName", FileName),
-                    new XAttribute("FileRelPath", FileRelPath), new XAttribute("Comment", Comment), new XAttribute("Description", Description ?? ""), new XAttribute("Status", Status ?? "")));
+                    new XAttribute("FileRelPath", FileRelPath), new XAttribute("Comment", Comment), new XAttribute("Description", Description ?? ""), new XAttribute("Status", Status)));
                 Directory.CreateDirectory(Path.GetDirectoryName(SystemLogFilePath));
                 document.Save(SystemLogFilePath);
             }
@@ -145,8 +154,8 @@ namespace Automation.Common.SystemLog
         public int SysLogMainC { get; set; }
 
         /// <summary>
-        /// The outcome of the run the entry records.
+        /// The outcome of the run the entry records (the run's result code).
         /// </summary>
-        public string Status { get; set; } = "";
+        public int Status { get; set; }
     }
 }

@@ -92,6 +92,13 @@ namespace Automation.Core.TaskModel
         /// without properties and says why in LastErrorMessage; a task whose password was not
         /// given reads its properties only, and LastErrorMessage asks for the password.
         /// </summary>
+        /// <summary>
+        /// Opens the task at path as a task of the given type.
+        /// </summary>
+        public Task(string path, TaskTypes taskType) : this(path, string.Empty, taskType, TaskOpenModes.Normal)
+        {
+        }
+
         public Task(string path, string password, TaskTypes taskType, TaskOpenModes openMode) : this()
         {
             FilePath = path;
