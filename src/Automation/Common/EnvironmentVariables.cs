@@ -65,5 +65,10 @@ namespace Automation.Common
         /// evaluation executables only.
         /// </summary>
         public const string MON_BALA_3_DRASTIC = "";
+
+        /// <summary>
+        /// The run suite file, as the main window and the command line open it.
+        /// </summary>
+        public const string EXT_RUNSUITEFILE = ".aarunsuite";
     }
 }

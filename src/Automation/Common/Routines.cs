@@ -220,5 +220,19 @@ namespace Automation.Common
         {
             return Path.Combine(Path.Combine(GetApplicationPath(), "Avatars"), "GlobalAvatar.xml");
         }
+
+        /// <summary>
+        /// Opens the product's help file at a topic (or, when isKey, at the keyword helpId names).
+        /// </summary>
+        public static void ShowHelp(int helpId, bool isKey)
+        {
+            string helpFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, AppStrings.AppName + ".chm");
+            if (!File.Exists(helpFile))
+            {
+                MessageBox.Show(string.Format(AppStrings.FileNotFoundFormat, helpFile), GetProductTitle(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            Help.ShowHelp(null, helpFile, isKey ? HelpNavigator.KeywordIndex : HelpNavigator.TopicId, helpId.ToString());
+        }
     }
 }
