@@ -1,33 +1,41 @@
-using Automation.Common;
 using System.IO;
+using Automation.Common;
 
 namespace Formatting
 {
     /// <summary>
-    /// The type text and picture of a file the main window lists, from its name.
+    /// Describes the program's files for lists: their type by extension, and their picture.
     /// </summary>
-    public class FileDetailFormatter
+    internal class FileDetailFormatter
     {
         /// <summary>
-        /// The type of the file named fileName: its extension in capitals followed by "File"
-        /// ("Task File" for a task file), or "File" when it has none.
+        /// The type of file the name's extension names, e.g. "Task" for a task file; other files
+        /// are described by their extension.
         /// </summary>
         public string GetFileType(string fileName)
         {
-            string extension = Path.GetExtension(fileName);
-            if (string.IsNullOrEmpty(extension))
+            string extension = Path.GetExtension(fileName).ToLower();
+            switch (extension)
             {
-                return "File";
+                case EnvironmentVariables.EXT_TASKFILE:
+                    return "Task";
+                case EnvironmentVariables.EXT_TASKLIST:
+                    return "Task List";
+                case EnvironmentVariables.EXT_REPORTFILE:
+                    return "Report";
+                case EnvironmentVariables.EXT_COLLECTION:
+                    return "Collection";
+                case EnvironmentVariables.EXT_ATS:
+                    return "Script";
+                case ".exe":
+                    return "Application";
+                default:
+                    return extension.Length > 1 ? extension.Substring(1).ToUpper() + " File" : "File";
             }
-            if (extension.ToLower() == EnvironmentVariables.EXT_TASKFILE)
-            {
-                return "Task File";
-            }
-            return extension.TrimStart('.').ToUpper() + " File";
         }
 
         /// <summary>
-        /// The sort type of the file at path: the type of the file.
+        /// The sort type of the file at path: its type.
         /// </summary>
         public string IsMainSubTask(string path)
         {
@@ -35,7 +43,7 @@ namespace Formatting
         }
 
         /// <summary>
-        /// The type shown for a diagram or other file at path.
+        /// The type shown for a diagram or other file at path: its type.
         /// </summary>
         public string getDiagramType(string path)
         {

@@ -1,28 +1,38 @@
 using System.Collections.Generic;
-using TA.Main;
+using DesignerPrograms;
 using TA.Main.RunSuiteEditor;
 
 namespace Orchestration
 {
     /// <summary>
-    /// Opens the files of the orchestration designer: run suites open in the run suite editor,
-    /// logic files in the task editor program.
+    /// Opens orchestra files in the orchestra designer, a separate program; run suites open in
+    /// the run suite editor.
     /// </summary>
     internal static class FileOpenHandler
     {
+        public const string DesignerName = "Orchestra Designer";
+
+        /// <summary>
+        /// Starts the orchestra designer on a new orchestra.
+        /// </summary>
+        public static void ShowOrchestraDesigner()
+        {
+            DesignerWindow.Start(DesignerName, null);
+        }
+
         public static void OpenExisting(string path)
         {
-            Global.OpenEditor(path);
+            DesignerWindow.Start(DesignerName, path);
         }
 
         public static void Open(string path)
         {
-            Global.OpenEditor(path);
+            DesignerWindow.Start(DesignerName, path);
         }
 
         public static void EditLogicFile(string path)
         {
-            Global.OpenEditor(path);
+            DesignerWindow.Start(DesignerName, path);
         }
 
         /// <summary>
@@ -38,7 +48,7 @@ namespace Orchestration
         }
 
         /// <summary>
-        /// Opens the run suite editor with a new run suite, from which suites are run.
+        /// Opens the run suite editor on a new run suite, from which suites are run.
         /// </summary>
         public static void ShowRunDialog()
         {

@@ -1,39 +1,49 @@
-using TA.Main;
+using DesignerPrograms;
 
 namespace Workflow
 {
     /// <summary>
-    /// Opens the files of the workflow designer (workflows, routes and IQ bot tasks). The designer
-    /// is the task editor program, which opens the file it is given.
+    /// Opens workflow files (workflows, routes and IQ bot tasks) in the workflow designer, a
+    /// separate program.
     /// </summary>
     internal static class ArchiveOpenHandler
     {
+        public const string DesignerName = "Workflow Designer";
+
+        /// <summary>
+        /// Starts the workflow designer on a new workflow.
+        /// </summary>
+        public static void ShowWorkflowDesinger()
+        {
+            DesignerWindow.Start(DesignerName, null);
+        }
+
         public static void OpenExisting(string path)
         {
-            Global.OpenEditor(path);
+            DesignerWindow.Start(DesignerName, path);
         }
 
         public static void Open(string path)
         {
-            Global.OpenEditor(path);
+            DesignerWindow.Start(DesignerName, path);
         }
 
         public static void OpenRoute(string path)
         {
-            Global.OpenEditor(path);
+            DesignerWindow.Start(DesignerName, path);
         }
 
         public static void EditIQBotTask(string path)
         {
-            Global.OpenEditor(path);
+            DesignerWindow.Start(DesignerName, path);
         }
 
         /// <summary>
-        /// Starts the designer with no file.
+        /// Starts the workflow designer on a new workflow.
         /// </summary>
         public static void Launch()
         {
-            Global.OpenEditor(string.Empty);
+            ShowWorkflowDesinger();
         }
     }
 }

@@ -50,15 +50,4 @@ namespace Automation.Common
             throw new ArgumentException("'" + value + "' names no member of " + enumType.Name + ".");
         }
     }
-
-    /// <summary>
-    /// Fixed command names the editor and the recorders share.
-    /// </summary>
-    public static class StringConstants
-    {
-        /// <summary>
-        /// The name of the window-control checkpoint command.
-        /// </summary>
-        public const string WindowControlCmdTbId = "Window Control";
-    }
 }

@@ -1,5 +1,3 @@
-using TA.Main.ServerCommunication;
-
 namespace TA.Main
 {
     /// <summary>
@@ -22,11 +20,6 @@ namespace TA.Main
         public static volatile bool CloseSplashScreen;
 
         /// <summary>
-        /// True while this client is logged in to the product server.
-        /// </summary>
-        public static bool IsOnline;
-
-        /// <summary>
         /// What the current call to the product server is for.
         /// </summary>
         public static CommunicationType commType;
@@ -36,10 +29,29 @@ namespace TA.Main
         /// not logged in.
         /// </summary>
         public static ClientInformation ClientInfo;
+    }
 
-        /// <summary>
-        /// The connection to the product server.
-        /// </summary>
-        public static ServerCommunicationMethods svrCommunication = new ServerCommunicationMethods();
+    /// <summary>
+    /// The permissions the product server grants a logged-in client.
+    /// </summary>
+    internal class ClientPermissions
+    {
+        public bool IsCreatePermitted { get; set; }
+    }
+
+    /// <summary>
+    /// This client as the product server knows it after a login: the server and its permissions.
+    /// </summary>
+    internal class ClientInformation
+    {
+        public ClientInformation(string serverName)
+        {
+            this.ServerName = serverName;
+            this.PermissionsGranted = new ClientPermissions { IsCreatePermitted = true };
+        }
+
+        public string ServerName { get; private set; }
+
+        public ClientPermissions PermissionsGranted { get; private set; }
     }
 }

@@ -1,3 +1,6 @@
+using System.Drawing;
+using Automation.Common;
+
 namespace TA.Main
 {
     /// <summary>
@@ -31,6 +34,32 @@ namespace TA.Main
             }
             start.UseShellExecute = false;
             System.Diagnostics.Process.Start(start).Dispose();
+        }
+
+        /// <summary>
+        /// The extension of web unit test files, whose run logs are run-suite logs.
+        /// </summary>
+        public const string WEBUNIT_EXT = ".wut";
+
+        /// <summary>
+        /// The client's session with the product server.
+        /// </summary>
+        public static ServerCommunicationMethods svrCommunication = new ServerCommunicationMethods();
+
+        /// <summary>
+        /// True while the user is logged in to the product server.
+        /// </summary>
+        public static bool IsOnline
+        {
+            get { return svrCommunication.IsLoggedIn; }
+        }
+
+        /// <summary>
+        /// The program's image of that name (a blank placeholder while the art is missing).
+        /// </summary>
+        public static Image GetImage(string name)
+        {
+            return Routines.GetImage(name);
         }
     }
 }

@@ -175,26 +175,6 @@ namespace TA.Main
     }
 
     /// <summary>
-    /// The product server this client talks to, and whether it is logged in.
-    /// </summary>
-    public class frmServerCommunication : frmMainWindowDialog
-    {
-        internal readonly Label statusLabel;
-
-        public frmServerCommunication() : base("Server Communication", new Size(360, 120))
-        {
-            string address = Global.svrCommunication.ServerAddress;
-            this.statusLabel = new Label
-            {
-                Padding = new Padding(10),
-                Text = (address.Length == 0 ? "No server is set in the options." : "Server: " + address) + Environment.NewLine
-                    + (Global.IsOnline ? "Logged in." : "Not logged in.")
-            };
-            SetBody(this.statusLabel);
-        }
-    }
-
-    /// <summary>
     /// The program's name, version and copyright.
     /// </summary>
     public class frmAboutUS : frmMainWindowDialog

@@ -13,7 +13,6 @@ using Automation.Common.Configuration;
 using TA.CustomControls;
 using TA.Main.Properties;
 using TA.Main.RunSuiteEditor;
-using TA.Main.ServerCommunication;
 using TA.Main.UserControls;
 using TA.Main.WebRecorder;
 using TA.Recorder.Standard;

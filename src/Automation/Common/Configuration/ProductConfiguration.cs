@@ -29,7 +29,17 @@ namespace Automation.Common.Configuration
         EditorX,
         Record,
         TestAutomation,
-        TestingAnywhere
+        TestingAnywhere,
+        TestAccelerator,
+        StudioHost
+    }
+
+    /// <summary>
+    /// Section names of the configuration file.
+    /// </summary>
+    internal static class ComponentSectionNames
+    {
+        public const string Email = "Email";
     }
 
     /// <summary>
