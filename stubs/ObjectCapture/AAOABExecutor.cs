@@ -1,5 +1,5 @@
 // Stand-in for the UI-automation player that performs one action on a recorded object in
-// another program's window (and the Java bridge's bitness flag). It finds the object by the
+// another program's window. It finds the object by the
 // window handle it was recorded in and its object id, among this program's own windows, and
 // performs the action on that control where it can: clicks, checks, text and values, items,
 // and reading or confirming a property.
@@ -11,17 +11,6 @@ using System.Windows.Forms;
 
 namespace Automation.ObjectAccessibility
 {
-    internal static class JavaAPI
-    {
-        /// <summary>
-        /// Whether the Java programs the bridge talks to run as 64-bit processes.
-        /// </summary>
-        public static bool IsJava64BitFlag
-        {
-            get { return Environment.Is64BitOperatingSystem; }
-        }
-    }
-
     internal class AAOABExecutor
     {
         public bool IsJava64BitFlag { get; set; }

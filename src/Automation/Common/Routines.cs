@@ -267,5 +267,17 @@ namespace Automation.Common
             string value = ProductConfiguration.GetValue(ProductComponents.Client, "Settings", "Certificate", CertificateTypes.Standard.ToString());
             return value.Equals(CertificateTypes.Demo.ToString(), StringComparison.OrdinalIgnoreCase) ? CertificateTypes.Demo : CertificateTypes.Standard;
         }
+
+        /// <summary>
+        /// The player a built executable carries: the release player, the limited-hours player,
+        /// the trial edition's player, or none (TrialPlayer, which cannot build).
+        /// </summary>
+        public enum PlayerTypes
+        {
+            TrialPlayer,
+            ReleasePlayer,
+            LimitedHoursPlayer,
+            Trial
+        }
     }
 }

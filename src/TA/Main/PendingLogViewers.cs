@@ -1,6 +1,6 @@
 // The log viewers of issue 5 ("Logs and player") are not in the build yet; the properties panel
 // opens them. These plain forms stand in their place until issue 5 brings frmTestLogViewer,
-// frmRunSuiteLogViewer, ToolTipForm and Properties.Resources into the build: delete this file
+// frmRunSuiteLogViewer and ToolTipForm into the build: delete this file
 // then.
 using System.Drawing;
 using System.IO;
@@ -70,58 +70,6 @@ namespace TA.Main.RunSuiteLogViewer
                 ? "Total: " + summary.GetTotal() + ", passed: " + summary.GetPassed() + ", failed: " + summary.GetFailed() + ", not run: " + summary.GetNotRun()
                 : "The log cannot be read.";
             Controls.Add(new Label { Dock = DockStyle.Fill, Text = text, TextAlign = ContentAlignment.MiddleCenter });
-        }
-    }
-}
-
-namespace TA.Main.Properties
-{
-    /// <summary>
-    /// The program's resources: the hand cursor is missing art, so a blank 32x32 cursor (CUR
-    /// format) stands in.
-    /// </summary>
-    internal static class Resources
-    {
-        internal static byte[] H_POINT
-        {
-            get
-            {
-                using (MemoryStream stream = new MemoryStream())
-                using (BinaryWriter writer = new BinaryWriter(stream))
-                {
-                    writer.Write((short)0);
-                    writer.Write((short)2);
-                    writer.Write((short)1);
-                    writer.Write((byte)32);
-                    writer.Write((byte)32);
-                    writer.Write((byte)2);
-                    writer.Write((byte)0);
-                    writer.Write((short)0);
-                    writer.Write((short)0);
-                    writer.Write(40 + 8 + 128 + 128);
-                    writer.Write(22);
-                    writer.Write(40);
-                    writer.Write(32);
-                    writer.Write(64);
-                    writer.Write((short)1);
-                    writer.Write((short)1);
-                    writer.Write(0);
-                    writer.Write(256);
-                    writer.Write(0);
-                    writer.Write(0);
-                    writer.Write(0);
-                    writer.Write(0);
-                    writer.Write(0);
-                    writer.Write(0x00FFFFFF);
-                    writer.Write(new byte[128]);
-                    for (int index = 0; index < 128; index++)
-                    {
-                        writer.Write((byte)0xFF);
-                    }
-                    writer.Flush();
-                    return stream.ToArray();
-                }
-            }
         }
     }
 }

@@ -11,7 +11,9 @@ namespace Automation.Core.TaskModel.VariableModel
         public enum ValueTypes
         {
             String,
-            Number
+            Number,
+            Filename,
+            DynamicLookupService
         }
 
         /// <summary>
