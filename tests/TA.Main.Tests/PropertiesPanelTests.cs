@@ -477,7 +477,11 @@ namespace TA.Main.Tests
                 Raise(tools.Controls[0].Controls[0], "OnClick", EventArgs.Empty);
             }
             Assert.Equal(new[] { ToolsControl.Tools.TriggerManager, ToolsControl.Tools.ScheduleManager, ToolsControl.Tools.AvatarRepository }, raised.ToArray());
-            Assert.Equal(3, Application.OpenForms.OfType<DesignerPrograms.DesignerWindow>().Count());
+            // The workflow and orchestra designers are programs of their own; the report tool opens
+            // the reports window.
+            Assert.Equal(2, Application.OpenForms.OfType<DesignerPrograms.DesignerWindow>().Count());
+            frmReports reports = Application.OpenForms.OfType<frmReports>().Single();
+            reports.Close();
             Answer("frmSMLogin", dialog => { ((frmSMLogin)dialog).userTextBox.Text = "tester"; ((frmSMLogin)dialog).loginButton.PerformClick(); });
             Answer("frmServerCommunication", dialog => dialog.Close());
             tools.Caption = "Server Communication";

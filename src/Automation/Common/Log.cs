@@ -38,7 +38,8 @@ namespace Automation.Common
             Unknown,
             WorkAreaSubSystem,
             mdlGoTest,
-            AutoLogin
+            AutoLogin,
+            ANY_MODULE
         }
 
         internal enum LogTypes

@@ -279,5 +279,10 @@ namespace Automation.Common
             LimitedHoursPlayer,
             Trial
         }
+
+        /// <summary>
+        /// The namespace of the shared routines, named in log entries.
+        /// </summary>
+        public static readonly string Namespace = typeof(Routines).Namespace;
     }
 }

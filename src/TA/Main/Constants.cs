@@ -5,7 +5,7 @@ namespace TA.Main
     /// variable checks, the key stored passwords are encrypted with and the configuration
     /// sections of the option groups.
     /// </summary>
-    public class Constants
+    public partial class Constants
     {
         /// <summary>
         /// The group of the commands the SMART recorder records.

@@ -10,6 +10,7 @@ using Automation.Common;
 using CommonMethods = Automation.Common.CommonMethods;
 using Automation.Common.ROI;
 using SessionServices;
+using TA.EditorX.UI;
 
 namespace TA.Main
 {

@@ -91,9 +91,9 @@ namespace TA.Main {
                 // "<app>\ReportsFiles\CHARTUC_Weekly.bmp".
                 string reportName = Path.GetFileNameWithoutExtension(chartControl.ReportFilePath);
 
-                string attachmentPath = Path.Combine(Routines.GetApplicationPath() + "\\ReportsFiles", reportName + "- 3.JPG");
+                string attachmentPath = Path.Combine(Routines.GetApplicationPath(), "ReportsFiles", reportName + "- 3.JPG");
 
-                string bitmapPath = Path.Combine(Routines.GetApplicationPath() + "\\ReportsFiles", "CHARTUC_" + reportName + ".bmp");
+                string bitmapPath = Path.Combine(Routines.GetApplicationPath(), "ReportsFiles", "CHARTUC_" + reportName + ".bmp");
 
                 string applicationPath = Routines.GetApplicationPath();
 
@@ -115,9 +115,9 @@ namespace TA.Main {
 
 
 
-                    if (!Directory.Exists(Path.Combine(applicationPath, @"AttachedReport"))) {
+                    if (!Directory.Exists(Path.Combine(applicationPath, @"ReportsFiles"))) {
 
-                        Directory.CreateDirectory(Path.Combine(applicationPath, @"AttachedReport"));
+                        Directory.CreateDirectory(Path.Combine(applicationPath, @"ReportsFiles"));
 
                     }
 
@@ -197,7 +197,7 @@ namespace TA.Main {
 
                 text2 = text2.Replace("[REPORT_NAME]", "Report");
 
-                string text3 = string.Format("{0} / {1} : {3}/{4}", DateTime.Now, '/', ':');
+                string text3 = string.Format("{0} / {1} : {2}", DateTime.Now, '/', ':');
                 text2 = text2.Replace("[GENERATED_DATE_TIME]", text3);
 
                 MessageText = text2;
@@ -852,7 +852,7 @@ namespace TA.Main {
         /// </summary>
         private void OnStatusTwoCheckedChanged(object sender, EventArgs e) {
 
-            if (eENtijTKL2.Checked) {
+            if (StatusTwoCheckBox.Checked) {
 
                 if (!timeLineFilter.Contains(Status.NotWorking)) {
 

@@ -31,7 +31,8 @@ namespace Automation.Common.Configuration
         TestAutomation,
         TestingAnywhere,
         TestAccelerator,
-        StudioHost
+        StudioHost,
+        Gateway = TestAccelerator
     }
 
     /// <summary>

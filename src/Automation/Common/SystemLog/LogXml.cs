@@ -81,6 +81,7 @@ namespace Automation.Common.SystemLog
         public string CreatedC = " created";
         public string ModifyC = " modified";
         public string DeleteC = " deleted";
+        public string RunC = " run";
         public string CommaC = ", ";
         public static string EnabledC = " enabled";
         public static string DisabledC = " disabled";
@@ -145,8 +146,6 @@ namespace Automation.Common.SystemLog
                 document.Save(SystemLogFilePath);
             }
         }
-
-        public string RunC = " run";
 
         /// <summary>
         /// The kind of work the entry records (a SysLogMainCat).

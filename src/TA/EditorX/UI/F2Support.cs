@@ -115,5 +115,23 @@ namespace TA.EditorX.UI
             }
             return names;
         }
+
+        /// <summary>
+        /// The picture scaled down (never up) to fit the size, keeping its proportions, centred on
+        /// a bitmap of exactly that size.
+        /// </summary>
+        public static System.Drawing.Bitmap GetThumbnailImg(System.Drawing.Size size, System.Drawing.Bitmap image)
+        {
+            System.Drawing.Bitmap thumbnail = new System.Drawing.Bitmap(Math.Max(1, size.Width), Math.Max(1, size.Height));
+            double scale = Math.Min(1.0, Math.Min((double)size.Width / image.Width, (double)size.Height / image.Height));
+            int width = Math.Max(1, (int)(image.Width * scale));
+            int height = Math.Max(1, (int)(image.Height * scale));
+            using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(thumbnail))
+            {
+                graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                graphics.DrawImage(image, (size.Width - width) / 2, (size.Height - height) / 2, width, height);
+            }
+            return thumbnail;
+        }
     }
 }

@@ -50,6 +50,7 @@ namespace Automation.Core.CommonFiles.VisualLog
         /// </summary>
         public VisualLogFile(string path) : this()
         {
+            FilePath = path;
             XElement root = XDocument.Load(path).Root;
             if (root.Name != "VisualLog")
             {
@@ -68,6 +69,11 @@ namespace Automation.Core.CommonFiles.VisualLog
 
         public List<AbstractEntry> Logs { get; private set; }
 
+        /// <summary>
+        /// The file the log was read from.
+        /// </summary>
+        public string FilePath { get; private set; }
+
         private static string Read(XElement element, string name)
         {
             return AbstractEntry.Read(element, name);
@@ -83,18 +89,11 @@ namespace Automation.Core.CommonFiles.VisualLog
         }
 
         /// <summary>
-        /// Releases the pictures read from the file.
+        /// Nothing is held open (the file is read whole when the log is made), and the pictures
+        /// stay usable: callers such as the reports window show them after closing the log.
         /// </summary>
         public void Close()
         {
-            foreach (VisualLog log in Logs.OfType<VisualLog>())
-            {
-                if (log.VisualImage != null)
-                {
-                    log.VisualImage.Dispose();
-                    log.VisualImage = null;
-                }
-            }
         }
     }
 }
