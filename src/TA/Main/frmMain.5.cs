@@ -12,6 +12,7 @@ using Automation.Common;
 using Automation.Common.Configuration;
 using TA.CustomControls;
 using TA.Main.Properties;
+using AAConstants = TA.Main.Constants;
 using TA.Main.RunSuiteEditor;
 using TA.Main.UserControls;
 using TA.Main.WebRecorder;

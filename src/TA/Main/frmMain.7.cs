@@ -22,6 +22,7 @@ using System.ServiceModel.Channels;
 using Automation.Core.CommonFiles.Report;
 using TA.Main.EventWatcher;
 using System.Management;
+using TA.Main.CreateExe;
 using TA.AATMSIntegration;
 
 namespace TA.Main

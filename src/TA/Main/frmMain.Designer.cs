@@ -198,7 +198,7 @@ namespace TA.Main
 
             this.ToolsPanel = new Panel { Dock = DockStyle.Right, Width = 170 };
             this.toolsControl = new ToolsControl { Dock = DockStyle.Fill };
-            this.toolsControl.OnToolsControlClicked += new ToolsControl.ToolsControlClickedHandler(this.OnToolSelected);
+            this.toolsControl.OnToolsControlClicked += new ToolsControl.OnToolsControlClickedHandler(this.OnToolSelected);
             this.ToolsPanel.Controls.Add(this.toolsControl);
 
             this.openFileDialog = new OpenFileDialog();

@@ -173,7 +173,7 @@ namespace TA.Main
             this.createPermitted = Global.svrCommunication.GetCreatePermission();
             this.SetPermittedVisibility(this.createPermitted);
             this.HomeButton.Visible = this.createPermitted;
-            this.UserStatusLabel.Text = Global.IsOnline && Global.ClientInfo != null ? "Logged in to " + Global.ClientInfo.ServerAddress : string.Empty;
+            this.UserStatusLabel.Text = Global.IsOnline && Global.ClientInfo != null ? "Logged in to " + Global.ClientInfo.ServerName : string.Empty;
         }
 
         /// <summary>
@@ -234,6 +234,23 @@ namespace TA.Main
             if (this.taskListView.SelectedIndices.Count > 0)
             {
                 this.taskListView.EnsureVisible(this.taskListView.SelectedIndices[0]);
+            }
+        }
+
+        /// <summary>
+        /// Takes the report at reportPath (renamed since) off the dashboard: its slot is emptied.
+        /// </summary>
+        private void RemoveLogsFileFromReportsDashBoard(string reportPath)
+        {
+            string relativePath = Routines.ConvertToRelativePath(reportPath);
+            for (int slot = 1; slot < 4; slot++)
+            {
+                string key = TAConstants.ReportsConstants.KEY_REPORTS_TO_SHOW_ON_DASHBOARD + slot;
+                string shown = Automation.Common.Configuration.ProductConfiguration.GetValue(Automation.Common.Configuration.ProductComponents.Gateway, Constants.CLIENT_CONFIG_SECTION, key, string.Empty);
+                if (string.Equals(shown, relativePath, StringComparison.OrdinalIgnoreCase))
+                {
+                    Automation.Common.Configuration.ProductConfiguration.SetValue(Automation.Common.Configuration.ProductComponents.Gateway, Constants.CLIENT_CONFIG_SECTION, key, string.Empty);
+                }
             }
         }
     }
