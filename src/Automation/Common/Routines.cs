@@ -189,6 +189,14 @@ namespace Automation.Common
         }
 
         /// <summary>
+        /// The program's version, as its file states it.
+        /// </summary>
+        public static string ProductVersion
+        {
+            get { return typeof(Routines).Assembly.GetName().Version.ToString(); }
+        }
+
+        /// <summary>
         /// The icon of the program's windows.
         /// </summary>
         public static Icon GetWindowIcon()
@@ -284,5 +292,18 @@ namespace Automation.Common
         /// The namespace of the shared routines, named in log entries.
         /// </summary>
         public static readonly string Namespace = typeof(Routines).Namespace;
+
+        /// <summary>
+        /// Opens the help page of the topic (or the help's index when showTopic is false) from the
+        /// Help folder beside the program, when there is one.
+        /// </summary>
+        public static void ShowHelp(_HelpStringKey topic, bool showTopic)
+        {
+            string page = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Help", (showTopic ? topic.ToString() : "index") + ".htm");
+            if (File.Exists(page))
+            {
+                System.Diagnostics.Process.Start(page);
+            }
+        }
     }
 }

@@ -133,5 +133,16 @@ namespace TA.EditorX.UI
             }
             return thumbnail;
         }
+
+        /// <summary>
+        /// F1 opens the help of the window the key was pressed in.
+        /// </summary>
+        public static void ShowHelpOnKeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.F1)
+            {
+                Automation.Common.Routines.ShowHelp(Automation.Common._HelpStringKey.h_TestLogViewer, false);
+            }
+        }
     }
 }
