@@ -24,8 +24,19 @@ namespace TA.Main.Tests
     {
         private readonly TestData data = new TestData();
 
+        /// <summary>
+        /// The scripts' idle handlers, removed when the test ends so that they close no message
+        /// box of a later test.
+        /// </summary>
+        private static readonly System.Collections.Generic.List<EventHandler> scripts = new System.Collections.Generic.List<EventHandler>();
+
         public void Dispose()
         {
+            foreach (EventHandler script in scripts)
+            {
+                Application.Idle -= script;
+            }
+            scripts.Clear();
             data.Dispose();
         }
 
@@ -69,7 +80,7 @@ namespace TA.Main.Tests
         /// <summary>
         /// Runs the steps one after another while the program's windows idle (each step returns
         /// true once it is done) and closes any message box that shows meanwhile; the handler stays
-        /// for the test's lifetime and does nothing once the steps are done.
+        /// for the test's lifetime (Dispose removes it) and does nothing once the steps are done.
         /// </summary>
         private static void Script(params Func<bool>[] steps)
         {
@@ -95,6 +106,7 @@ namespace TA.Main.Tests
                 running = false;
             };
             Application.Idle += idle;
+            scripts.Add(idle);
         }
 
         private static T Open<T>() where T : Form

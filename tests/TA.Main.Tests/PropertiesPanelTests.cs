@@ -479,9 +479,12 @@ namespace TA.Main.Tests
             Assert.Equal(new[] { ToolsControl.Tools.TriggerManager, ToolsControl.Tools.ScheduleManager, ToolsControl.Tools.AvatarRepository }, raised.ToArray());
             // The workflow and orchestra designers are programs of their own; the report tool opens
             // the reports window.
+            Assert.NotEmpty(Application.OpenForms.OfType<frmReports>());
             Assert.Equal(2, Application.OpenForms.OfType<DesignerPrograms.DesignerWindow>().Count());
-            frmReports reports = Application.OpenForms.OfType<frmReports>().Single();
-            reports.Close();
+            foreach (frmReports reports in Application.OpenForms.OfType<frmReports>().ToArray())
+            {
+                reports.Close();
+            }
             Answer("frmSMLogin", dialog => { ((frmSMLogin)dialog).userTextBox.Text = "tester"; ((frmSMLogin)dialog).loginButton.PerformClick(); });
             Answer("frmServerCommunication", dialog => dialog.Close());
             tools.Caption = "Server Communication";

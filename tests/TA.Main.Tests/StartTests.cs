@@ -18,7 +18,7 @@ namespace TA.Main.Tests
             data.Dispose();
         }
 
-        private static void StartProgram(string home)
+        private static Process Launch(string home)
         {
             ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + typeof(Program).Assembly.Location + "\"")
             {
@@ -28,7 +28,15 @@ namespace TA.Main.Tests
             start.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(home, ".local", "share");
             start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(home, ".config");
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
-            using (Process process = Process.Start(start))
+            return Process.Start(start);
+        }
+
+        /// <summary>
+        /// A start that ends by itself (it hands its command line to the running program).
+        /// </summary>
+        private static void StartProgram(string home)
+        {
+            using (Process process = Launch(home))
             {
                 Assert.True(process.WaitForExit(60000));
                 Assert.Equal(0, process.ExitCode);
@@ -40,8 +48,29 @@ namespace TA.Main.Tests
         {
             string home = Path.Combine(data.AppPath, "home");
             Directory.CreateDirectory(home);
-            StartProgram(home);
+            using (Process running = Launch(home))
+            {
+                try
+                {
+                    // The start runs on with its main window, listening for later starts.
+                    DateTime end = DateTime.Now.AddSeconds(60);
+                    while (!Directory.GetFiles(home, "Instance.port", SearchOption.AllDirectories).Any() && DateTime.Now < end)
+                    {
+                        System.Threading.Thread.Sleep(200);
+                    }
+                    System.Threading.Thread.Sleep(3000);
+                    CheckDataFolderAndSecondStart(home);
+                }
+                finally
+                {
+                    running.Kill();
+                    running.WaitForExit(10000);
+                }
+            }
+        }
 
+        private static void CheckDataFolderAndSecondStart(string home)
+        {
             string appPath = Directory.GetDirectories(home).Single(d => !Path.GetFileName(d).StartsWith("."));
             string product = Routines.GetProductName(false);
             foreach (string folder in Routines.GetDirectoryStructure())

@@ -36,6 +36,7 @@ namespace TA.CustomControls
         {
             string root = string.IsNullOrEmpty(DefaultDirectory) ? Automation.Common.Routines.GetApplicationPath() : DefaultDirectory;
             BeginUpdate();
+            SelectedNode = null;
             Nodes.Clear();
             if (Directory.Exists(root))
             {

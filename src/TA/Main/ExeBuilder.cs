@@ -107,7 +107,7 @@ namespace TA.Main
             // A trial edition's executable carries the licence without the done marks.
             licenseType = Automation.Common.Routines.IsTrialVersion() ? LICENSE_NoDone : LICENSE_WithDone;
             // The built program decrypts its package with the same key (Properties.Resources.AAExeCode).
-            SetEncryptionKey(Automation.Common.Constants.AAEncryptKey);
+            SetEncryptionKey(TA.Main.Constants.AAEncryptKey);
             // The player plays the task through the program's own classes, so the program's
             // assembly is packed beside it.
             extraFilePaths.Add(typeof(ExeBuilder).Assembly.Location);

@@ -10,8 +10,10 @@ namespace TA.Main
     internal static class Program
     {
         /// <summary>
-        /// The start: the licence check (without a valid licence, the trial edition), then the
-        /// application data folder, created or brought up to date on every start.
+        /// The start: a second start hands its command line to the running program and ends;
+        /// otherwise the licence check (without a valid licence, the trial edition), the
+        /// application data folder (created or brought up to date on every start), the splash,
+        /// and the main window until the program exits.
         /// </summary>
         [STAThread]
         private static void Main(string[] args)
@@ -19,6 +21,11 @@ namespace TA.Main
             Bootstrapper.Initialize();
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+
+            if (SingleInstance.HandOff(Environment.GetCommandLineArgs()))
+            {
+                return;
+            }
 
             ApplicationStatus.GetInstance();
 
@@ -30,6 +37,18 @@ namespace TA.Main
                 return;
             }
             ApplicationPathInstaller.isSetupRunning = firstRun;
+
+            frmSplash.ShowUntilClosed();
+            frmMain mainWindow = new frmMain();
+            SingleInstance.Listen(mainWindow.ReceiveCommandLine);
+            try
+            {
+                Application.Run(mainWindow);
+            }
+            finally
+            {
+                SingleInstance.Stop();
+            }
         }
     }
 }

@@ -287,7 +287,7 @@ namespace TA.Main
                 // already exists.
                 if (newFolderDialog.DialogResult == DialogResult.OK)
                 {
-                    m_SelectedPath = this.changedDirectory + "\\" + newFolderDialog.FolderName;
+                    m_SelectedPath = Path.Combine(this.changedDirectory, newFolderDialog.FolderName);
                     Directory.CreateDirectory(m_SelectedPath);
                     // The tree is rebuilt before the search, so the new node can be found by its
                     // name and by its full path in Tag.
@@ -370,7 +370,7 @@ namespace TA.Main
                     // it in the same parent.
                     string fullPath = this.changedDirectory;
                     parentFullPath = Path.GetDirectoryName(fullPath);   
-                    string replaceFolder = parentFullPath + "\\" + renameFolderDialog.FolderName;
+                    string replaceFolder = Path.Combine(parentFullPath, renameFolderDialog.FolderName);
                     string oldPathSytemlog = string.Empty;
                     // On Windows this check ignores case. A name differing only in case is
                     // therefore reported as already existing.

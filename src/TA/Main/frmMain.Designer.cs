@@ -30,7 +30,9 @@ namespace TA.Main
             Startup.Bootstrapper.Initialize();
             this.CommandLinePending = true;
             this.SettingsFilePath = Automation.Common.Routines.GetApplicationPath();
-            this.protectedFolders = Automation.Common.Routines.GetDirectoryStructure() ?? new string[0];
+            // The product's own folders (direct children of the tree's root) cannot be renamed or
+            // deleted.
+            this.protectedFolders = Array.ConvertAll(Automation.Common.Routines.GetDirectoryStructure() ?? new string[0], System.IO.Path.GetFileName);
             this.columnNames = new string[0];
             this.triggers = new Automation.EventWatcherLibrary.Triggers.TriggerCollection();
             this.HeaderFont = new Font("Tahoma", 9F, FontStyle.Bold);
@@ -154,10 +156,11 @@ namespace TA.Main
 
             // Task list, its buttons and the properties panel.
             this.contentPanel = new AAPanel { Dock = DockStyle.Fill };
-            this.LayoutTable = new TableLayoutPanel { Location = new Point(10, 6), Size = new Size(300, 30), ColumnCount = 3, RowCount = 1 };
+            this.LayoutTable = new TableLayoutPanel { Dock = DockStyle.Top, Height = 34, ColumnCount = 4, RowCount = 1, Padding = new Padding(6, 2, 0, 2) };
             this.LayoutTable.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 100F));
             this.LayoutTable.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 100F));
             this.LayoutTable.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 0F));
+            this.LayoutTable.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
             this.addButton = new AACommandButton { ButtonText = "Add Files", Dock = DockStyle.Fill };
             this.addButton.OnButtonClick += new EventHandler(this.OnAddFilesClick);
             this.exitButton = new AACommandButton { ButtonText = "Open File", Dock = DockStyle.Fill, Visible = false };
@@ -169,9 +172,7 @@ namespace TA.Main
             this.LayoutTable.Controls.Add(this.actionButton, 2, 0);
 
             this.taskListView = new TaskListViewControl();
-            this.taskListView.Location = new Point(10, 40);
-            this.taskListView.Size = new Size(700, 300);
-            this.taskListView.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Bottom;
+            this.taskListView.Dock = DockStyle.Fill;
             this.taskListView.VirtualMode = true;
             this.taskListView.HideSelection = false;
             this.taskListView.RetrieveVirtualItem += new RetrieveVirtualItemEventHandler(this.OnRetrieveVirtualItem);
@@ -189,11 +190,11 @@ namespace TA.Main
             this.taskListView.MouseUp += new MouseEventHandler(this.OnListMouseDown);
             this.taskListView.MouseDoubleClick += new MouseEventHandler(this.OnListDoubleClick);
 
-            this.footerPanel = new Panel { Location = new Point(10, 344), Size = new Size(700, 4), Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Bottom };
+            this.footerPanel = new Panel { Dock = DockStyle.Bottom, Height = 4 };
             this.propertiesPanel = new PropertiesControl();
-            this.propertiesPanel.Location = new Point(10, 352);
-            this.propertiesPanel.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Bottom;
-            this.contentPanel.Controls.AddRange(new Control[] { this.LayoutTable, this.taskListView, this.footerPanel, this.propertiesPanel });
+            this.propertiesPanel.Dock = DockStyle.Bottom;
+            this.propertiesPanel.Height = 280;
+            this.contentPanel.Controls.AddRange(new Control[] { this.taskListView, this.footerPanel, this.propertiesPanel, this.LayoutTable });
             this.contentPanel.Resize += new EventHandler(this.OnLayoutResize);
 
             this.ToolsPanel = new Panel { Dock = DockStyle.Right, Width = 170 };
@@ -247,6 +248,11 @@ namespace TA.Main
             this.Controls.Add(this.statusStrip);
             this.Load += new EventHandler(this.OnMainFormLoad);
             this.FormClosing += new FormClosingEventHandler(this.OnFormClosing);
+            this.FormClosed += new FormClosedEventHandler((sender, e) =>
+            {
+                this.StopWatchers();
+                Global.svrCommunication.ClientStatus -= this.ShowPermittedButtons;
+            });
             this.KeyDown += new KeyEventHandler(this.OnKeyDown);
             this.Resize += new EventHandler(this.OnResizeRefreshLayout);
             this.ResumeLayout(false);

@@ -253,5 +253,14 @@ namespace TA.Main
                 }
             }
         }
+
+        /// <summary>
+        /// Handles the command line a later start of the program handed over (the program's path
+        /// first), on the window's thread.
+        /// </summary>
+        internal void ReceiveCommandLine(string[] commandLine)
+        {
+            this.BeginInvoke(new MethodInvoker(() => this.OnStartupArguments(this, commandLine)));
+        }
     }
 }

@@ -1,14 +1,13 @@
 using Automation.Common;
 using System;
 using System.Drawing;
-using System.Threading;
 using System.Windows.Forms;
 
 namespace TA.Main
 {
     /// <summary>
-    /// The splash shown while the program starts. It runs on a thread of its own and closes once
-    /// the main window sets Global.CloseSplashScreen.
+    /// The splash shown while the program starts. It closes once the main window sets
+    /// Global.CloseSplashScreen.
     /// </summary>
     public class frmSplash : Form
     {
@@ -48,15 +47,16 @@ namespace TA.Main
         }
 
         /// <summary>
-        /// Shows the splash on a thread of its own until Global.CloseSplashScreen is set.
+        /// Shows the splash until Global.CloseSplashScreen is set (the main window's load pumps
+        /// the messages that close it). It runs on the starting thread: Mono's window system
+        /// draws text wrongly when a second thread runs a message loop.
         /// </summary>
-        public static Thread ShowUntilClosed()
+        public static frmSplash ShowUntilClosed()
         {
-            Thread splashThread = new Thread(() => Application.Run(new frmSplash()));
-            splashThread.IsBackground = true;
-            splashThread.SetApartmentState(ApartmentState.STA);
-            splashThread.Start();
-            return splashThread;
+            frmSplash splash = new frmSplash();
+            splash.Show();
+            Application.DoEvents();
+            return splash;
         }
     }
 }
