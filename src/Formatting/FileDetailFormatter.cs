@@ -4,7 +4,7 @@ using Automation.Common;
 namespace Formatting
 {
     /// <summary>
-    /// Describes the program's files for lists: their type by extension.
+    /// Describes the program's files for lists: their type by extension, and their picture.
     /// </summary>
     internal class FileDetailFormatter
     {
@@ -32,6 +32,31 @@ namespace Formatting
                 default:
                     return extension.Length > 1 ? extension.Substring(1).ToUpper() + " File" : "File";
             }
+        }
+
+        /// <summary>
+        /// The sort type of the file at path: its type.
+        /// </summary>
+        public string IsMainSubTask(string path)
+        {
+            return GetFileType(Path.GetFileName(path));
+        }
+
+        /// <summary>
+        /// The type shown for a diagram or other file at path: its type.
+        /// </summary>
+        public string getDiagramType(string path)
+        {
+            return GetFileType(Path.GetFileName(path));
+        }
+
+        /// <summary>
+        /// The index of the file's picture in the list's large images: 1 for a task file, 0 for any
+        /// other file.
+        /// </summary>
+        public int GetLargeIconIndex(string path)
+        {
+            return Path.GetExtension(path).ToLower() == EnvironmentVariables.EXT_TASKFILE ? 1 : 0;
         }
     }
 }

@@ -56,5 +56,38 @@ namespace ReportRegistry
         {
             return OpenDocument(path, isRunTask, closeAfterRun);
         }
+
+        /// <summary>
+        /// Opens the task at path in the task editor (without the main window: noGui; on the
+        /// monitor it was last on: multiMonitor; the editor program decides both).
+        /// </summary>
+        public static void OpenEditor(string path, bool noGui, bool multiMonitor)
+        {
+            Global.OpenEditor(path);
+        }
+
+        /// <summary>
+        /// Opens another of the program's files (a script or a list) in the task editor.
+        /// </summary>
+        public static void Open(string path, bool isRunTask, bool closeAfterRun)
+        {
+            Global.OpenEditor(path);
+        }
+
+        /// <summary>
+        /// Opens a workspace of reports in the reports window.
+        /// </summary>
+        public static frmReports OpenWorkspace(string path, bool isRunTask, bool closeAfterRun)
+        {
+            return OpenDocument(path, isRunTask, closeAfterRun);
+        }
+
+        /// <summary>
+        /// Starts the task editor on a new task (or on the task at path).
+        /// </summary>
+        public static void CreateNewTask(string path, bool isRunTask, bool closeAfterRun)
+        {
+            Global.OpenEditor(path);
+        }
     }
 }

@@ -80,17 +80,6 @@ namespace TAUserChartControl
         public List<Status> TimeLineFilterProperty { get; set; }
 
         /// <summary>
-        /// Reads the report's type; true when the dashboard cannot show it: a timeline, or the
-        /// snapshots of one run, which draw no chart of their own.
-        /// </summary>
-        public bool IsTimeLineReport(string reportFilePath, out ReportType type)
-        {
-            TAReport report = File.Exists(reportFilePath) ? new ReportManager(reportFilePath).OpenReport() : null;
-            type = report == null ? ReportType.None : report.ReportType;
-            return type == ReportType.TimeLineChart || type == ReportType.TimeLineChartSnapshots;
-        }
-
-        /// <summary>
         /// Reads the report file at ReportFilePath into the chart's settings and draws the chart.
         /// </summary>
         public bool Open()
@@ -390,6 +379,26 @@ namespace TAUserChartControl
             {
                 PointPath(chartRuns[e.Point].RunFolder, e);
             }
+        }
+
+        /// <summary>
+        /// Reads the type of the report at reportFilePath into type; true when that type never
+        /// goes on the dashboard (time line and error bar reports, as the reports window decides).
+        /// </summary>
+        public bool IsTimeLineReport(string reportFilePath, out ReportType type)
+        {
+            type = ReportType.None;
+            if (!File.Exists(reportFilePath))
+            {
+                return false;
+            }
+            TAReport report = new ReportManager(reportFilePath).OpenReport();
+            if (report == null)
+            {
+                return false;
+            }
+            type = report.ReportType;
+            return type == ReportType.TimeLine || type == ReportType.ErrorBar;
         }
     }
 }

@@ -1,10 +1,9 @@
 // Stand-in for the commercial ChartFX.WinForms charting library: the chart control with the
-// members the program calls. It draws its data (bars, lines, pie, gantt bars), reports a click on
+// members the program calls (the reports window's chart and the properties panel's pie). It draws
+// its data (bars, lines, pie, gantt bars), reports a click on
 // a drawn point, prints, and exports to a bitmap, an HTML page or a one-page PDF of its picture.
-// The properties panel fills it point by point (Data.Y, Points) and it draws series 0 as a pie.
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
@@ -30,6 +29,38 @@ namespace ChartFX.WinForms
         Pie,
         Gantt
     }
+
+    /// <summary>
+    /// The point a click hit: its series, its index and its value.
+    /// </summary>
+    public class HitTestEventArgs : EventArgs
+    {
+        public HitTestEventArgs(int series, int point, double value)
+        {
+            Series = series;
+            Point = point;
+            Value = value;
+        }
+
+        public int Series { get; private set; }
+
+        public int Point { get; private set; }
+
+        public double Value { get; private set; }
+    }
+
+    /// <summary>
+    /// One series of values; for gantt bars each point also has the value it starts from.
+    /// </summary>
+    public class SeriesData
+    {
+        public string Text { get; set; } = "";
+
+        public List<double> Values { get; } = new List<double>();
+
+        public List<double> From { get; } = new List<double>();
+    }
+
     /// <summary>
     /// Settings shared by every series.
     /// </summary>
@@ -174,39 +205,7 @@ namespace ChartFX.WinForms
         }
     }
 
-
-    /// <summary>
-    /// The point a click hit: its series, its index and its value.
-    /// </summary>
-    public class HitTestEventArgs : EventArgs
-    {
-        public HitTestEventArgs(int series, int point, double value)
-        {
-            Series = series;
-            Point = point;
-            Value = value;
-        }
-
-        public int Series { get; private set; }
-
-        public int Point { get; private set; }
-
-        public double Value { get; private set; }
-    }
-
-    /// <summary>
-    /// One series of values; for gantt bars each point also has the value it starts from.
-    /// </summary>
-    public class SeriesData
-    {
-        public string Text { get; set; } = "";
-
-        public List<double> Values { get; } = new List<double>();
-
-        public List<double> From { get; } = new List<double>();
-    }
-
-    public class Chart : Control, ISupportInitialize
+    public class Chart : Control, System.ComponentModel.ISupportInitialize
     {
         private static readonly Color[] Palette =
         {
@@ -250,9 +249,6 @@ namespace ChartFX.WinForms
 
         public View3D View3D { get; }
 
-        /// <summary>
-        /// The values set point by point; drawn when no Series is given.
-        /// </summary>
         public ChartData Data { get; }
 
         public PointAttributesCollection Points { get; }
@@ -266,13 +262,7 @@ namespace ChartFX.WinForms
             Invalidate();
         }
 
-        private Gallery gallery;
-
-        public Gallery Gallery
-        {
-            get { return gallery; }
-            set { gallery = value; Invalidate(); }
-        }
+        public Gallery Gallery { get; set; }
 
         public string Title { get; set; } = "";
 
@@ -303,13 +293,14 @@ namespace ChartFX.WinForms
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            if (Series.Count == 0)
+            if (Series.Count == 0 && Data.Points > 0)
             {
+                // Data set point by point (the properties panel's pie) is drawn from Data.
                 Color back = Background != null ? Background.Color : BackColor;
                 e.Graphics.Clear(back.IsEmpty ? BackColor : back);
                 if (Gallery == Gallery.Pie)
                 {
-                    DrawDataPie(e.Graphics);
+                    DrawPie(e.Graphics);
                 }
                 if (Border != null)
                 {
@@ -318,6 +309,38 @@ namespace ChartFX.WinForms
                 return;
             }
             Draw(e.Graphics, ClientRectangle);
+        }
+
+        private void DrawPie(Graphics graphics)
+        {
+            double total = 0;
+            for (int point = 0; point < Data.Points; point++)
+            {
+                total += Math.Max(0, Data.Y[0, point]);
+            }
+            int margin = 4 + pieAttributes.MaximumLabelMargin;
+            int size = Math.Min(ClientSize.Width, ClientSize.Height) - 2 * margin;
+            if (total <= 0 || size <= 0)
+            {
+                return;
+            }
+            Rectangle bounds = new Rectangle((ClientSize.Width - size) / 2, (ClientSize.Height - size) / 2, size, size);
+            graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+            float start = -90;
+            for (int point = 0; point < Data.Points; point++)
+            {
+                float sweep = (float)(Math.Max(0, Data.Y[0, point]) * 360 / total);
+                if (sweep <= 0)
+                {
+                    continue;
+                }
+                Color color = Points.ColorOf(point);
+                using (Brush brush = new SolidBrush(color.IsEmpty ? Palette[point % Palette.Length] : color))
+                {
+                    graphics.FillPie(brush, bounds, start, sweep);
+                }
+                start += sweep;
+            }
         }
 
         protected override void OnMouseClick(MouseEventArgs e)
@@ -664,38 +687,6 @@ namespace ChartFX.WinForms
                 }
                 graphics.DrawString(name, Font, Brushes.Black, at.X + 16, at.Y + row * 18 - 1);
                 row++;
-            }
-        }
-
-        private void DrawDataPie(Graphics graphics)
-        {
-            double total = 0;
-            for (int point = 0; point < Data.Points; point++)
-            {
-                total += Math.Max(0, Data.Y[0, point]);
-            }
-            int margin = 4 + pieAttributes.MaximumLabelMargin;
-            int size = Math.Min(ClientSize.Width, ClientSize.Height) - 2 * margin;
-            if (total <= 0 || size <= 0)
-            {
-                return;
-            }
-            Rectangle bounds = new Rectangle((ClientSize.Width - size) / 2, (ClientSize.Height - size) / 2, size, size);
-            graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
-            float start = -90;
-            for (int point = 0; point < Data.Points; point++)
-            {
-                float sweep = (float)(Math.Max(0, Data.Y[0, point]) * 360 / total);
-                if (sweep <= 0)
-                {
-                    continue;
-                }
-                Color color = Points.ColorOf(point);
-                using (Brush brush = new SolidBrush(color.IsEmpty ? Palette[point % Palette.Length] : color))
-                {
-                    graphics.FillPie(brush, bounds, start, sweep);
-                }
-                start += sweep;
             }
         }
     }

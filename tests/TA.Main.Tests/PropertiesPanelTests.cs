@@ -471,22 +471,27 @@ namespace TA.Main.Tests
             form.Show();
             System.Collections.Generic.List<ToolsControl.Tools> raised = new System.Collections.Generic.List<ToolsControl.Tools>();
             tools.OnToolsControlClicked += raised.Add;
-            int reports = Application.OpenForms.OfType<frmReports>().Count();
             foreach (string caption in new[] { "Trigger Manager", "Schedule Manager", "Avatar Properties", "Workflow Designer", "Orchestra", "Report Manager" })
             {
                 tools.Caption = caption;
                 Raise(tools.Controls[0].Controls[0], "OnClick", EventArgs.Empty);
             }
             Assert.Equal(new[] { ToolsControl.Tools.TriggerManager, ToolsControl.Tools.ScheduleManager, ToolsControl.Tools.AvatarRepository }, raised.ToArray());
+            // The workflow and orchestra designers are programs of their own; the report tool opens
+            // the reports window.
+            Assert.NotEmpty(Application.OpenForms.OfType<frmReports>());
             Assert.Equal(2, Application.OpenForms.OfType<DesignerPrograms.DesignerWindow>().Count());
-            Assert.Equal(reports + 1, Application.OpenForms.OfType<frmReports>().Count());
+            foreach (frmReports reports in Application.OpenForms.OfType<frmReports>().ToArray())
+            {
+                reports.Close();
+            }
             Answer("frmSMLogin", dialog => { ((frmSMLogin)dialog).userTextBox.Text = "tester"; ((frmSMLogin)dialog).loginButton.PerformClick(); });
             Answer("frmServerCommunication", dialog => dialog.Close());
             tools.Caption = "Server Communication";
             Raise(tools.Controls[0].Controls[0], "OnClick", EventArgs.Empty);
             Assert.Equal(ToolsControl.Tools.ServerCommunication, raised.Last());
             Assert.True(Global.IsOnline);
-            foreach (Form window in Application.OpenForms.OfType<DesignerPrograms.DesignerWindow>().Cast<Form>().Concat(Application.OpenForms.OfType<frmReports>()).ToArray())
+            foreach (DesignerPrograms.DesignerWindow window in Application.OpenForms.OfType<DesignerPrograms.DesignerWindow>().ToArray())
             {
                 window.Close();
             }

@@ -38,6 +38,7 @@ namespace Automation.Common
             Unknown,
             WorkAreaSubSystem,
             mdlGoTest,
+            AutoLogin,
             ANY_MODULE
         }
 
@@ -75,6 +76,14 @@ namespace Automation.Common
             catch (Exception)
             {
             }
+        }
+
+        /// <summary>
+        /// Writes an entry that comes with no exception.
+        /// </summary>
+        public static void Write(Modules module, LogTypes type, string message, string details)
+        {
+            Write(module, type, message, details, null);
         }
     }
 }

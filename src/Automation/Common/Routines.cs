@@ -180,20 +180,20 @@ namespace Automation.Common
         }
 
         /// <summary>
-        /// The program's version, as its file states it.
-        /// </summary>
-        public static string ProductVersion
-        {
-            get { return typeof(Routines).Assembly.GetName().Version.ToString(); }
-        }
-
-        /// <summary>
         /// A picture the windows show by file name. The program's art is not shipped, so each call
         /// gives a new blank placeholder (callers keep their own state in its Tag).
         /// </summary>
         public static Image GetImage(string fileName)
         {
             return new Bitmap(16, 16);
+        }
+
+        /// <summary>
+        /// The program's version, as its file states it.
+        /// </summary>
+        public static string ProductVersion
+        {
+            get { return typeof(Routines).Assembly.GetName().Version.ToString(); }
         }
 
         /// <summary>
@@ -205,24 +205,43 @@ namespace Automation.Common
         }
 
         /// <summary>
-        /// The namespace of the shared routines, named in log entries.
+        /// The editions of the product.
         /// </summary>
-        public static readonly string Namespace = typeof(Routines).Namespace;
-
-        /// <summary>
-        /// Opens the help file beside the program at the given topic; without a help file nothing
-        /// opens.
-        /// </summary>
-        public static void ShowHelp(int topic, bool modal)
+        public enum ProductTypes
         {
-            string helpFile = Path.Combine(Application.StartupPath, HelpFileName);
-            if (File.Exists(helpFile))
-            {
-                Help.ShowHelp(null, helpFile, HelpNavigator.TopicId, topic.ToString());
-            }
+            TAI,
+            Studio
         }
 
-        internal const string HelpFileName = "Help.chm";
+        /// <summary>
+        /// This program's edition.
+        /// </summary>
+        public static ProductTypes GetProductType()
+        {
+            return ProductTypes.Studio;
+        }
+
+        /// <summary>
+        /// The avatar file all tasks share, in the avatar folder of the application data folder.
+        /// </summary>
+        public static string GetGlobalAvatarFilePath()
+        {
+            return Path.Combine(Path.Combine(GetApplicationPath(), "Avatars"), "GlobalAvatar.xml");
+        }
+
+        /// <summary>
+        /// Opens the product's help file at a topic (or, when isKey, at the keyword helpId names).
+        /// </summary>
+        public static void ShowHelp(int helpId, bool isKey)
+        {
+            string helpFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, AppStrings.AppName + ".chm");
+            if (!File.Exists(helpFile))
+            {
+                MessageBox.Show(string.Format(AppStrings.FileNotFoundFormat, helpFile), GetProductTitle(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            Help.ShowHelp(null, helpFile, isKey ? HelpNavigator.KeywordIndex : HelpNavigator.TopicId, helpId.ToString());
+        }
 
         /// <summary>
         /// The browsers a web task can play in, by the number stored in the task.
@@ -258,14 +277,6 @@ namespace Automation.Common
         }
 
         /// <summary>
-        /// Opens the help of a topic the windows name by key.
-        /// </summary>
-        public static void ShowHelp(_HelpStringKey topic, bool showTopic)
-        {
-            ShowHelp((int)topic, showTopic);
-        }
-
-        /// <summary>
         /// The player a built executable carries: the release player, the limited-hours player,
         /// the trial edition's player, or none (TrialPlayer, which cannot build).
         /// </summary>
@@ -275,6 +286,24 @@ namespace Automation.Common
             ReleasePlayer,
             LimitedHoursPlayer,
             Trial
+        }
+
+        /// <summary>
+        /// The namespace of the shared routines, named in log entries.
+        /// </summary>
+        public static readonly string Namespace = typeof(Routines).Namespace;
+
+        /// <summary>
+        /// Opens the help page of the topic (or the help's index when showTopic is false) from the
+        /// Help folder beside the program, when there is one.
+        /// </summary>
+        public static void ShowHelp(_HelpStringKey topic, bool showTopic)
+        {
+            string page = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Help", (showTopic ? topic.ToString() : "index") + ".htm");
+            if (File.Exists(page))
+            {
+                System.Diagnostics.Process.Start(page);
+            }
         }
     }
 }

@@ -5,11 +5,6 @@ namespace Automation.Common
     /// </summary>
     internal static class StringConstants
     {
-        /// <summary>
-        /// The name of the window-control checkpoint command.
-        /// </summary>
-        public const string WindowControlCmdTbId = "Window Control";
-
         public const string EXT_TEMPLATE = ".attx";
         public const string EXT_REPORT = EnvironmentVariables.EXT_REPORT;
 
@@ -41,5 +36,11 @@ namespace Automation.Common
         public const string EMAIL_SETTINGS_NOT_CONFIGURED = "NotConfigured";
 
         public const string CHAR_BACKWARD_SLASH = "\\";
+
+        /// <summary>
+        /// The name of the window-control checkpoint command, as the editor and the recorders
+        /// name it.
+        /// </summary>
+        public const string WindowControlCmdTbId = "Window Control";
     }
 }

@@ -1,5 +1,9 @@
 using AppResources;
+using Automation.Common.Configuration;
 using Microsoft.Win32;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
 
 namespace Automation.Common
 {
@@ -23,28 +27,99 @@ namespace Automation.Common
         }
 
         /// <summary>
-        /// A user setting of a component, kept under the product's key as
-        /// component\section\key; defaultValue when it was never set.
+        /// The user's settings file in the application data folder: values by component, section
+        /// and key, and the fixed lists (such as recently used files) by component and name.
         /// </summary>
-        public static string GetValue(Configuration.ProductComponents component, string section, string key, string defaultValue)
+        public static string UserConfigurationFilePath
         {
-            using (RegistryKey subKey = Registry.CurrentUser.OpenSubKey(SettingKeyPath(component, section)))
+            get { return Path.Combine(Routines.GetApplicationPath(), "UserConfiguration.xml"); }
+        }
+
+        private static readonly object FileLock = new object();
+
+        public static string GetValue(ProductComponents component, string section, string key, string defaultValue)
+        {
+            lock (FileLock)
             {
-                return subKey == null ? defaultValue : (subKey.GetValue(key) as string ?? defaultValue);
+                XElement entry = Find(Load(), false, component.ToString(), "Section", section, "Key", key);
+                return entry == null ? defaultValue : (string)entry.Attribute("Value");
             }
         }
 
-        public static void SetValue(Configuration.ProductComponents component, string section, string key, string value)
+        public static void SetValue(ProductComponents component, string section, string key, string value)
         {
-            using (RegistryKey subKey = Registry.CurrentUser.CreateSubKey(SettingKeyPath(component, section)))
+            lock (FileLock)
             {
-                subKey.SetValue(key, value ?? string.Empty);
+                XDocument document = Load();
+                Find(document, true, component.ToString(), "Section", section, "Key", key).SetAttributeValue("Value", value ?? string.Empty);
+                Save(document);
             }
         }
 
-        private static string SettingKeyPath(Configuration.ProductComponents component, string section)
+        /// <summary>
+        /// The entries of the fixed list listName, newest first; empty when there is none.
+        /// </summary>
+        public static string[] GetValue(ProductComponents component, string listName)
         {
-            return Routines.RegistryKeyPath + "\\" + component + "\\" + section;
+            lock (FileLock)
+            {
+                XElement list = Find(Load(), false, component.ToString(), "List", listName);
+                return list == null ? new string[0] : list.Elements("Entry").Select(e => (string)e.Attribute("Value")).ToArray();
+            }
+        }
+
+        /// <summary>
+        /// Removes entry from the fixed list listName.
+        /// </summary>
+        public static void DeleteEntryInFixedList(ProductComponents component, string listName, string entry)
+        {
+            lock (FileLock)
+            {
+                XDocument document = Load();
+                XElement list = Find(document, false, component.ToString(), "List", listName);
+                if (list != null)
+                {
+                    list.Elements("Entry").Where(e => (string)e.Attribute("Value") == entry).Remove();
+                    Save(document);
+                }
+            }
+        }
+
+        private static XDocument Load()
+        {
+            return File.Exists(UserConfigurationFilePath) ? XDocument.Load(UserConfigurationFilePath) : new XDocument(new XElement("UserConfiguration"));
+        }
+
+        private static void Save(XDocument document)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(UserConfigurationFilePath));
+            document.Save(UserConfigurationFilePath);
+        }
+
+        /// <summary>
+        /// The element reached from the root through the component, then each (element, name)
+        /// pair of path; created on the way when create is set, else null when missing.
+        /// </summary>
+        private static XElement Find(XDocument document, bool create, string component, params string[] path)
+        {
+            XElement parent = document.Root;
+            string[] steps = new[] { "Component", component }.Concat(path).ToArray();
+            for (int i = 0; i < steps.Length; i += 2)
+            {
+                string name = steps[i + 1] ?? string.Empty;
+                XElement child = parent.Elements(steps[i]).FirstOrDefault(e => (string)e.Attribute("Name") == name);
+                if (child == null)
+                {
+                    if (!create)
+                    {
+                        return null;
+                    }
+                    child = new XElement(steps[i], new XAttribute("Name", name));
+                    parent.Add(child);
+                }
+                parent = child;
+            }
+            return parent;
         }
     }
 }

@@ -5,7 +5,7 @@ namespace TA.Main
     /// <summary>
     /// The reports window's part of the program's fixed values.
     /// </summary>
-    internal static partial class Constants
+    public partial class Constants
     {
         public const string EXP_SHOW_PROGRESS = "Error while showing the report.";
         public const string EXP_BROWSE_EXPORT_FOLDER = "Error while choosing the report's folder.";

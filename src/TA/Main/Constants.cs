@@ -5,7 +5,7 @@ namespace TA.Main
     /// variable checks, the key stored passwords are encrypted with and the configuration
     /// sections of the option groups.
     /// </summary>
-    internal static partial class Constants
+    public partial class Constants
     {
         /// <summary>
         /// The group of the commands the SMART recorder records.
@@ -56,5 +56,54 @@ namespace TA.Main
             public const string ISSUEMANAGEMENTSETTINGS = "IssueManagementSettings";
             public const string JAVASETTINGS = "JavaSettings";
         }
+
+        /// <summary>
+        /// A check's status in a test log, lower case.
+        /// </summary>
+        public const string PASSED_TEXT = "passed";
+        public const string FAILED_TEXT = "failed";
+
+        internal static class RunSuiteLogViewer
+        {
+            internal static class UI
+            {
+                public const string HEADER_FONT_1 = "Microsoft Sans Serif";
+            }
+        }
+
+        internal static class EnvironmentVariables
+        {
+            /// <summary>
+            /// The folder from which the run-suite log viewer shows a log's path.
+            /// </summary>
+            public const string USR_BINARY_PATH = AppResources.AppStrings.RunSuitesFolderName;
+        }
+
+        public const string EXT_TASKFILE = Automation.Common.EnvironmentVariables.EXT_TASKFILE;
+        public const string EXT_TASKLIST = Automation.Common.EnvironmentVariables.EXT_TASKLIST;
+
+        /// <summary>
+        /// What the General tab shows for a task with no status, created time or last run.
+        /// </summary>
+        public const string TEST_CASE_DESCRIPTION = "Not run yet";
+        public const string TEST_CASE_DATE = "Unknown";
+        public const string TEST_CASE_REMARKS = "Never";
+
+        /// <summary>
+        /// Section names of the settings.
+        /// </summary>
+        internal static class Section
+        {
+            public const string Notify = "Notify";
+        }
+
+        /// <summary>
+        /// The main window's separator of a task's name from its compiled file name, the template
+        /// extension, and its log texts.
+        /// </summary>
+        public const string BackSlashString = "\\";
+        public const string TemplateExtension = Automation.Common.EnvironmentVariables.EXT_TEMPLATE;
+        public const string EXCEPTIONSTR = "Error in the main window";
+        public const string FileRenameMainFrm = "Error while renaming a file in the main window";
     }
 }

@@ -6,7 +6,7 @@ namespace TA.Main
     /// <summary>
     /// Values the windows of the program share.
     /// </summary>
-    internal static class Global
+    internal static partial class Global
     {
         /// <summary>
         /// The buttons of the properties panel that open the options at a page:
@@ -14,6 +14,27 @@ namespace TA.Main
         /// </summary>
         public const string SECURITY_BUTTON = "btnSecurity";
         public const string NOTIFICATION_BUTTON = "btnNotification";
+
+        /// <summary>
+        /// The task editor, the program beside this one that edits tasks.
+        /// </summary>
+        private const string EditorProgramName = "TAEditor";
+
+        /// <summary>
+        /// Starts the task editor with argument: a task file to edit, or nothing for an empty
+        /// editor.
+        /// </summary>
+        public static void OpenEditor(string argument)
+        {
+            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo(
+                System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, EditorProgramName + ".exe"));
+            if (!string.IsNullOrEmpty(argument))
+            {
+                start.Arguments = "\"" + argument + "\"";
+            }
+            start.UseShellExecute = false;
+            System.Diagnostics.Process.Start(start).Dispose();
+        }
 
         /// <summary>
         /// The extension of web unit test files, whose run logs are run-suite logs.
@@ -39,27 +60,6 @@ namespace TA.Main
         public static Image GetImage(string name)
         {
             return Routines.GetImage(name);
-        }
-
-        /// <summary>
-        /// The task editor, the program beside this one that edits tasks.
-        /// </summary>
-        private const string EditorProgramName = "TAEditor";
-
-        /// <summary>
-        /// Starts the task editor with argument: a task file to edit, or nothing for an empty
-        /// editor.
-        /// </summary>
-        public static void OpenEditor(string argument)
-        {
-            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo(
-                System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, EditorProgramName + ".exe"));
-            if (!string.IsNullOrEmpty(argument))
-            {
-                start.Arguments = "\"" + argument + "\"";
-            }
-            start.UseShellExecute = false;
-            System.Diagnostics.Process.Start(start).Dispose();
         }
     }
 }

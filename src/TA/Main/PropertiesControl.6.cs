@@ -19,7 +19,7 @@ using Automation.Common.Configuration;
 using System.Drawing;
 using System.IO;
 using TA.EditorX.UI;
-using AAConstants = Automation.Common.Constants;
+using AAConstants = TA.Main.Constants;
 using PropertiesEnum = Automation.Common.SystemLog.PropertiesEnum;
 
 using System.Runtime.Serialization.Formatters.Binary;

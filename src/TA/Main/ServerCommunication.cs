@@ -49,6 +49,11 @@ namespace TA.Main
             sessionFolder = folder;
             ServerName = server;
             UserName = userName;
+            Global.ClientInfo = new ClientInformation(server);
+            if (ClientStatus != null)
+            {
+                ClientStatus();
+            }
             return true;
         }
 
@@ -56,6 +61,7 @@ namespace TA.Main
         {
             sessionFolder = null;
             UserName = string.Empty;
+            Global.ClientInfo = null;
         }
 
         /// <summary>
@@ -116,6 +122,38 @@ namespace TA.Main
         public IList<string> GetServerFiles()
         {
             return IsLoggedIn ? ProductServer.GetFiles(sessionFolder) : new string[0];
+        }
+
+        public delegate void delClientOnline();
+
+        /// <summary>
+        /// Raised when the client logs in.
+        /// </summary>
+        public event delClientOnline ClientStatus;
+
+        /// <summary>
+        /// Whether this client may make tasks: what the server granted at login, and yes while
+        /// not logged in.
+        /// </summary>
+        public bool GetCreatePermission()
+        {
+            return Global.ClientInfo == null || Global.ClientInfo.PermissionsGranted.IsCreatePermitted;
+        }
+
+        /// <summary>
+        /// Sends the file fileName of the folder relativeFolder (of the application data folder)
+        /// to the server; says so when showMessage.
+        /// </summary>
+        public bool UploadFileToServer(string fileName, string relativeFolder, bool showMessage)
+        {
+            string localPath = Path.Combine(Path.Combine(Routines.GetApplicationPath(), relativeFolder.Trim('\\', '/')), fileName);
+            bool uploaded = IsValidClient(null, ServerCommunication.CommunicationOperartion.Upload, !showMessage) && UploadFile(localPath);
+            if (showMessage)
+            {
+                MessageBox.Show(uploaded ? fileName + " was sent to the server." : fileName + " could not be sent to the server.",
+                    AppResources.AppStrings.ProductTitle, MessageBoxButtons.OK, uploaded ? MessageBoxIcon.Information : MessageBoxIcon.Warning);
+            }
+            return uploaded;
         }
     }
 }

@@ -7,15 +7,10 @@ using System.Windows.Forms;
 using System.Xml.XPath;
 
 using Automation.Common;
-using Automation.Common.ClassExtensions;
 using CommonMethods = Automation.Common.CommonMethods;
-using AAOption = TA.AutomationPlayer.Option.frmOption;
-using AAOptionEnums = TA.AutomationPlayer.Option.enumOptionEnums;
-using TA.AutomationPlayer.Option;
-using TA.ReportsDesigner;
-using TA.Resources;
-using TA.Localisation;
 using Automation.Common.ROI;
+using SessionServices;
+using TA.EditorX.UI;
 
 namespace TA.Main
 {
@@ -155,7 +150,7 @@ namespace TA.Main
                                     // The setting is read with "false" as its default; the
                                     // autologin attempt is made only when it does not equal
                                     // CPP_TRUE.
-                                    if (Configuration.ProductConfiguration.GetValue(Configuration.ProductComponents.TestingAnywhere, ApplicationConstants.AUTOLOGIN_SECTION, AAOptionEnums.Autologin.ToString(), "false") != ApplicationConstants.CPP_TRUE)
+                                    if (Automation.Common.Configuration.ProductConfiguration.GetValue(Automation.Common.Configuration.ProductComponents.TestingAnywhere, ApplicationConstants.AUTOLOGIN_SECTION, AAOptionEnums.Autologin.ToString(), "false") != ApplicationConstants.CPP_TRUE)
                                     {
                                         if (TryAutologin())
                                         {
@@ -360,17 +355,17 @@ namespace TA.Main
                 return;
             }
             //for last column always full width
-            if (e.ColumnIndex == this.taskListView.Columns.Count - 1 && !e4twitpVnR)
+            if (e.ColumnIndex == this.taskListView.Columns.Count - 1 && !lastColumnStretched)
             {
                 if (this.taskListView.Columns[e.ColumnIndex].Width != -2)
                     e.NewWidth = -2;
-                e4twitpVnR = true;
+                lastColumnStretched = true;
                 return;
             }
-            else if (e.ColumnIndex == this.taskListView.Columns.Count - 1 && e4twitpVnR)
+            else if (e.ColumnIndex == this.taskListView.Columns.Count - 1 && lastColumnStretched)
             {
                 e.NewWidth = -2;
-                e4twitpVnR = false;
+                lastColumnStretched = false;
                 e.Cancel = true;
             }
             else
@@ -390,7 +385,7 @@ namespace TA.Main
             if (this.taskListView.Columns.Count > 0)
             {
                 this.taskListView.Columns[this.taskListView.Columns.Count - 1].Width = -2;
-                e4twitpVnR = false;
+                lastColumnStretched = false;
             }
         }
 
@@ -429,7 +424,7 @@ namespace TA.Main
         {
 
             if (this.directoryView.SelectedNode != null && this.directoryView.SelectedNode.FullPath.Length > 0)
-                Configuration.UserConfiguration.SetValue(Configuration.ProductComponents.TestingAnywhere, ApplicationConstants.TA_UI_SECTION, ApplicationConstants.TA_UI_SELECTED_NODE, this.directoryView.SelectedNode.FullPath);
+                Automation.Common.UserConfiguration.SetValue(Automation.Common.Configuration.ProductComponents.TestingAnywhere, ApplicationConstants.TA_UI_SECTION, ApplicationConstants.TA_UI_SELECTED_NODE, this.directoryView.SelectedNode.FullPath);
 
             SaveColumnSettings();
             Process[] colLocalByName = Process.GetProcessesByName(ApplicationConstants.EDITOR_PROCESS_NAME);

@@ -10,22 +10,12 @@ using System.Windows.Forms;
 using Automation.Common;
 using Automation.Core.CommonFiles.Avatar;
 
-using TA.Application;
 using TA.CustomControls;
-using TA.DataConnection;
-using TA.DataProvider;
 using TA.EditorX.UI;
 using TA.EditorX.UI.AvatarRepository;
-using TA.Main.AdditionalFileEditor;
 using TA.Main.RunSuiteEditor;
-using TA.Main.Commons;
-using TA.Main.QualityCenter;
-using TA.Reports;
-using TA.ReportsDesigner;
-using TA.Tools.RemoteAccess;
-using TA.UI;
-using TA.WindowsAPI;
 using System.Linq;
+using TaskInfo = efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot;
 
 
 
@@ -325,7 +315,7 @@ namespace TA.Main
 
         private static string SelectTaskSummary(TaskInfo e)
         {
-            return e.Description();
+            return e.Description;
         }
 
         private static string SelectTaskDetail(TaskInfo e)
@@ -393,7 +383,7 @@ namespace TA.Main
 
         private static string SelectTaskSummaryValue(TaskInfo e)
         {
-            return e.Description();
+            return e.Description;
         }
 
         private static string SelectTaskDetailValue(TaskInfo e)

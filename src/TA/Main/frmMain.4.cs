@@ -7,8 +7,9 @@ using System.Windows.Forms;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
-using TaskData;
+using TaskFileInfo = efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot;
 using Log = Automation.Common.Log;
+using Automation.Common;
 
 namespace TA.Main
 {
@@ -205,7 +206,7 @@ namespace TA.Main
                 {
                     if (directoryView.SelectedNode.FullPath.Contains(ResourceStrings.MemoryAccessor.DecryptStringBlock(78322)))
                     {
-                        this.e4nwXSUSSI.Visible = true;
+                        this.actionButton.Visible = true;
                         // A column width of 0 hides the button's column in LayoutTable, and 73
                         // shows it.
                         this.LayoutTable.ColumnStyles[2].Width = 73;
@@ -213,7 +214,7 @@ namespace TA.Main
                     }
                     else
                     {
-                        this.e4nwXSUSSI.Visible = false;
+                        this.actionButton.Visible = false;
                         this.LayoutTable.ColumnStyles[2].Width = 0;
                         this.EditorRefreshMenuItem.Visible = false;
                     }
@@ -286,7 +287,7 @@ namespace TA.Main
                 // already exists.
                 if (newFolderDialog.DialogResult == DialogResult.OK)
                 {
-                    m_SelectedPath = this.changedDirectory + "\\" + newFolderDialog.FolderName;
+                    m_SelectedPath = Path.Combine(this.changedDirectory, newFolderDialog.FolderName);
                     Directory.CreateDirectory(m_SelectedPath);
                     // The tree is rebuilt before the search, so the new node can be found by its
                     // name and by its full path in Tag.
@@ -365,11 +366,12 @@ namespace TA.Main
                 string parentFullPath;
                 if (renameFolderDialog.DialogResult == DialogResult.OK)
                 {
-                    // changedDirectory is the folder being renamed. The new name is placed beside
+                    // The selected folder is the one renamed (changedDirectory can meanwhile hold
+                    // the parent of a change the file watchers saw). The new name is placed beside
                     // it in the same parent.
-                    string fullPath = this.changedDirectory;
+                    string fullPath = this.directoryView.SelectedNode.Tag.ToString();
                     parentFullPath = Path.GetDirectoryName(fullPath);   
-                    string replaceFolder = parentFullPath + "\\" + renameFolderDialog.FolderName;
+                    string replaceFolder = Path.Combine(parentFullPath, renameFolderDialog.FolderName);
                     string oldPathSytemlog = string.Empty;
                     // On Windows this check ignores case. A name differing only in case is
                     // therefore reported as already existing.
@@ -446,8 +448,10 @@ namespace TA.Main
                 string parentFullPath = this.directoryView.SelectedNode.Parent.Text;
                 string parentFullPath1 = this.directoryView.SelectedNode.Parent.Tag.ToString();
 
-                string fullPath = this.changedDirectory;
-                // Deletion happens only for an existing folder, and only after a Yes answer.
+                // The selected folder is the one deleted: changedDirectory can meanwhile hold the
+                // parent of a change the file watchers saw. Deletion happens only for an existing
+                // folder, and only after a Yes answer.
+                string fullPath = this.directoryView.SelectedNode.Tag.ToString();
                 if (Directory.Exists(fullPath))
                 {
                     DialogResult result = MessageBox.Show(ResourceStrings.MemoryAccessor.DecryptStringBlock(79142) + fullPath + ResourceStrings.MemoryAccessor.DecryptStringBlock(79212), AppResources.AppStrings.ProductTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question);

@@ -24,9 +24,15 @@ namespace Automation.Common.Configuration
         Settings,
         UserComponent,
         Editor,
+        Studio,
+        Main,
+        EditorX,
+        Record,
+        TestAutomation,
+        TestingAnywhere,
         TestAccelerator,
-        Gateway = TestAccelerator,
-        StudioHost
+        StudioHost,
+        Gateway = TestAccelerator
     }
 
     /// <summary>

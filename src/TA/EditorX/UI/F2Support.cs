@@ -1,11 +1,9 @@
-using Automation.Common;
 using Automation.Core.SystemVariables;
 using Automation.Core.TaskModel.CommandModel;
 using Automation.Core.TaskModel.VariableModel;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -13,8 +11,7 @@ namespace TA.EditorX.UI
 {
     /// <summary>
     /// Lets the user put a variable ($name$) into a command's input: lists of the variables a
-    /// command's task has, and the picker that F2 opens on an input; and the thumbnails of
-    /// pictures.
+    /// command's task has, and the picker that F2 opens on an input.
     /// </summary>
     public static class F2Support
     {
@@ -94,35 +91,6 @@ namespace TA.EditorX.UI
             return command != null && command.ParentTask != null && command.ParentTask.Variables[name] != null;
         }
 
-        /// <summary>
-        /// The picture scaled down (never up) to fit the size, keeping its proportions, centred on
-        /// a bitmap of exactly that size.
-        /// </summary>
-        public static Bitmap GetThumbnailImg(Size size, Bitmap image)
-        {
-            Bitmap thumbnail = new Bitmap(Math.Max(1, size.Width), Math.Max(1, size.Height));
-            double scale = Math.Min(1.0, Math.Min((double)size.Width / image.Width, (double)size.Height / image.Height));
-            int width = Math.Max(1, (int)(image.Width * scale));
-            int height = Math.Max(1, (int)(image.Height * scale));
-            using (Graphics graphics = Graphics.FromImage(thumbnail))
-            {
-                graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
-                graphics.DrawImage(image, (size.Width - width) / 2, (size.Height - height) / 2, width, height);
-            }
-            return thumbnail;
-        }
-
-        /// <summary>
-        /// F1 opens the help of the window the key was pressed in.
-        /// </summary>
-        public static void ShowHelpOnKeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.F1)
-            {
-                Routines.ShowHelp(_HelpStringKey.h_TestLogViewer, false);
-            }
-        }
-
         private static List<string> VariableNames(ICommand command, string types, bool includeValues, bool includeLists, bool includeSystem,
             bool twoDimensionalOnly)
         {
@@ -146,6 +114,35 @@ namespace TA.EditorX.UI
                 names.AddRange(Manager.Categories.SelectMany(c => c.Variables).Select(v => v.Name));
             }
             return names;
+        }
+
+        /// <summary>
+        /// The picture scaled down (never up) to fit the size, keeping its proportions, centred on
+        /// a bitmap of exactly that size.
+        /// </summary>
+        public static System.Drawing.Bitmap GetThumbnailImg(System.Drawing.Size size, System.Drawing.Bitmap image)
+        {
+            System.Drawing.Bitmap thumbnail = new System.Drawing.Bitmap(Math.Max(1, size.Width), Math.Max(1, size.Height));
+            double scale = Math.Min(1.0, Math.Min((double)size.Width / image.Width, (double)size.Height / image.Height));
+            int width = Math.Max(1, (int)(image.Width * scale));
+            int height = Math.Max(1, (int)(image.Height * scale));
+            using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(thumbnail))
+            {
+                graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                graphics.DrawImage(image, (size.Width - width) / 2, (size.Height - height) / 2, width, height);
+            }
+            return thumbnail;
+        }
+
+        /// <summary>
+        /// F1 opens the help of the window the key was pressed in.
+        /// </summary>
+        public static void ShowHelpOnKeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.F1)
+            {
+                Automation.Common.Routines.ShowHelp(Automation.Common._HelpStringKey.h_TestLogViewer, false);
+            }
         }
     }
 }

@@ -1,6 +1,6 @@
-using AppResources;
 using System.Drawing;
 using System.Windows.Forms;
+using AppResources;
 
 namespace TA.EditorX.UI
 {
@@ -54,5 +54,10 @@ namespace TA.EditorX.UI
                 viewer.ShowDialog();
             }
         }
+
+        /// <summary>
+        /// The file pattern of encrypted credential files.
+        /// </summary>
+        public const string ENCRYPTED_FILTER = "*.enc";
     }
 }

@@ -44,7 +44,7 @@ namespace TA.Main.RunSuiteLogViewer
  
             InitializeComponent();
 
-            headerFont = new System.Drawing.Font(Constants.RunSuiteLogViewer.UI.HEADER_FONT_1, 8F);
+            headerFont = new System.Drawing.Font(TA.Main.Constants.RunSuiteLogViewer.UI.HEADER_FONT_1, 8F);
 
             logFilePath = string.Empty;
             selectedItemIndex = -1;
