@@ -230,7 +230,7 @@ namespace TA.Main
 
         private void OnWebsiteClick(object sender, EventArgs e)
         {
-            Process.Start(ResourceStrings.MemoryAccessor.DecryptStringBlock(92172));
+            StartLink(ResourceStrings.MemoryAccessor.DecryptStringBlock(92172));
         }
 
         private void OnPlayMenuClick(object sender, EventArgs e)
@@ -240,27 +240,39 @@ namespace TA.Main
 
         private void OnSupportClick(object sender, EventArgs e)
         {
-            Process.Start(ResourceStrings.MemoryAccessor.DecryptStringBlock(92274));
+            StartLink(ResourceStrings.MemoryAccessor.DecryptStringBlock(92274));
         }
 
         private void OnForumClick(object sender, EventArgs e)
         {
-            Process.Start(ResourceStrings.MemoryAccessor.DecryptStringBlock(92402));
+            StartLink(ResourceStrings.MemoryAccessor.DecryptStringBlock(92402));
         }
 
         private void OnDocumentationClick(object sender, EventArgs e)
         {
-            Process.Start(ResourceStrings.MemoryAccessor.DecryptStringBlock(92572));
+            StartLink(ResourceStrings.MemoryAccessor.DecryptStringBlock(92572));
         }
 
         private void OnReleaseNotesClick(object sender, EventArgs e)
         {
-            Process.Start(ResourceStrings.MemoryAccessor.DecryptStringBlock(92740));
+            StartLink(ResourceStrings.MemoryAccessor.DecryptStringBlock(92740));
         }
 
         private void OnAboutWebClick(object sender, EventArgs e)
         {
-            Process.Start(ResourceStrings.MemoryAccessor.DecryptStringBlock(92902));
+            StartLink(ResourceStrings.MemoryAccessor.DecryptStringBlock(92902));
+        }
+
+        /// <summary>
+        /// Starts the shell with a product page; an empty address (a hidden one not given here)
+        /// opens nothing.
+        /// </summary>
+        private static void StartLink(string url)
+        {
+            if (!string.IsNullOrEmpty(url))
+            {
+                Process.Start(url);
+            }
         }
 
         private void OnListDoubleClick(object sender, MouseEventArgs e)

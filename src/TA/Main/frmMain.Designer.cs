@@ -90,6 +90,11 @@ namespace TA.Main
                 this.scheduleMenuItem, this.optionsMenuItem, this.copyMenuItem, this.LogMenuItem, this.ExportMenuItem2,
                 this.RefreshMenuItem2, this.KeysMenuItem, this.moreMenuItem
             });
+            this.settingsMenu.DropDownItems.Add(new ToolStripMenuItem("O&ptions...", null, new EventHandler((sender, e) =>
+            {
+                new frmOptions().ShowDialog();
+                this.ShowPermittedButtons();
+            })));
 
             this.helpMenu = new ToolStripMenuItem("&Log");
             this.helpMenu.Visible = false;
@@ -107,6 +112,12 @@ namespace TA.Main
             {
                 this.ProductMenuItem, this.aboutMenuItem, this.reportMenuItem, this.windowSeparator, this.OpenMenuItem, this.AboutMenuItem
             });
+            this.windowMenu.DropDownItems.Insert(5, new ToolStripMenuItem("&Website", null, new EventHandler(this.OnWebsiteClick)));
+            this.windowMenu.DropDownItems.Insert(6, new ToolStripMenuItem("&Support", null, new EventHandler(this.OnSupportClick)));
+            this.windowMenu.DropDownItems.Insert(7, new ToolStripMenuItem("&Forum", null, new EventHandler(this.OnForumClick)));
+            this.windowMenu.DropDownItems.Insert(8, new ToolStripMenuItem("&Documentation", null, new EventHandler(this.OnDocumentationClick)));
+            this.windowMenu.DropDownItems.Insert(9, new ToolStripMenuItem("&Release Notes", null, new EventHandler(this.OnReleaseNotesClick)));
+            this.windowMenu.DropDownItems.Insert(10, new ToolStripMenuItem("About Us on the &Web", null, new EventHandler(this.OnAboutWebClick)));
             this.MainMenu.Items.AddRange(new ToolStripItem[] { this.fileMenu, this.editMenu, this.settingsMenu, this.helpMenu, this.windowMenu });
             this.MainMenu.Dock = DockStyle.Top;
 
@@ -198,9 +209,15 @@ namespace TA.Main
             this.contentPanel.Resize += new EventHandler(this.OnLayoutResize);
 
             this.ToolsPanel = new Panel { Dock = DockStyle.Right, Width = 170 };
-            this.toolsControl = new ToolsControl { Dock = DockStyle.Fill };
-            this.toolsControl.OnToolsControlClicked += new ToolsControl.OnToolsControlClickedHandler(this.OnToolSelected);
-            this.ToolsPanel.Controls.Add(this.toolsControl);
+            // One tool per caption; the caption picks what the tool does (ToolsControl.HandleToolClick).
+            string[] toolCaptions = { "Trigger Manager", "Schedule Manager", "Avatar Properties", "Server Communication", "Deployment Manager", "Report Manager", "Workflow Designer", "Orchestra" };
+            for (int i = toolCaptions.Length - 1; i >= 0; i--)
+            {
+                ToolsControl tool = new ToolsControl { Dock = DockStyle.Top, Caption = toolCaptions[i] };
+                tool.OnToolsControlClicked += new ToolsControl.OnToolsControlClickedHandler(this.OnToolSelected);
+                this.ToolsPanel.Controls.Add(tool);
+                this.toolsControl = tool;
+            }
 
             this.openFileDialog = new OpenFileDialog();
 

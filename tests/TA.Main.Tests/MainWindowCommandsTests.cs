@@ -1,0 +1,147 @@
+using ApplicationSetup;
+using Automation.Common;
+using Automation.Common.Configuration;
+using Automation.Common.SystemLog;
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using TA.Main.UserControls;
+using Xunit;
+
+namespace TA.Main.Tests
+{
+    /// <summary>
+    /// The main window's commands, each reached through the control it is wired to.
+    /// </summary>
+    public class MainWindowCommandsTests : IDisposable
+    {
+        private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+        private readonly TestData data = new TestData();
+        private readonly frmMain window;
+
+        public MainWindowCommandsTests()
+        {
+            Assert.Equal(string.Empty, new ApplicationPathInstaller().InitializeApplication());
+            ApplicationPathInstaller.isSetupRunning = false;
+            ProductConfiguration.SetValue(ProductComponents.Studio, ConfigConstants.SettingsSectionName, ConfigConstants.SkipGettingStartedPage, ConfigConstants.ValueTrue);
+            string product = Path.Combine(data.AppPath, Routines.GetProductName(false));
+            foreach (string sample in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Routines.GetProductName(false))))
+            {
+                File.Copy(sample, Path.Combine(product, Path.GetFileName(sample)), true);
+            }
+            Global.CloseSplashScreen = false;
+            window = new frmMain();
+            window.Show();
+            DateTime end = DateTime.Now.AddSeconds(15);
+            while (!Global.CloseSplashScreen && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            for (int i = 0; i < 10; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
+        public void Dispose()
+        {
+            CommonMethods.allowExitApplication = true;
+            typeof(frmMain).GetField("ExitConfirmed", Any).SetValue(window, true);
+            window.Close();
+            window.Dispose();
+            CommonMethods.allowExitApplication = false;
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+            {
+                form.Close();
+            }
+            data.Dispose();
+        }
+
+        private T Field<T>(string name)
+        {
+            return (T)typeof(frmMain).GetField(name, Any).GetValue(window);
+        }
+
+        private ToolStripMenuItem MenuItem(string menu, string text)
+        {
+            return Field<ToolStripMenuItem>(menu).DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == text);
+        }
+
+        /// <summary>
+        /// Clicks the tool of the tools panel that shows caption.
+        /// </summary>
+        private void ClickTool(string caption)
+        {
+            ToolsControl tool = Field<Panel>("ToolsPanel").Controls.OfType<ToolsControl>().Single(t => t.Caption == caption);
+            Dialogs.Raise((Control)typeof(ToolsControl).GetField("lblApplications", Any).GetValue(tool), "OnClick");
+        }
+
+        /// <summary>
+        /// Answers the next window of type T: its type is kept in seen and it is closed.
+        /// </summary>
+        private static void Close<T>(Action<T> seen) where T : Form
+        {
+            Dialogs.Answer<T>(f => { seen(f); f.Close(); });
+        }
+
+        [Fact]
+        public void TheToolsOpenTheTriggerManagerOnTheSelectedTaskAndTheDesigners()
+        {
+            ListView list = Field<ListView>("taskListView");
+            string selected = Field<System.Collections.Generic.List<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot>>("taskItems")[list.SelectedIndices[0]].GetFilePath();
+            string path = null;
+            Close<frmTriggerManager>(f => path = f.DefaultTaskPath);
+            ClickTool("Trigger Manager");
+            Assert.Equal(selected, path);
+
+            ClickTool("Workflow Designer");
+            ClickTool("Orchestra");
+            Assert.Equal(2, Application.OpenForms.Cast<Form>().Count(f => f.GetType().Name == "DesignerWindow"));
+        }
+
+        [Fact]
+        public void TheRoiWindowSavesTheRateTheHeaderShows()
+        {
+            Dialogs.Answer<frmROI>(f => { f.rateTextBox.Text = "25"; f.saveButton.PerformClick(); });
+            MenuItem("settingsMenu", "R&OI").PerformClick();
+            Assert.Contains("25", Field<Control>("InfoLabel").Text);
+        }
+
+        [Fact]
+        public void TheSystemLogReportListsTheLoggedEntries()
+        {
+            int count = -1;
+            Close<frmSystemLogReport>(f => count = f.entriesListView.Items.Count);
+            MenuItem("settingsMenu", "System &Log").PerformClick();
+            int logged = File.Exists(LogXml.SystemLogFilePath) ? XDocument.Load(LogXml.SystemLogFilePath).Root.Elements("Entry").Count() : 0;
+            Assert.Equal(logged, count);
+        }
+
+        [Fact]
+        public void HelpAboutAndTheWebLinksWithoutHiddenAddressesOpenNothing()
+        {
+            bool about = false;
+            Close<frmAboutUS>(f => about = true);
+            MenuItem("windowMenu", "&About").PerformClick();
+            Assert.True(about);
+            foreach (string link in new[] { "&Website", "&Support", "&Forum", "&Documentation", "&Release Notes", "About Us on the &Web" })
+            {
+                MenuItem("windowMenu", link).PerformClick();
+            }
+        }
+
+        [Fact]
+        public void TheOptionsDialogOpensFromTheToolsMenu()
+        {
+            bool shown = false;
+            Close<frmOptions>(f => shown = true);
+            MenuItem("settingsMenu", "O&ptions...").PerformClick();
+            Assert.True(shown);
+        }
+    }
+}
