@@ -143,5 +143,43 @@ namespace TA.Main.Tests
             MenuItem("settingsMenu", "O&ptions...").PerformClick();
             Assert.True(shown);
         }
+        [Fact]
+        public void TheDashboardListsTheReports()
+        {
+            string report = Path.Combine(Routines.GetApplicationPath(), "Weekly" + EnvironmentVariables.EXT_REPORT);
+            File.WriteAllText(report, "<Report />");
+            string[] listed = null;
+            Close<frmReportDashboard>(f => listed = f.reportsListView.Items.Cast<ListViewItem>().Select(i => (string)i.Tag).ToArray());
+            MenuItem("settingsMenu", "&Report Dashboard").PerformClick();
+            Assert.Contains(report, listed);
+        }
+
+        [Fact]
+        public void TheFileMenuListsRecentTasksSelectsOneAndDropsAVanishedOne()
+        {
+            ListView list = Field<ListView>("taskListView");
+            var items = Field<System.Collections.Generic.List<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot>>("taskItems");
+            string kept = items[1].GetFilePath();
+            string gone = Path.Combine(Path.GetDirectoryName(kept), "Gone" + EnvironmentVariables.EXT_TASKFILE);
+            XElement entries = new XElement("List", new XAttribute("Name", AA_MAIN_STRING_CONSTANTS.MENUITEM_FILE_MRUFILE),
+                new[] { kept, gone }.Select(p => new XElement("Entry", new XAttribute("Value", Routines.ConvertToRelativePath(p)))));
+            Directory.CreateDirectory(Path.GetDirectoryName(UserConfiguration.UserConfigurationFilePath));
+            new XDocument(new XElement("UserConfiguration", new XElement("Component", new XAttribute("Name", ProductComponents.TestAutomation.ToString()), entries))).Save(UserConfiguration.UserConfigurationFilePath);
+
+            ToolStripMenuItem fileMenu = Field<ToolStripMenuItem>("fileMenu");
+            fileMenu.ShowDropDown();
+            fileMenu.HideDropDown();
+            ToolStripItem[] recent = fileMenu.DropDownItems.Cast<ToolStripItem>().Where(i => i.Tag != null).ToArray();
+            Assert.Equal(new[] { kept, gone }, recent.Select(i => (string)i.Tag));
+            recent[0].PerformClick();
+            Application.DoEvents();
+            Assert.Equal(kept, items[list.SelectedIndices[0]].GetFilePath());
+
+            string text = null;
+            Dialogs.AnswerMessage(DialogResult.OK, t => text = t);
+            recent[1].PerformClick();
+            Assert.Contains("Gone", text);
+            Assert.Equal(new[] { Routines.ConvertToRelativePath(kept) }, UserConfiguration.GetValue(ProductComponents.TestAutomation, AA_MAIN_STRING_CONSTANTS.MENUITEM_FILE_MRUFILE));
+        }
     }
 }
