@@ -181,5 +181,16 @@ namespace TA.Main.Tests
             Assert.Contains("Gone", text);
             Assert.Equal(new[] { Routines.ConvertToRelativePath(kept) }, UserConfiguration.GetValue(ProductComponents.TestAutomation, AA_MAIN_STRING_CONSTANTS.MENUITEM_FILE_MRUFILE));
         }
+        [Fact]
+        public void UploadWithNoTaskSelectedOnlyTellsSo()
+        {
+            ListView list = Field<ListView>("taskListView");
+            list.SelectedIndices.Clear();
+            string text = null;
+            Dialogs.AnswerMessage(DialogResult.OK, t => text = t);
+            Field<ToolStripMenuItem>("EditorSaveMenuItem").PerformClick();
+            Assert.NotNull(text);
+            Assert.Null(Application.OpenForms.OfType<frmSMLogin>().FirstOrDefault());
+        }
     }
 }
