@@ -68,23 +68,39 @@ namespace TA.Main.Tests
 
         /// <summary>
         /// ExeBuilder reads the program's files beside the program (Application.StartupPath), and
-        /// under the test host that is the host's folder: so its two calls run in a small program
-        /// beside the program's files, compiled here. It opens the task, builds and prints the
-        /// first non-empty result.
+        /// under the test host that is the host's folder: so its calls run in a program of their
+        /// own beside the program's files. It opens the task, builds and returns the first
+        /// non-empty result.
         /// </summary>
         private static string Build(string taskPath, string exePath)
         {
-            string driver = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CreateExeDriver.exe");
-            if (!File.Exists(driver))
+            return InProgramFolder(typeof(CreateExeTests), nameof(BuildExe), taskPath, exePath);
+        }
+
+        public static string BuildExe(string[] args)
+        {
+            ExeBuilder builder = new ExeBuilder(new Task(args[0], TaskOpenModes.Normal));
+            string error = builder.ValidateAndPrepareExe(args[0]);
+            return error.Length == 0 ? builder.CreateExe(args[0], args[1]) : error;
+        }
+
+        /// <summary>
+        /// Runs type's static method(string[] args) in a small program compiled into the tests'
+        /// folder, which holds the program's files: what it returns, or its failure.
+        /// </summary>
+        internal static string InProgramFolder(Type type, string method, params string[] args)
+        {
+            string host = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ProgramFolderHost.exe");
+            if (!File.Exists(host))
             {
-                CompilerParameters parameters = new CompilerParameters(new[] { "System.dll", typeof(ExeBuilder).Assembly.Location }, driver) { GenerateExecutable = true };
+                CompilerParameters parameters = new CompilerParameters(new[] { "System.dll" }, host) { GenerateExecutable = true };
                 CompilerResults results = new CSharpCodeProvider().CompileAssemblyFromSource(parameters,
-                    "class Driver { static int Main(string[] a) { var t = new Automation.Core.TaskModel.Task(a[0], Automation.Core.Shared.Enums.TaskOpenModes.Normal);" +
-                    " var b = new TA.Main.ExeBuilder(t); string e = b.ValidateAndPrepareExe(a[0]); if (e.Length == 0) e = b.CreateExe(a[0], a[1]);" +
-                    " System.Console.Write(e); return e.Length; } }");
+                    "class Host { [System.STAThread] static void Main(string[] a) { string[] rest = new string[a.Length - 2]; System.Array.Copy(a, 2, rest, 0, rest.Length);" +
+                    " try { System.Console.Write(System.Type.GetType(a[0]).GetMethod(a[1]).Invoke(null, new object[] { rest })); }" +
+                    " catch (System.Reflection.TargetInvocationException e) { System.Console.Write(e.InnerException); } } }");
                 Assert.Empty(results.Errors);
             }
-            return Run(driver, taskPath, exePath);
+            return Run(host, new[] { type.AssemblyQualifiedName, method }.Concat(args).ToArray());
         }
 
         /// <summary>
@@ -198,14 +214,10 @@ namespace TA.Main.Tests
         }
 
         [Fact]
-        public void NewExeKeepsItsCreationTime()
+        public void TheMainWindowsCreateExeCarriesTheTasksPropertiesOntoTheExe()
         {
-            string exePath = Path.Combine(data.AppPath, "Two.exe");
-            Assert.Equal(string.Empty, Build(NewTask("Two", null), exePath));
-
-            string created = string.Format("{0}", DateTime.Now);
-            new Property().UpdateSingleAttribute(Routines.ConvertToRelativePath(exePath).ToString(), Property.Attributes.CreateAt, created);
-            Assert.Equal(created, Property.LoadEntry(Routines.ConvertToRelativePath(exePath), false).CreateAt);
+            string failure = InProgramFolder(typeof(MainWindowCommandsTests), nameof(MainWindowCommandsTests.CreateExeOfTheSelectedTask));
+            Assert.True(failure.Length == 0, failure);
         }
 
         [Fact]

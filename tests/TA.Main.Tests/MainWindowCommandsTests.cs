@@ -2,13 +2,19 @@ using ApplicationSetup;
 using Automation.Common;
 using Automation.Common.Configuration;
 using Automation.Common.SystemLog;
+using Automation.Core.Shared.Enums;
+using Automation.Core.TaskModel;
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using TA.Main.CreateExe;
 using TA.Main.UserControls;
+using TA.Repeat;
+using TaskRecording;
 using Xunit;
 
 namespace TA.Main.Tests
@@ -87,6 +93,44 @@ namespace TA.Main.Tests
         private static void Close<T>(Action<T> seen) where T : Form
         {
             Dialogs.Answer<T>(f => { seen(f); f.Close(); });
+        }
+
+        /// <summary>
+        /// Create EXE from the task list's menu, run by CreateExeTests beside the program's files:
+        /// the new exe carries the task's Repeat and Speed properties and its creation time (the
+        /// General tab's save picks the exe's store by hidden extensions). Empty when it does.
+        /// </summary>
+        public static string CreateExeOfTheSelectedTask(string[] args)
+        {
+            using (MainWindowCommandsTests test = new MainWindowCommandsTests())
+            {
+                List<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot> items = test.Field<List<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot>>("taskItems");
+                int index = items.FindIndex(i => Path.GetFileName(i.GetFilePath()) == "Type Text Test.atmx");
+                string task = items[index].GetFilePath();
+                Task source = new Task(task, TaskOpenModes.EditAndPlayback);
+                source.Properties.RepeatType = (short)RepeatTypes.Infinite;
+                source.Properties.RepeatTimes = "3";
+                source.Properties.ReplaySpeedType = 2;
+                source.SaveProperties();
+                ListView list = test.Field<ListView>("taskListView");
+                list.SelectedIndices.Clear();
+                list.Items[index].Selected = true;
+
+                string folder = Path.Combine(test.data.AppPath, "Exe");
+                Dialogs.Answer<frmExeEvaluate>(f => f.okButton.PerformClick());
+                Dialogs.Answer<frmSaveExe>(f => { f.folderTextBox.Text = folder; f.okButton.PerformClick(); });
+                test.Field<ToolStripMenuItem>("ExportMoreMenuItem").PerformClick();
+
+                string exe = Path.Combine(folder, "Type Text Test.exe");
+                Assert.True(File.Exists(exe));
+                TaskRecord copied = new TaskRecord();
+                copied.Load_TaskSettings(exe);
+                Assert.Equal((int)RepeatTypes.Infinite, copied.Get_Repeat_Type());
+                Assert.Equal("3", copied.Get_Repeat_Infinite());
+                Assert.Equal(2, copied.Get_Template_BusyOption());
+                Assert.NotEqual(string.Empty, Property.LoadEntry(Routines.ConvertToRelativePath(exe), false).CreateAt);
+            }
+            return string.Empty;
         }
 
         [Fact]
