@@ -22,7 +22,7 @@ namespace TA.Main.Tests
     /// <summary>
     /// The main window's commands, each reached through the control it is wired to.
     /// </summary>
-    public class MainWindowCommandsTests : IDisposable
+    public partial class MainWindowCommandsTests : IDisposable
     {
         private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
         private readonly TestData data = new TestData();
