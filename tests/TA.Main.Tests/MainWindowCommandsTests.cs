@@ -180,6 +180,20 @@ namespace TA.Main.Tests
         }
 
         [Fact]
+        public void CheckForUpdatesTellsOfANewerVersionAndHelpContentsOfAMissingHelpFile()
+        {
+            File.WriteAllText(Path.Combine(data.AppPath, "LatestVersion.txt"), "99.0");
+            string text = null;
+            Close<frmCheckForUpdate>(f => text = f.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Concat(new[] { c })).Select(c => c.Text).FirstOrDefault(t => t.StartsWith("Version")));
+            MenuItem("windowMenu", "Check for &Updates").PerformClick();
+            Assert.StartsWith("Version 99.0 is available", text);
+
+            Dialogs.AnswerMessage(DialogResult.OK, t => text = t);
+            MenuItem("windowMenu", "Help &Contents").PerformClick();
+            Assert.Contains(".chm", text);
+        }
+
+        [Fact]
         public void TheOptionsDialogOpensFromTheToolsMenu()
         {
             bool shown = false;

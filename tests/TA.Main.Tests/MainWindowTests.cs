@@ -168,6 +168,22 @@ namespace TA.Main.Tests
         }
 
         [Fact]
+        public void AtFirstRunTheOptionsOpenBeforeTheList()
+        {
+            ApplicationPathInstaller.isSetupRunning = true;
+            bool shown = false;
+            // The startup dialogs run from the load's message pumping, where no idle time comes.
+            using (Timer closeOptions = new Timer { Interval = 50 })
+            {
+                closeOptions.Tick += (sender, e) => Application.OpenForms.OfType<frmOptions>().Where(f => f.Visible).ToList().ForEach(f => { shown = true; f.Close(); });
+                closeOptions.Start();
+                Start();
+            }
+            Assert.True(shown);
+            Assert.Equal(new[] { 0 }, List.SelectedIndices.Cast<int>());
+        }
+
+        [Fact]
         public void FoldersAreMadeRenamedAndDeletedButTheProductsOwnAreKept()
         {
             Start();
