@@ -1,6 +1,7 @@
 // Stand-in for the product server, the host that clients log in to and exchange task files
-// with. It accepts a login with any non-empty user name (the password is kept, not checked) and
-// keeps each user's uploaded files in a local folder in the user's local application data.
+// with. The server's address is a local folder: a users.txt there ("user:password" lines) says who
+// may log in (without it nobody may), and each user's files are kept in a subfolder named after
+// the user.
 using System;
 using System.IO;
 using System.Linq;
@@ -9,22 +10,18 @@ namespace ProductServerHost
 {
     internal static class ProductServer
     {
-        public static string RootFolder
-        {
-            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "ProductServer"); }
-        }
-
         /// <summary>
-        /// Opens a session for the user on the server and returns its folder, or null when the
-        /// user name is empty.
+        /// Opens a session for the user on the server (a folder) and returns its folder, or null
+        /// when there is no such server or it does not know the user name and password.
         /// </summary>
         public static string Login(string server, string userName, string password)
         {
-            if (string.IsNullOrWhiteSpace(userName))
+            string users = string.IsNullOrWhiteSpace(server) ? string.Empty : Path.Combine(server.Trim(), "users.txt");
+            if (string.IsNullOrWhiteSpace(userName) || !File.Exists(users) || !File.ReadAllLines(users).Contains(userName.Trim() + ":" + password))
             {
                 return null;
             }
-            string folder = Path.Combine(RootFolder, string.IsNullOrWhiteSpace(server) ? "localhost" : server.Trim(), userName.Trim());
+            string folder = Path.Combine(server.Trim(), userName.Trim());
             Directory.CreateDirectory(folder);
             return folder;
         }

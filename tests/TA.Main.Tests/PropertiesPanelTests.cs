@@ -485,7 +485,8 @@ namespace TA.Main.Tests
             {
                 reports.Close();
             }
-            Answer("frmSMLogin", dialog => { ((frmSMLogin)dialog).userTextBox.Text = "tester"; ((frmSMLogin)dialog).loginButton.PerformClick(); });
+            File.WriteAllText(Path.Combine(data.AppPath, "users.txt"), "tester:\n");
+            Answer("frmSMLogin", dialog => { ((frmSMLogin)dialog).serverTextBox.Text = data.AppPath; ((frmSMLogin)dialog).userTextBox.Text = "tester"; ((frmSMLogin)dialog).loginButton.PerformClick(); });
             Answer("frmServerCommunication", dialog => dialog.Close());
             tools.Caption = "Server Communication";
             Raise(tools.Controls[0].Controls[0], "OnClick", EventArgs.Empty);

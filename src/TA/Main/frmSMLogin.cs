@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Automation.Common;
+using Automation.Common.Configuration;
 
 namespace TA.Main
 {
@@ -27,7 +29,8 @@ namespace TA.Main
             AddRow("Server:", serverTextBox, 12);
             AddRow("User name:", userTextBox, 40);
             AddRow("Password:", passwordTextBox, 68);
-            serverTextBox.Text = "localhost";
+            // The server of the options' server settings.
+            serverTextBox.Text = ProductConfiguration.GetValue(ProductComponents.AAVATAR, Constants.RegSubKeys.SERVERSETTINGS, AAOptionEnums.IPAddress.ToString(), Settings.ReadServerSettings()[0]);
             passwordTextBox.UseSystemPasswordChar = true;
             loginButton.Location = new Point(126, 100);
             loginButton.Size = new Size(75, 23);
@@ -68,7 +71,7 @@ namespace TA.Main
                 DialogResult = DialogResult.OK;
                 return;
             }
-            MessageBox.Show("The server refused the login. Please check the user name.", AppResources.AppStrings.ProductTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show("The server refused the login. Please check the server, user name and password.", AppResources.AppStrings.ProductTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
             userTextBox.Focus();
         }
     }
