@@ -215,9 +215,9 @@ namespace TA.Main
                             }
                             else if (stopHotkey.Equals(hotkey))
                             {
-                                // Stop goes to smartRecorder when one exists, else to the standard
+                                // Stop goes to smartRecorder while it records, else to the standard
                                 // recording object.
-                                if (smartRecorder != null)
+                                if (smartRecorder != null && smartRecorder.IsRecording)
                                 {
                                     smartRecorder.StopRecording(false);
                                 }

@@ -94,6 +94,13 @@ namespace TA.SMARTRecording
             {
                 mainForm.Hide();
             }
+            // The main window's stop-recording hotkey stops this recorder (frmMain.PreFilterMessage).
+            frmMain main = mainForm as frmMain;
+            if (main != null)
+            {
+                main.UnregisterStartRecordingHotkey();
+                main.RegisterHotkeyForStopRecording();
+            }
             engine = new ObjectCaptureEngine();
             engine.IgnoreWindow(managingUI.FormHandle);
             engine.IgnoreWindow(smartToolTip.Handle);
@@ -148,6 +155,10 @@ namespace TA.SMARTRecording
             managingUI.RecordingUIHideShow(false);
             managingUI.saveSMARTRecorderTest(pluginInstall);
             managingUI.UnloadRecordingUi();
+            if (mainForm is frmMain)
+            {
+                ((frmMain)mainForm).UnregisterStopRecordingHotkey();
+            }
             if (mainForm != null)
             {
                 mainForm.Show();
