@@ -75,8 +75,9 @@ namespace TA.Main.Tests
             ClickTool("Avatar Properties");
             Assert.Equal(new[] { "Login window" }, listed);
 
+            int reports = Application.OpenForms.OfType<frmReports>().Count();
             ClickTool("Report Manager");
-            Assert.Single(Application.OpenForms.OfType<frmReports>());
+            Assert.Equal(reports + 1, Application.OpenForms.OfType<frmReports>().Count());
         }
 
         [Fact]
