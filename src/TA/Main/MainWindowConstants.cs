@@ -101,8 +101,9 @@ namespace TA.Main
         public const string ENCRYPTED_FILES_EXTENSION = "*.enc";
         public const string ENCYPTED_FILE_EXTENSION = ".enc";
         public const string FILE_EXE_EXTENSION = ".exe";
-        public const string CHECK_IF_BOTAGENT_EXE = "botagent.exe";
-        public const string CHECK_IF_TESTINGANYWHERE_EXE = "ta.main.exe";
+        // The credential files' names, as ImportFile's messages give them (they end in ".enc").
+        public const string CHECK_IF_BOTAGENT_EXE = "botagent.exe.enc";
+        public const string CHECK_IF_TESTINGANYWHERE_EXE = "aalight.exe.enc";
     }
 
     internal static class AA_CONSTANTS

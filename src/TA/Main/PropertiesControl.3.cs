@@ -357,9 +357,11 @@ namespace TA.Main
 
                 if (System.IO.Path.GetExtension(resultFilePath).ToLower().Equals(EnvironmentVariables.EXT_TASKFILE))
                 {
-                    // A task file maps to a result file with the log extension. For the three
-                    // kinds below, the extension text is just removed, e.g. "x.ats" becomes "x".
-                    resultFilePath = resultFilePath.Replace(EnvironmentVariables.EXT_TASKFILE, EnvironmentVariables.EXT_LOG);
+                    // A task's log is the newest of the run logs in its results folder (the ones
+                    // the Visual Logs tab lists). For the three kinds below, the extension text is
+                    // just removed, e.g. "x.ats" becomes "x".
+                    string[] runLogs = GetLogFiles(_taskFilePath);
+                    resultFilePath = runLogs != null && runLogs.Length > 0 ? runLogs[runLogs.Length - 1] : resultFilePath.Replace(EnvironmentVariables.EXT_TASKFILE, EnvironmentVariables.EXT_LOG);
                 }
 
                 else if (System.IO.Path.GetExtension(resultFilePath).ToLower().Equals(EnvironmentVariables.EXT_ATS))
@@ -376,7 +378,12 @@ namespace TA.Main
                 {
                     resultFilePath = resultFilePath.Replace(EnvironmentVariables.EXT_TASKLIST, "");
                 }
-                if (System.IO.File.Exists(resultFilePath))
+                if (resultFilePath.EndsWith(FileExtensions.TestLogFileExtension) && System.IO.File.Exists(resultFilePath))
+                {
+                    // A run log opens in the program's test log viewer, as the Visual Logs tab opens it.
+                    new TestLogViewer.frmTestLogViewer(resultFilePath) { TaskFilePath = _taskFilePath }.ShowDialog();
+                }
+                else if (System.IO.File.Exists(resultFilePath))
                 {
                     ProcessStartInfo s = new ProcessStartInfo();
                     s.FileName = resultFilePath;

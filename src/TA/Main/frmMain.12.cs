@@ -545,7 +545,7 @@ namespace TA.Main
                     dialog.CheckPathExists = true;
                     try
                     {
-                        string myPath = Application.StartupPath + ApplicationConstants.FORMAT_BACKSLASH + ApplicationConstants.AUTOLOGON_FILES + ApplicationConstants.FORMAT_BACKSLASH;
+                        string myPath = Path.Combine(Application.StartupPath, ApplicationConstants.AUTOLOGON_FILES);
                         if (!String.IsNullOrEmpty(dialog.FileName))
                         {
                             string openPath = dialog.FileName;
@@ -553,9 +553,8 @@ namespace TA.Main
                             {
                                 Directory.CreateDirectory(myPath);
                             }
-                            // myPath already ends in a backslash, so the destination is the
-                            // autologon folder plus the selected file name.
-                            string savePath = myPath + ApplicationConstants.FORMAT_BACKSLASH + dialog.SafeFileName;
+                            // The destination is the autologon folder plus the selected file name.
+                            string savePath = Path.Combine(myPath, dialog.SafeFileName);
                             // A file already at the destination is refused, because the matching
                             // files in that folder are deleted before the copy and the source
                             // would be deleted with them.

@@ -1,0 +1,183 @@
+using AppResources;
+using Automation.Common;
+using Automation.Core.CommonFiles.RunSuite;
+using Automation.Core.Shared.Enums;
+using Automation.Core.TaskModel;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using TA.Main.RunSuiteEditor;
+using TA.Main.TestLogViewer;
+using Xunit;
+using TaskItem = efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot;
+
+namespace TA.Main.Tests
+{
+    /// <summary>
+    /// Run suites, the visual log, activation and the credential file, from the main window.
+    /// </summary>
+    public partial class MainWindowCommandsTests
+    {
+        private static void Pump(Func<bool> done)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(60); !done() && DateTime.Now < end; System.Threading.Thread.Sleep(20))
+            {
+                Application.DoEvents();
+            }
+            Assert.True(done());
+        }
+
+        /// <summary>
+        /// Selects the folder in the tree, then the row of path in the task list (again, while
+        /// the tree's watchers move the selection).
+        /// </summary>
+        private void Select(string folder, string path)
+        {
+            TreeView tree = Field<TreeView>("directoryView");
+            ListView list = Field<ListView>("taskListView");
+            Func<int> row = () => Field<List<TaskItem>>("taskItems").FindIndex(i => i.GetFilePath() == path);
+            Pump(() =>
+            {
+                if ((tree.SelectedNode == null || !folder.Equals(tree.SelectedNode.Tag)) && tree.Nodes.Find(folder, true).Length == 1)
+                {
+                    tree.SelectedNode = tree.Nodes.Find(folder, true)[0];
+                }
+                else if (row() >= 0 && row() < list.VirtualListSize && !list.SelectedIndices.Contains(row()))
+                {
+                    list.SelectedIndices.Clear();
+                    list.SelectedIndices.Add(row());
+                }
+                return list.SelectedIndices.Count == 1 && list.SelectedIndices[0] == row();
+            });
+        }
+
+        [Fact]
+        public void RunSuitesButtonOpensANewSuiteAndEditOpensTheListedSuite()
+        {
+            string library = Path.Combine(data.AppPath, Routines.GetProductName(false), "LIBRARY");
+            string suite = Path.Combine(library, "Smoke" + EnvironmentVariables.EXT_RUNSUITEFILE);
+            Directory.CreateDirectory(library);
+            Assert.Equal(string.Empty, new RunSuite().Save(suite));
+            try
+            {
+                Dialogs.Raise(Field<Control>("SecondaryCommandButton"), "OnClick");
+                Pump(() => Application.OpenForms.OfType<frmRunSuiteEditor>().Single().Text.EndsWith(" - Untitled"));
+                Select(library, suite);
+                Field<Button>("LaunchButton").PerformClick();
+                Assert.Same(Application.OpenForms.OfType<frmRunSuiteEditor>().ElementAt(1), RunSuiteManager.RunSuites[suite]);
+            }
+            finally
+            {
+                foreach (Form editor in Application.OpenForms.OfType<frmRunSuiteEditor>().ToArray())
+                {
+                    editor.Dispose();
+                }
+                RunSuiteManager.RunSuites = null;
+            }
+        }
+
+        [Fact]
+        public void ShowVisualLogOpensTheLastRunsLogOfTheSelectedTask()
+        {
+            string task = Field<List<TaskItem>>("taskItems")[0].GetFilePath();
+            Select(Path.GetDirectoryName(task), task);
+            Field<Button>("PlayButton").PerformClick();
+            // The tree selects each folder the run makes; once the run is done, the task again.
+            Pump(() => new Task(task, TaskOpenModes.ReadOnly).Properties.LastRunTime.Length > 0);
+            DateTime quiet = DateTime.Now.AddSeconds(2);
+            Pump(() => DateTime.Now > quiet);
+            Select(Path.GetDirectoryName(task), task);
+            string log = Directory.GetFiles(Path.ChangeExtension(task, null), "*" + FileExtensions.TestLogFileExtension, SearchOption.AllDirectories).Single();
+            string shown = null;
+            Dialogs.Answer(f => f != window, f =>
+            {
+                shown = f is frmTestLogViewer ? typeof(frmTestLogViewer).GetField("logFilePath", Any).GetValue(f) + ((frmTestLogViewer)f).TaskFilePath : f.GetType().Name;
+                f.Close();
+            });
+            MenuItem("helpMenu", "&Show Visual Log").PerformClick();
+            Assert.Equal(log + task, shown);
+        }
+
+        [Fact]
+        public void ActivateWithoutAValidLicenceIsRefusedAndTheTrialStays()
+        {
+            string text = null;
+            Dialogs.Answer<frmActivation>(f =>
+            {
+                f.userNameTextBox.Text = "user";
+                f.productKeyTextBox.Text = "key";
+                f.licenseFileTextBox.Text = Path.Combine(data.AppPath, "none.license");
+                Dialogs.AnswerMessage(DialogResult.OK, t => text = t);
+                f.okButton.PerformClick();
+            });
+            ToolStripMenuItem activate = Field<ToolStripMenuItem>("reportMenuItem");
+            activate.PerformClick();
+            Assert.Equal(AppStrings.InvalidKeyMessage, text);
+            Assert.True(Routines.IsTrialVersion());
+            Assert.Equal(Strings.trialStatus, activate.Text);
+        }
+
+        /// <summary>
+        /// Imports file through the File menu, answering the prompt and the file dialog: the text
+        /// of the message that ends it.
+        /// </summary>
+        private string Import(string file)
+        {
+            string text = null;
+            Dialogs.AnswerMessage(DialogResult.OK, prompt => Dialogs.Answer(f => f.GetType().Name == "DialogForm", f =>
+            {
+                object dialog = f.GetType().GetField("owner", Any).GetValue(f);
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(dialog)).Text = file;
+                Dialogs.AnswerMessage(DialogResult.OK, t => text = t);
+                ((Button)typeof(FileDialog).GetField("openSaveButton", Any).GetValue(dialog)).PerformClick();
+            }));
+            Field<ToolStripMenuItem>("closeMenuItem").PerformClick();
+            return text;
+        }
+
+        [Fact]
+        public void ImportCredentialFileKeepsOneFileBesideTheProgram()
+        {
+            string failure = CreateExeTests.InProgramFolder(typeof(MainWindowCommandsTests), nameof(ImportCredentialFile));
+            Assert.True(failure.Length == 0, failure);
+        }
+
+        /// <summary>
+        /// Run beside the program's files: the trial's credential file replaces the old one in
+        /// AUTOLOGON_FILES; another extension, another name and the installed file itself are
+        /// refused. Empty when so.
+        /// </summary>
+        public static string ImportCredentialFile(string[] args)
+        {
+            string folder = Path.Combine(Application.StartupPath, ApplicationConstants.AUTOLOGON_FILES);
+            using (MainWindowCommandsTests test = new MainWindowCommandsTests())
+            {
+                try
+                {
+                    Directory.CreateDirectory(folder);
+                    File.WriteAllText(Path.Combine(folder, "old.enc"), "old");
+                    string file = Path.Combine(test.data.AppPath, ApplicationConstants.CHECK_IF_TESTINGANYWHERE_EXE);
+                    File.WriteAllText(file, "new");
+                    Assert.StartsWith("Encrypted Credential file applied", test.Import(file));
+                    string installed = Path.Combine(folder, ApplicationConstants.CHECK_IF_TESTINGANYWHERE_EXE);
+                    Assert.Equal(new[] { installed }, Directory.GetFiles(folder));
+                    Assert.Equal("new", File.ReadAllText(installed));
+
+                    File.WriteAllText(file + ".txt", "");
+                    Assert.StartsWith("Please select encrypted credential file", test.Import(file + ".txt"));
+                    File.WriteAllText(Path.Combine(test.data.AppPath, "other.enc"), "");
+                    Assert.StartsWith("Selected file must be", test.Import(Path.Combine(test.data.AppPath, "other.enc")));
+                    Assert.StartsWith("EncryptedCredentialaag.enc file is already copied", test.Import(installed));
+                    Assert.Equal("new", File.ReadAllText(installed));
+                }
+                finally
+                {
+                    Directory.Delete(folder, true);
+                }
+            }
+            return string.Empty;
+        }
+    }
+}
