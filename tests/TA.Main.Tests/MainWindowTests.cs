@@ -293,10 +293,11 @@ namespace TA.Main.Tests
             Call("OnKeyDown", window, new KeyEventArgs(Keys.F5));
             Pump(() => new Task(task, TaskOpenModes.ReadOnly).Properties.LastRunTime.Length > 0, 60);
 
-            // The run's log folders show in the tree; the task's folder is selected again.
-            System.Threading.Thread.Sleep(500);
-            Application.DoEvents();
-            SelectFolder(product);
+            // The run's log folders show in the tree, which selects each as it comes; once they
+            // are in, the task's folder is selected again.
+            DateTime settled = DateTime.Now.AddSeconds(2);
+            Pump(() => DateTime.Now > settled);
+            Pump(() => { SelectFolder(product); return Items.Any(i => i.GetFilePath() == task); });
             SelectRow(Items.FindIndex(i => i.GetFilePath() == task));
             Call("OnTaskListKeyDown", List, new KeyEventArgs(Keys.Delete));
             Assert.False(File.Exists(task));
