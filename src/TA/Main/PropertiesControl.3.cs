@@ -361,7 +361,7 @@ namespace TA.Main
                     // the Visual Logs tab lists). For the three kinds below, the extension text is
                     // just removed, e.g. "x.ats" becomes "x".
                     string[] runLogs = GetLogFiles(_taskFilePath);
-                    resultFilePath = runLogs != null && runLogs.Length > 0 ? runLogs[runLogs.Length - 1] : resultFilePath.Replace(EnvironmentVariables.EXT_TASKFILE, EnvironmentVariables.EXT_LOG);
+                    resultFilePath = runLogs != null && runLogs.Length > 0 ? System.Linq.Enumerable.Last(System.Linq.Enumerable.OrderBy(runLogs, File.GetLastWriteTime)) : resultFilePath.Replace(EnvironmentVariables.EXT_TASKFILE, EnvironmentVariables.EXT_LOG);
                 }
 
                 else if (System.IO.Path.GetExtension(resultFilePath).ToLower().Equals(EnvironmentVariables.EXT_ATS))
