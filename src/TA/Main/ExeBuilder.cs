@@ -1277,7 +1277,7 @@ namespace TA.Main
             double roiValue = 0;
             // This read is outside the try. An error here reaches ValidateAndPrepareExe's catch
             // instead of being logged and ignored.
-            bool captureScreenShot = Automation.Common.Configuration.ProductConfiguration.GetValue(Automation.Common.Configuration.ProductComponents.AAVATAR, Constants.RegSubKeys.RUNTIMESETTINGS, AAOptionEnums.CaptureScreenShotPlay.ToString(), bool.TrueString) == bool.TrueString;
+            bool captureScreenShot = Automation.Common.Configuration.ProductConfiguration.GetValue(Automation.Common.Configuration.ProductComponents.Client, ResourceStrings.MemoryAccessor.DecryptStringBlock(167376), AAOptionEnums.CaptureScreenShotPlay.ToString(), string.Empty) == ResourceStrings.MemoryAccessor.DecryptStringBlock(167428);
             try
             {
                 foreach (ICommand command in task.Commands)
