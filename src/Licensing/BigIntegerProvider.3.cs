@@ -372,8 +372,8 @@ internal static bool ReturnFalse() { return false; } [MethodImpl(MethodImplOptio
 
         private static String GetIdentifierFromWmiSearch()
         {
-            // Later calls return whatever the first call cached, or an empty string when it found
-            // nothing.
+            // Later calls return whatever the first call cached. That is an empty string when the
+            // lookup threw.
             if (hasCachedToken5) { return cachedToken5 ?? ""; }
             else
             {

@@ -1,7 +1,7 @@
 // Stand-in for the obfuscator's runtime string accessor. The program's own strings are hidden
 // behind block numbers; this stand-in decodes nothing: every hidden string is string.Empty.
 // ValidateKeyBlock is a branch predicate whose value each call site needs is fixed by the table
-// below (see DESIGN.md, "Hidden strings and predicates").
+// below.
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;

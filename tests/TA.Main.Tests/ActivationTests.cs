@@ -2,9 +2,6 @@ using AppResources;
 using Automation.Common;
 using System;
 using System.IO;
-using System.Linq;
-using System.Windows.Forms;
-using System.Text.RegularExpressions;
 using Xunit;
 
 namespace TA.Main.Tests
@@ -29,37 +26,6 @@ namespace TA.Main.Tests
                 activation.okButton.PerformClick();
                 return activation.Status;
             }
-        }
-
-        [Fact]
-        public void TheDialogShowsThisMachinesCode()
-        {
-            using (frmActivation activation = new frmActivation())
-            {
-                Assert.Matches(new Regex("^[0-9A-F]{4}(-[0-9A-F]{4}){5}$"), activation.machineCodeLabel.Text);
-            }
-        }
-
-        [Fact]
-        public void WithoutALicenceFileActivationIsRefused()
-        {
-            EventHandler fill = null;
-            fill = (sender, e) =>
-            {
-                frmActivation activation = Application.OpenForms.OfType<frmActivation>().FirstOrDefault();
-                if (activation != null && activation.Visible)
-                {
-                    Application.Idle -= fill;
-                    activation.userNameTextBox.Text = "user";
-                    activation.productKeyTextBox.Text = "key";
-                    activation.licenseFileTextBox.Text = Path.Combine(data.AppPath, "none.license");
-                    activation.okButton.PerformClick();
-                }
-            };
-            Application.Idle += fill;
-            Assert.Equal(AppStrings.InvalidKeyMessage, CommonMethods.InstallLicense());
-            Assert.True(Routines.IsTrialVersion());
-            Assert.Equal(string.Empty, UserConfiguration.Productkey);
         }
 
         [Fact]

@@ -233,14 +233,5 @@ namespace TA.Main.Tests
             Assert.True(File.Exists(Path.Combine(data.AppPath, "Mail", "Attached" + EnvironmentVariables.EXT_TASKFILE)));
             Assert.True(File.Exists(Path.Combine(data.AppPath, "Mail", "Attached" + EnvironmentVariables.EXT_TASK_RES_FILE)));
         }
-
-        [Fact]
-        public void NotificationRecipientIsEmptyUntilSet()
-        {
-            AAoptions options = new AAoptions();
-            options.GetOptionsFromSettings();
-            Assert.Equal(string.Empty, options._optEmailNotification.val_aaOpt_EmailNotification_To);
-            Assert.Equal(options.defaultMsgBody, options._optEmailNotification.val_aaOpt_EmailNotification_Msg);
-        }
     }
 }

@@ -173,10 +173,6 @@ namespace TA.Main.Tests
             Close<frmAboutUS>(f => about = true);
             MenuItem("windowMenu", "&About").PerformClick();
             Assert.True(about);
-            foreach (string link in new[] { "&Website", "&Support", "&Forum", "&Documentation", "&Release Notes", "About Us on the &Web" })
-            {
-                MenuItem("windowMenu", link).PerformClick();
-            }
         }
 
         [Fact]

@@ -344,6 +344,7 @@ namespace TA.Main.Tests
             Get<AATextBox>("txtCPwd").Text = "one";
             Get<AATextBox>("txtCRPwd").Text = "one";
             Get<AACheckBox>("confirmCheckBox").Checked = false;
+            Get<AACheckBox>("autoStartCheckBox").Checked = true;
             Click(Get<AACommandButton>("moveUpButton"));
             Task task = new Task(path, TaskOpenModes.ReadOnly);
             Assert.True(task.IsPasswordRequired(PasswordOptions.TaskAppPassword));
@@ -354,6 +355,9 @@ namespace TA.Main.Tests
             Page(0);
             Page(5);
             Assert.True(Get<AATextBox>("searchTextBox").Visible);
+            // The message flags are kept in the task's metadata and read back with the page.
+            Assert.True(Get<AACheckBox>("autoStartCheckBox").Checked);
+            Assert.False(Get<AACheckBox>("repeatCheckBox").Checked);
             Get<AATextBox>("searchTextBox").Text = "one";
             Get<AATextBox>("txtCPwd").Text = "two";
             Get<AATextBox>("txtCRPwd").Text = "two";
@@ -382,6 +386,24 @@ namespace TA.Main.Tests
                 Application.DoEvents();
             }
             Application.DoEvents();
+        }
+
+        [Fact]
+        public void SpeedAndNotificationOfAFileThatIsNotATaskGoToThePropertyStore()
+        {
+            string path = Path.Combine(data.AppPath, "Testing", "My Projects", "Script.ats");
+            TaskRecording.TaskRecord record = new TaskRecording.TaskRecord();
+            record.Load_TaskSettings(path);
+            record.Set_Template_BusyOption(2);
+            record.Set_NotificationOption(true);
+            record.Set_NotificationAddress("team@example.org");
+            record.Save_Value_To_Task(path);
+
+            TaskRecording.TaskRecord reread = new TaskRecording.TaskRecord();
+            reread.Load_TaskSettings(path);
+            Assert.Equal(2, reread.Get_Template_BusyOption());
+            Assert.True(reread.Get_NotificationOption());
+            Assert.Equal("team@example.org", Property.LoadEntry(Routines.ConvertToRelativePath(path), false).Email);
         }
 
         [Fact]

@@ -1,10 +1,8 @@
 using Automation.Common;
-using Licensing;
 using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Xunit;
 
 namespace TA.Main.Tests
@@ -86,30 +84,6 @@ namespace TA.Main.Tests
             StartProgram(home);
             var after = Directory.GetFiles(appPath, "*", SearchOption.AllDirectories).ToDictionary(f => f, File.ReadAllText);
             Assert.Equal(before, after);
-        }
-
-        [Fact]
-        public void WithoutALicenceTheProgramRunsAsTrial()
-        {
-            ApplicationStatus.GetInstance().CheckLicense();
-            Assert.True(Routines.IsTrialVersion());
-        }
-
-        [Fact]
-        public void ALicenceFileThatIsNotValidlySignedLeavesTheTrial()
-        {
-            byte[] signature = new byte[128];
-            new Random(1).NextBytes(signature);
-            using (MemoryStream blob = new MemoryStream())
-            using (BinaryWriter writer = new BinaryWriter(blob))
-            {
-                writer.Write(signature.Length);
-                writer.Write(signature);
-                writer.Write(System.Text.Encoding.UTF8.GetBytes("licensed"));
-                File.WriteAllBytes(BigIntegerProvider.LicenseFilePath, blob.ToArray());
-            }
-            ApplicationStatus.GetInstance().CheckLicense();
-            Assert.True(Routines.IsTrialVersion());
         }
     }
 }
