@@ -300,7 +300,8 @@ namespace ChartFX.WinForms
                 e.Graphics.Clear(back.IsEmpty ? BackColor : back);
                 if (Gallery == Gallery.Pie)
                 {
-                    DrawPie(e.Graphics);
+                    int margin = 4 + pieAttributes.MaximumLabelMargin;
+                    DrawPie(e.Graphics, Rectangle.Inflate(ClientRectangle, -margin, -margin), Enumerable.Range(0, Data.Points).Select(point => Data.Y[0, point]).ToList(), false);
                 }
                 if (Border != null)
                 {
@@ -309,38 +310,6 @@ namespace ChartFX.WinForms
                 return;
             }
             Draw(e.Graphics, ClientRectangle);
-        }
-
-        private void DrawPie(Graphics graphics)
-        {
-            double total = 0;
-            for (int point = 0; point < Data.Points; point++)
-            {
-                total += Math.Max(0, Data.Y[0, point]);
-            }
-            int margin = 4 + pieAttributes.MaximumLabelMargin;
-            int size = Math.Min(ClientSize.Width, ClientSize.Height) - 2 * margin;
-            if (total <= 0 || size <= 0)
-            {
-                return;
-            }
-            Rectangle bounds = new Rectangle((ClientSize.Width - size) / 2, (ClientSize.Height - size) / 2, size, size);
-            graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
-            float start = -90;
-            for (int point = 0; point < Data.Points; point++)
-            {
-                float sweep = (float)(Math.Max(0, Data.Y[0, point]) * 360 / total);
-                if (sweep <= 0)
-                {
-                    continue;
-                }
-                Color color = Points.ColorOf(point);
-                using (Brush brush = new SolidBrush(color.IsEmpty ? Palette[point % Palette.Length] : color))
-                {
-                    graphics.FillPie(brush, bounds, start, sweep);
-                }
-                start += sweep;
-            }
         }
 
         protected override void OnMouseClick(MouseEventArgs e)
@@ -467,49 +436,20 @@ namespace ChartFX.WinForms
         }
 
         /// <summary>
-        /// A one-page PDF (A4 landscape) holding the chart's picture as a JPEG image.
+        /// A one-page PDF holding the chart's picture, written by the PDF library.
         /// </summary>
         private static void WritePdf(Bitmap image, string path)
         {
-            byte[] jpeg;
+            QuickPDFDLL0816.PDFLibrary pdf = new QuickPDFDLL0816.PDFLibrary(string.Empty);
+            pdf.NewDocument();
             using (MemoryStream stream = new MemoryStream())
             {
-                image.Save(stream, ImageFormat.Jpeg);
-                jpeg = stream.ToArray();
+                image.Save(stream, ImageFormat.Png);
+                pdf.AddImageFromString(stream.ToArray(), 0);
             }
-            const double pageWidth = 842, pageHeight = 595, margin = 36;
-            double scale = Math.Min((pageWidth - 2 * margin) / image.Width, (pageHeight - 2 * margin) / image.Height);
-            string content = string.Format(CultureInfo.InvariantCulture, "q {0:0.##} 0 0 {1:0.##} {2} {2} cm /Im1 Do Q", image.Width * scale, image.Height * scale, margin);
-            using (MemoryStream pdf = new MemoryStream())
-            {
-                List<long> offsets = new List<long>();
-                Action<string> write = text =>
-                {
-                    byte[] bytes = Encoding.ASCII.GetBytes(text);
-                    pdf.Write(bytes, 0, bytes.Length);
-                };
-                write("%PDF-1.4\n");
-                offsets.Add(pdf.Position);
-                write("1 0 obj << /Type /Catalog /Pages 2 0 R >> endobj\n");
-                offsets.Add(pdf.Position);
-                write("2 0 obj << /Type /Pages /Kids [3 0 R] /Count 1 >> endobj\n");
-                offsets.Add(pdf.Position);
-                write(string.Format(CultureInfo.InvariantCulture, "3 0 obj << /Type /Page /Parent 2 0 R /MediaBox [0 0 {0} {1}] /Resources << /XObject << /Im1 4 0 R >> >> /Contents 5 0 R >> endobj\n", pageWidth, pageHeight));
-                offsets.Add(pdf.Position);
-                write(string.Format(CultureInfo.InvariantCulture, "4 0 obj << /Type /XObject /Subtype /Image /Width {0} /Height {1} /ColorSpace /DeviceRGB /BitsPerComponent 8 /Filter /DCTDecode /Length {2} >> stream\n", image.Width, image.Height, jpeg.Length));
-                pdf.Write(jpeg, 0, jpeg.Length);
-                write("\nendstream endobj\n");
-                offsets.Add(pdf.Position);
-                write(string.Format(CultureInfo.InvariantCulture, "5 0 obj << /Length {0} >> stream\n{1}\nendstream endobj\n", content.Length, content));
-                long xref = pdf.Position;
-                write("xref\n0 6\n0000000000 65535 f \n");
-                foreach (long offset in offsets)
-                {
-                    write(offset.ToString("D10", CultureInfo.InvariantCulture) + " 00000 n \n");
-                }
-                write("trailer << /Size 6 /Root 1 0 R >>\nstartxref\n" + xref + "\n%%EOF\n");
-                File.WriteAllBytes(path, pdf.ToArray());
-            }
+            double scale = Math.Min(540.0 / image.Width, 720.0 / image.Height);
+            pdf.DrawImage(36, 36, image.Width * scale, image.Height * scale);
+            pdf.SaveToFile(path);
         }
 
         private int PointCount
@@ -537,7 +477,7 @@ namespace ChartFX.WinForms
             DrawLegend(graphics, new Point(area.Right + 12, area.Top));
             if (Gallery == Gallery.Pie)
             {
-                DrawPie(graphics, area);
+                DrawPie(graphics, area, Series[0].Values, true);
                 return;
             }
             if (Gallery == Gallery.Gantt)
@@ -652,25 +592,37 @@ namespace ChartFX.WinForms
             return new Rectangle(area.Left - 58, area.Top, 56, area.Height);
         }
 
-        private void DrawPie(Graphics graphics, Rectangle area)
+        /// <summary>
+        /// Draws the values as a pie in the points' colours (the palette's where none is set);
+        /// a labelled pie names each slice and reports a click on it.
+        /// </summary>
+        private void DrawPie(Graphics graphics, Rectangle area, IList<double> values, bool labelled)
         {
-            SeriesData series = Series[0];
-            double total = series.Values.Sum();
+            double total = values.Sum(value => Math.Max(0, value));
             int diameter = Math.Min(area.Width, area.Height);
-            Rectangle circle = new Rectangle(area.Left + (area.Width - diameter) / 2, area.Top + (area.Height - diameter) / 2, diameter, diameter);
-            float start = -90f;
-            for (int point = 0; point < series.Values.Count; point++)
+            if (total <= 0 || diameter <= 0)
             {
-                float sweep = total <= 0 ? 0 : (float)(series.Values[point] / total * 360.0);
-                using (SolidBrush brush = new SolidBrush(Palette[point % Palette.Length]))
+                return;
+            }
+            Rectangle circle = new Rectangle(area.Left + (area.Width - diameter) / 2, area.Top + (area.Height - diameter) / 2, diameter, diameter);
+            graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+            float start = -90f;
+            for (int point = 0; point < values.Count; point++)
+            {
+                float sweep = (float)(Math.Max(0, values[point]) / total * 360.0);
+                Color color = Points.ColorOf(point);
+                using (SolidBrush brush = new SolidBrush(color.IsEmpty ? Palette[point % Palette.Length] : color))
                 {
                     graphics.FillPie(brush, circle, start, sweep);
                 }
-                double middle = (start + sweep / 2) * Math.PI / 180;
-                string text = LabelOf(point) + " (" + series.Values[point].ToString("0.#", CultureInfo.CurrentCulture) + ")";
-                graphics.DrawString(text, Font, Brushes.Black, (float)(circle.Left + diameter / 2 + Math.Cos(middle) * diameter / 3) - 20,
-                    (float)(circle.Top + diameter / 2 + Math.Sin(middle) * diameter / 3) - 7);
-                hitAreas.Add(new KeyValuePair<RectangleF, HitTestEventArgs>(circle, new HitTestEventArgs(0, point, series.Values[point])));
+                if (labelled)
+                {
+                    double middle = (start + sweep / 2) * Math.PI / 180;
+                    string text = LabelOf(point) + " (" + values[point].ToString("0.#", CultureInfo.CurrentCulture) + ")";
+                    graphics.DrawString(text, Font, Brushes.Black, (float)(circle.Left + diameter / 2 + Math.Cos(middle) * diameter / 3) - 20,
+                        (float)(circle.Top + diameter / 2 + Math.Sin(middle) * diameter / 3) - 7);
+                    hitAreas.Add(new KeyValuePair<RectangleF, HitTestEventArgs>(circle, new HitTestEventArgs(0, point, values[point])));
+                }
                 start += sweep;
             }
         }
