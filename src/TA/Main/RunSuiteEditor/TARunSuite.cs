@@ -553,7 +553,7 @@ namespace TA.Main.RunSuiteEditor
                 }
                 ListViewItem lsvItem = new ListViewItem();
                 lsvItem.Text = Routines.ConvertToRelativePath(ti.TestFilePath);
-                // Text and Name both hold the short path, so RemoveFromListview can find the item
+                // Text and Name both hold the relative path, so RemoveFromListview can find the item
                 // by that text.
                 lsvItem.Name = Routines.ConvertToRelativePath(ti.TestFilePath);
                 if (string.IsNullOrEmpty(ti.TestName))
