@@ -92,13 +92,17 @@ namespace TA.Recorder.Standard
         }
 
         /// <summary>
-        /// Stops the recording, saves the recorded task (a message says when nothing was
-        /// recorded), closes the window and shows the main window again.
+        /// Stops the recording, shows the main window again, saves the recorded task (a message
+        /// says when nothing was recorded) and closes the window.
         /// </summary>
         public void stopRecording()
         {
             recorder.StopRecording();
             Hide();
+            if (mainForm != null)
+            {
+                mainForm.Show();
+            }
             if (recorder.Task.Commands.Count == 0)
             {
                 MessageBox.Show("You have not recorded any commands.", Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -112,10 +116,6 @@ namespace TA.Recorder.Standard
                 delStopRecording();
             }
             Close();
-            if (mainForm != null)
-            {
-                mainForm.Show();
-            }
         }
     }
 }

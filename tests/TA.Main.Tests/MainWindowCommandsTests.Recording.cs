@@ -87,8 +87,11 @@ namespace TA.Main.Tests
                 {
                     NewTest(choice);
                     Assert.False(window.Visible);
-                    StopRecording(() => Open<Recording>().stopRecording());
-                    Assert.True(window.Visible);
+                    // The main window is back before the "nothing recorded" message.
+                    bool shown = false;
+                    Dialogs.AnswerMessage(DialogResult.OK, t => shown = window.Visible);
+                    Open<Recording>().stopRecording();
+                    Assert.True(shown && window.Visible);
                 }
 
                 // The editor's command line names no task.

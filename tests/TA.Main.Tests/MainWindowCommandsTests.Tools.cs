@@ -88,11 +88,13 @@ namespace TA.Main.Tests
             {
                 Global.svrCommunication.Logout();
                 string refused = null, user = null;
+                string[] local = null;
                 LogIn(t => refused = t);
-                Close<frmServerCommunication>(f => user = Global.svrCommunication.UserName);
+                Close<frmServerCommunication>(f => { user = Global.svrCommunication.UserName; local = f.localList.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray(); });
                 ClickTool(tool);
                 Assert.NotNull(refused);
                 Assert.Equal("qa", user);
+                Assert.Contains(Path.GetFileName(SelectedTask()), local);
             }
             Global.svrCommunication.Logout();
         }

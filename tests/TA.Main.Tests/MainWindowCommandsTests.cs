@@ -153,7 +153,8 @@ namespace TA.Main.Tests
         {
             Dialogs.Answer<frmROI>(f => { f.rateTextBox.Text = "25"; f.saveButton.PerformClick(); });
             MenuItem("settingsMenu", "R&OI").PerformClick();
-            Assert.Contains("25", Field<Control>("InfoLabel").Text);
+            // The header reads the rate as the start shows it: currency before, per hour after.
+            Assert.Equal(Strings.CurrencyInfo + "25" + Strings.HourlyRate, Field<Control>("InfoLabel").Text);
         }
 
         [Fact]
@@ -227,11 +228,13 @@ namespace TA.Main.Tests
             ToolStripMenuItem fileMenu = Field<ToolStripMenuItem>("fileMenu");
             fileMenu.ShowDropDown();
             fileMenu.HideDropDown();
+            Assert.True(Field<ToolStripMenuItem>("ProjectMenuItem").Available);
             ToolStripItem[] recent = fileMenu.DropDownItems.Cast<ToolStripItem>().Where(i => i.Tag != null).ToArray();
             Assert.Equal(new[] { kept, gone }, recent.Select(i => (string)i.Tag));
             recent[0].PerformClick();
             Application.DoEvents();
             Assert.Equal(kept, items[list.SelectedIndices[0]].GetFilePath());
+            Assert.Equal(kept, Field<PropertiesControl>("propertiesPanel").Task.FilePath);
 
             string text = null;
             Dialogs.AnswerMessage(DialogResult.OK, t => text = t);

@@ -219,6 +219,9 @@ namespace TA.Main.Tests
         public void RowsLoadOnDemandAndTheColumnChooserKeepsItsColumns()
         {
             Start();
+            // The list shows the settings' columns, so a click on the second row hits it.
+            Assert.Equal(new DisplayColumns().GetColurmList().Select(c => c.Substring(0, c.IndexOf('|'))), List.Columns.Cast<ColumnHeader>().Select(c => c.Text));
+            Assert.Equal(1, List.GetItemAt(List.Columns[0].Width / 2, List.GetItemRect(1).Top + 2).Index);
             ListViewItem row = List.Items[0];
             Assert.Equal(Path.GetFileName(Sample(0)), row.Text);
             Assert.True(Items[0].Loaded);
@@ -236,6 +239,7 @@ namespace TA.Main.Tests
             Assert.DoesNotContain(LanguageInfoCollector.C_DESCRIPTION, columns);
             Assert.Equal(LanguageInfoCollector.C_TYPE, columns.Last());
             Assert.Equal(DisplayColumns.DefaultColumns[0][0], columns[0]);
+            Assert.Equal(columns, List.Columns.Cast<ColumnHeader>().Select(c => c.Text));
         }
 
         [Fact]
@@ -254,15 +258,20 @@ namespace TA.Main.Tests
         {
             Start();
             SelectRow(0);
-            string description = new Task(Sample(0), TaskOpenModes.ReadOnly).Properties.Description;
+            string task = Sample(0);
+            string description = new Task(task, TaskOpenModes.ReadOnly).Properties.Description;
+            // The copy is proposed in the selected folder under a name of its own.
+            string folder = null, name = null;
             Dialogs.Answer<BaseCommandUI>(d =>
             {
-                d.folderTextBox.Text = product;
-                d.fileNameTextBox.Text = "Copy";
+                folder = d.folderTextBox.Text;
+                name = d.fileNameTextBox.Text;
                 d.okButton.PerformClick();
             });
             Click("OnOpenSelectedTask");
-            string copy = Path.Combine(product, "Copy" + EnvironmentVariables.EXT_TASKFILE);
+            Assert.Equal(product, Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar));
+            string copy = Path.Combine(product, name);
+            Assert.NotEqual(task, copy);
             Assert.Equal(description, new Task(copy, TaskOpenModes.ReadOnly).Properties.Description);
 
             Click("HandleReloadClick");
@@ -308,8 +317,12 @@ namespace TA.Main.Tests
         {
             Start();
             string made = Path.Combine(product, "Made" + EnvironmentVariables.EXT_TASKFILE);
-            File.Copy(Sample(0), made);
+            // Moved in whole (no write follows that reloads the panel): the program selects the
+            // new task, first in the list where the first was shown, and the panel shows it.
+            File.Copy(Sample(1), Path.Combine(data.AppPath, "Made.tmp"));
+            File.Move(Path.Combine(data.AppPath, "Made.tmp"), made);
             Pump(() => Items.Any(i => i.GetFilePath() == made));
+            Pump(() => made == Field<PropertiesControl>("propertiesPanel").Task.FilePath);
             File.Delete(made);
             Pump(() => Items.All(i => i.GetFilePath() != made));
         }

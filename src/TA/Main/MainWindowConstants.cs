@@ -6,8 +6,8 @@ namespace TA.Main
     internal static class Strings
     {
         public const string CannotOpenEditor = " - Cannot open the editor";
-        public const string CurrencyInfo = "Savings so far: $";
-        public const string HourlyRate = " (at the hourly rate of the ROI options)";
+        public const string CurrencyInfo = "ROI: $";
+        public const string HourlyRate = " per hour";
         public const string SavingsAvailble = "Set your hourly rate in the ROI options to see your savings.";
         public const string DoubleClickTaskFile = "Select a task file to open.";
         public const string InitDispError = " - Error while starting";
@@ -48,8 +48,8 @@ namespace TA.Main
         public const string PFMSG_ENHANCED_ACTIVITY_CAPTION = "F11";
         public const string DTBOXCONENTS_OF_TSK_FILE = "Error while copying the task";
         public const string DTBOXCONENTS_OF_TSK_FILE_a = "Error while saving the task copy";
-        public const string DTBOXCONENTS_OF_TSK_FILE_ac = "Error while registering the recording hotkey";
-        public const string DTBOXCONENTS_OF_TSK_FILE_ad = "Error while unregistering the recording hotkey";
+        public const string DTBOXCONENTS_OF_TSK_FILE_ac = "Copy of ";
+        public static readonly string DTBOXCONENTS_OF_TSK_FILE_ad = System.IO.Path.DirectorySeparatorChar.ToString();
         public const string DTBOXCONENTS_OF_TSK_FILE_ag = "Error while handling a hotkey";
         public const string DTBOXCONENTS_OF_TSK_FILE_ah = "Error while adding files";
         public const string DTBOXCONENTS_OF_TSK_FILE_ai = "Error while handling a folder key";
@@ -94,8 +94,8 @@ namespace TA.Main
         public const string OS_VERSION = "Auto-login is not available on this system.";
         public const string EDITOR_PROCESS_NAME = "TAEditor";
         public const string EDITOR_ARGUMENT = "-close";
-        public const string CURRENT_ROI = "Savings so far: ";
-        public const string ROI_DISPLAY_FORMAT = " hours";
+        public const string CURRENT_ROI = "ROI: $";
+        public const string ROI_DISPLAY_FORMAT = " per hour";
         public const string FORMAT_BACKSLASH = "\\";
         public const string AUTOLOGON_FILES = "AUTOLOGON_FILES";
         public const string ENCRYPTED_FILES_EXTENSION = "*.enc";

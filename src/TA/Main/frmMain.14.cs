@@ -111,6 +111,8 @@ namespace TA.Main
                         {
                             Owner.taskListView.SelectedIndices.Add(i);
                             Owner.taskListView.EnsureVisible(i);
+                            // The properties panel shows the selected task, as after a click.
+                            Owner.LoadSelectedTask();
                         }
 
                         Owner.taskListView.Sort();

@@ -437,6 +437,18 @@ namespace TA.Main
                     // remaining width of the control.
                     this.taskListView.Columns[taskListView.Columns.Count - 1].Width = -2;
                 }
+                // Where no spec was matched (the markers above are hidden strings), the list
+                // shows every column of the settings by its name and width, the last one too
+                // (Mono cannot stretch a column of a list in virtual mode).
+                if (this.taskListView.Columns.Count == 0)
+                {
+                    for (int i = 0; i < ColumnList.Count; i++)
+                    {
+                        string[] value = ColumnList[i].Split('|');
+                        this.taskListView.Columns.Add(value[0], value[0], Convert.ToInt32(value[1].Split('@')[0]));
+                        this.columnNames[i] = value[0];
+                    }
+                }
             }
         }
 

@@ -36,6 +36,7 @@ namespace TA.Main
             this.columnNames = new string[0];
             this.triggers = new Automation.EventWatcherLibrary.Triggers.TriggerCollection();
             this.HeaderFont = new Font("Tahoma", 9F, FontStyle.Bold);
+            this.createPermitted = Global.svrCommunication.GetCreatePermission();
             InitializeComponent();
             this.Opacity = 0;
             this.ProcessCommandLine();
@@ -161,6 +162,7 @@ namespace TA.Main
             this.TreePanel = new AAPanel { Dock = DockStyle.Left, Width = 240, Padding = new Padding(6) };
             this.directoryView = new DirectoryViewControl(this.components) { Dock = DockStyle.Fill, HideSelection = false };
             this.directoryView.AfterSelect += new TreeViewEventHandler(this.UpdateFolderButtons);
+            this.directoryView.AfterSelect += (sender, e) => this.currentFolder = e.Node.Tag as string;
             this.directoryView.MouseDown += new MouseEventHandler(this.OnDirectoryMouseDown);
             this.directoryView.KeyDown += new KeyEventHandler(this.OnDirectoryKeyDown);
             this.TreePanel.Controls.Add(this.directoryView);

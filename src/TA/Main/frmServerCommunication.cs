@@ -7,9 +7,9 @@ using Automation.Common;
 namespace TA.Main
 {
     /// <summary>
-    /// Exchanges the product's files with the product server: the tasks of the application data
-    /// folder on the left, the server's files on the right, and buttons to send the selected
-    /// local file and to fetch the selected server file.
+    /// Exchanges the product's files with the product server: the tasks of the product's folder
+    /// (the one the main window's tree shows) on the left, the server's files on the right, and
+    /// buttons to send the selected local file and to fetch the selected server file.
     /// </summary>
     public class frmServerCommunication : Form
     {
@@ -68,7 +68,7 @@ namespace TA.Main
         /// </summary>
         public void RefreshLists()
         {
-            string folder = Routines.GetApplicationPath();
+            string folder = Path.Combine(Routines.GetApplicationPath(), Routines.GetProductName(false));
             if (Directory.Exists(folder))
             {
                 localList.FillServerCommListViewItems(folder, FileFilter);
