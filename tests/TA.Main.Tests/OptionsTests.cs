@@ -1,8 +1,10 @@
 using Automation.Common;
 using Automation.Common.Configuration;
+using Automation.Common.ROI;
 using Automation.Common.Security;
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -44,7 +46,8 @@ namespace TA.Main.Tests
                 {
                     Assert.Equal("F9", form.startHotkeyTextBox.Text);
                     Assert.Equal("25", form.emailPortTextBox.Text);
-                    Assert.Equal("Red", form.roiComboBox.Text);
+                    Assert.Equal(string.Empty, form.hourlyRateTextBox.Text);
+                    Assert.All(Enumerable.Range(0, form.optionsTabControl.TabCount), i => Assert.True(form.optionsTabControl.ClientRectangle.Contains(form.optionsTabControl.GetTabRect(i)), form.optionsTabControl.TabPages[i].Text));
                     Assert.True(form.captureScreenShotPlayCheckBox.Checked);
                     Assert.False(form.configureJiraCheckBox.Checked);
                     Assert.Equal(data.AppPath, form.applicationPathTextBox.Text);
@@ -108,6 +111,34 @@ namespace TA.Main.Tests
             {
                 frmOptions.EnableHPQC -= onHpqc;
             }
+        }
+
+        [Fact]
+        public void TheRoiPageKeepsTheHourlyRateOfTheRoiWindow()
+        {
+            string shown = null, refusal = null;
+            Dialogs.Answer<frmROI>(f => { f.rateTextBox.Text = "25"; f.saveButton.PerformClick(); });
+            new frmROI().ShowDialog();
+            ShowOptions(form =>
+            {
+                shown = form.hourlyRateTextBox.Text;
+                form.okButton.PerformClick();
+            });
+            Assert.Equal("25", shown);
+            Assert.Equal("25", new ROILogClass().GetROIValueFromSettings());
+
+            ShowOptions(form =>
+            {
+                form.hourlyRateTextBox.Text = "Green";
+                Dialogs.AnswerMessage(DialogResult.OK, text => refusal = text);
+                form.okButton.PerformClick();
+                form.hourlyRateTextBox.Text = "30";
+                form.okButton.PerformClick();
+            });
+            Assert.Equal(frmROI.HourlyRateMessage, refusal);
+            Dialogs.Answer<frmROI>(f => { shown = f.rateTextBox.Text; f.Close(); });
+            new frmROI().ShowDialog();
+            Assert.Equal("30", shown);
         }
 
         [Fact]

@@ -113,13 +113,23 @@ namespace TA.Main
             SetBody(body);
         }
 
-        private void OnSaveClick(object sender, EventArgs e)
+        internal const string HourlyRateMessage = "Enter the hourly rate as a number.";
+
+        /// <summary>
+        /// The check of this window and of the options' ROI page: no rate, or a number not below zero.
+        /// </summary>
+        internal static bool IsHourlyRate(string text)
         {
             decimal rate;
+            return text.Length == 0 || (decimal.TryParse(text, out rate) && rate >= 0);
+        }
+
+        private void OnSaveClick(object sender, EventArgs e)
+        {
             string text = this.rateTextBox.Text.Trim();
-            if (text.Length > 0 && (!decimal.TryParse(text, out rate) || rate < 0))
+            if (!IsHourlyRate(text))
             {
-                MessageBox.Show(this, "Enter the hourly rate as a number.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(this, HourlyRateMessage, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
             new ROIValue().Write(text);
