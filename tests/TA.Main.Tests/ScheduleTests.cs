@@ -143,6 +143,14 @@ namespace TA.Main.Tests
                 // The one-day view shows the selected day only.
                 manager.dayRadioButton.Checked = true;
                 Assert.Equal(new[] { Strip(today.AddDays(3), 10, "Job.atmx", "10:00") }, Strips(weekly));
+
+                // Every hour's label can be scrolled to and shows its whole text.
+                DBTableLayoutPanel grid = Grid(weekly);
+                foreach (Label hour in Enumerable.Range(0, 24).Select(row => (Label)grid.GetControlFromPosition(0, row)))
+                {
+                    grid.ScrollControlIntoView(hour);
+                    Assert.True(grid.ClientRectangle.Contains(hour.Bounds) && hour.PreferredSize.Width <= hour.Width, hour.Text);
+                }
                 manager.Close();
             }
         }

@@ -80,7 +80,7 @@ namespace TA.Main
             this.tblMainTable.AutoScroll = true;
             this.tblMainTable.BackColor = System.Drawing.Color.White;
             this.tblMainTable.ColumnCount = 8;
-            this.tblMainTable.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 40F));
+            this.tblMainTable.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 76F));
             this.tblMainTable.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 14.32665F));
             this.tblMainTable.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 14.32665F));
             this.tblMainTable.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 14.32665F));
@@ -104,7 +104,7 @@ namespace TA.Main
             // 
             this.tblHeaderTable.BackColor = System.Drawing.Color.Transparent;
             this.tblHeaderTable.ColumnCount = 9;
-            this.tblHeaderTable.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 39F));
+            this.tblHeaderTable.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 75F));
             this.tblHeaderTable.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 99F));
             this.tblHeaderTable.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 99F));
             this.tblHeaderTable.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 99F));
@@ -281,7 +281,7 @@ namespace TA.Main
             int mouseX = point.X;
             int mouseY = point.Y;
             DateTime tempDate = DateTime.MinValue;
-            // An X of 5 falls inside the 40-pixel time column, so this finds the time label on the
+            // An X of 5 falls inside the time column, so this finds the time label on the
             // clicked row.
             Control testControl = tblMainTable.GetChildAtPoint(new Point(5, mouseY));
             SelectTimeLabel(testControl);
@@ -382,6 +382,9 @@ namespace TA.Main
         private void SetControlBasedOnDBMode()
         {
             tblMainTable.AutoScroll = true;
+            // The cells are docked, which Mono's scrolling leaves out of the scrolled extent: the
+            // grid's height is given here so every hour can be scrolled to.
+            tblMainTable.AutoScrollMinSize = new Size(0, SCHEDULE_ROW_COUNT * (ROW_HEIGHT + BORDER_SIZE) + BORDER_SIZE);
             tblMainTable.Dock = DockStyle.Fill;
             tblMainTable.Controls.Clear();
             tblMainTable.RowCount = SCHEDULE_ROW_COUNT;
@@ -423,7 +426,7 @@ namespace TA.Main
                     {
                         i++;
                         ctl_colStyle.SizeType = SizeType.Absolute;
-                        ctl_colStyle.Width = 40F;
+                        ctl_colStyle.Width = 76F;
                     }
                     else
                     {
@@ -438,7 +441,7 @@ namespace TA.Main
                 if ((i == 0))
                 {
                     ctl_colStyle.SizeType = SizeType.Absolute;
-                    ctl_colStyle.Width = 39F;
+                    ctl_colStyle.Width = 75F;
                 }
                 else if ((i < (columnCount - 1)))
                 {
