@@ -83,7 +83,8 @@ namespace TAPlayer
         /// </summary>
         public static TaskRun PlayTask(string path)
         {
-            TaskRun run = new TaskRun { StartTime = DateTime.Now.ToString(CultureInfo.CurrentCulture) };
+            DateTime started = DateTime.Now;
+            TaskRun run = new TaskRun { StartTime = started.ToString(CultureInfo.CurrentCulture) };
             string stamp = RunStamp();
             string running = ResultsFolder(path) + Path.DirectorySeparatorChar + "Testcases" + FileExtensions.ProjectFilesPath.TrimEnd(Path.DirectorySeparatorChar);
             string smartFilters = Path.Combine(ResultsFolder(path), "SmartFilters");
@@ -142,6 +143,7 @@ namespace TAPlayer
             log.Properties.CPFailed = (checkpoints - passed).ToString();
             log.Properties.TotalWarning = warnings.ToString();
             visual.Save(visualPath);
+            SaveSnapshots(path, started, visual);
             log.Save(run.LogPath);
 
             if (task.Properties != null)
@@ -151,6 +153,24 @@ namespace TAPlayer
                 task.SaveProperties();
             }
             return run;
+        }
+
+        /// <summary>
+        /// The run's pictures where the reports window's Snapshots read them: the logs folder holds
+        /// a folder per task of the application folder (its relative path), one per day and a log
+        /// per run named by its time, each picture marked as the frame of its step.
+        /// </summary>
+        private static void SaveSnapshots(string path, DateTime started, VisualLogFile visual)
+        {
+            string task = Routines.ConvertToRelativePath(path);
+            if (Path.IsPathRooted(task))
+            {
+                return;
+            }
+            VisualLogFile snapshots = new VisualLogFile();
+            snapshots.Logs.AddRange(visual.Logs.OfType<VisualLog>().Select(v => new VisualLog { LineNumber = EnvironmentVariables.FRAME_MATCH_STRING + EnvironmentVariables.FRAME_STRING + v.LineNumber, VisualImage = v.VisualImage }));
+            string day = started.ToString(EnvironmentVariables.SHORT_FILE_DATE_FORMAT, CultureInfo.InvariantCulture).Replace('/', '_');
+            snapshots.Save(Path.Combine(Routines.GetApplicationPath(), EnvironmentVariables.LOG_MAIN_DIR_NAME, task, day, started.ToString("HH_mm_ss", CultureInfo.InvariantCulture) + EnvironmentVariables.EXT_LOG));
         }
 
         private static bool IsCheckpoint(ICommand command)

@@ -3,7 +3,6 @@ using Automation.Common.Configuration;
 using Automation.Common.Security;
 using Automation.Common.SystemLog;
 using Automation.Core.CommonFiles.Report;
-using Automation.Core.CommonFiles.VisualLog;
 using Automation.Core.TaskModel;
 using Automation.Core.TaskModel.CommandModel;
 using ChartFX.WinForms;
@@ -300,29 +299,45 @@ namespace TA.Main.Tests
         }
 
         [Fact]
-        public void SnapshotsListTheTaskRunsAndViewShowsTheFilmStrip()
+        public void SnapshotsListThePlayedRunsAndViewShowsTheirPictures()
         {
-            string task = PlayedTask("Job", 0);
-            string taskLogs = Path.Combine(data.AppPath, EnvironmentVariables.LOG_MAIN_DIR_NAME, Routines.ConvertToRelativePath(task));
-            VisualLogFile visual = new VisualLogFile();
-            visual.Logs.Add(new VisualLog { LineNumber = "line:frame2", VisualImage = new Bitmap(40, 30) });
-            visual.Logs.Add(new VisualLog { LineNumber = "line:end10", VisualImage = new Bitmap(900, 700) });
-            visual.Save(Path.Combine(taskLogs, DateTime.Today.ToString("yyyy_MM_dd"), "10_30_15" + EnvironmentVariables.EXT_LOG));
+            Task task = new Task();
+            Command click = new Command(task, "Object", "Click") { AllowSnap = true };
+            click.SetParameter("Picture", new Bitmap(40, 30));
+            task.Commands.Add(click);
+            string path = Path.Combine(data.AppPath, Routines.GetProductName(false), "Tasks", "Pictured" + EnvironmentVariables.EXT_TASKFILE);
+            Assert.Equal(string.Empty, task.Save(path));
+            List<DateTime[]> runs = new List<DateTime[]>();
+            for (int run = 0; run < 2; run++)
+            {
+                // A run's snapshots are named by its time to the second.
+                System.Threading.Thread.Sleep(1000);
+                DateTime before = DateTime.Now;
+                using (Process player = CommonMethods.PlayTask(path))
+                {
+                    Assert.True(player.WaitForExit(60000));
+                }
+                runs.Add(new[] { before, DateTime.Now });
+            }
 
             frmReports window = Open("");
             Field<RadioButton>(window, "lastRunRadio").Checked = true;
-            Field<AATextBox>(window, "descriptionTextBox").Text = task;
-            typeof(frmReports).GetField("reportFolder", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(window, taskLogs);
-            typeof(frmReports).GetField("isFilterEnabled", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(window, true);
-            Call(window, "PopulateReportDates", true);
-            typeof(frmReports).GetField("isFilterEnabled", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(window, false);
-            Assert.Equal(new object[] { DateTime.Today.ToString("yyyy/MM/dd") }, Field<AACombobox>(window, "categoryComboBox").Items.Cast<object>());
-            Assert.Equal(new object[] { "10:30:15" }, Field<AACombobox>(window, "fileCombo").Items.Cast<object>());
-
-            Click(Field<AACommandButton>(window, "cancelButton"));
-            Pump();
-            FilmStripItemControl[] strip = Field<FlowLayoutPanel>(window, "commandFlowPanel").Controls.OfType<FilmStripItemControl>().ToArray();
-            Assert.Equal(new[] { "2", "10" }, strip.Select(s => s.LineNo));
+            Dialogs.AnswerFile(path);
+            Click(Field<AACommandButton>(window, "actionButton"));
+            Assert.Equal(new object[] { runs[0][0].ToString("yyyy/MM/dd") }, Field<AACombobox>(window, "categoryComboBox").Items.Cast<object>());
+            AACombobox times = Field<AACombobox>(window, "fileCombo");
+            DateTime[] listed = times.Items.Cast<string>().Select(time => runs[0][0].Date + TimeSpan.Parse(time)).OrderBy(time => time).ToArray();
+            Assert.Equal(2, listed.Length);
+            for (int run = 0; run < 2; run++)
+            {
+                Assert.InRange(listed[run], runs[run][0].AddSeconds(-1), runs[run][1]);
+                times.SelectedItem = listed[run].ToString("HH:mm:ss");
+                Click(Field<AACommandButton>(window, "cancelButton"));
+                Pump();
+                FilmStripItemControl shown = Field<FlowLayoutPanel>(window, "commandFlowPanel").Controls.OfType<FilmStripItemControl>().Single();
+                Assert.Equal("1", shown.LineNo);
+                Assert.Equal(new Size(40, 30), shown.VisualizeImage.Size);
+            }
             Assert.True(Field<Panel>(window, "innerPanel").Visible);
         }
 
