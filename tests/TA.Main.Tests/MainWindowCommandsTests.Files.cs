@@ -9,6 +9,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using TA.Main.RunSuiteEditor;
+using TA.Main.RunSuiteLogViewer;
 using TA.Main.TestLogViewer;
 using Xunit;
 using TaskItem = efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot;
@@ -57,7 +58,7 @@ namespace TA.Main.Tests
         public void RunSuitesButtonOpensANewSuiteAndEditOpensTheListedSuite()
         {
             string library = Path.Combine(data.AppPath, Routines.GetProductName(false), "LIBRARY");
-            string suite = Path.Combine(library, "Smoke" + EnvironmentVariables.EXT_RUNSUITEFILE);
+            string suite = Path.Combine(library, "Smoke" + EnvironmentVariables.EXT_TASKLIST);
             Directory.CreateDirectory(library);
             Assert.Equal(string.Empty, new RunSuite().Save(suite));
             try
@@ -76,6 +77,38 @@ namespace TA.Main.Tests
                 }
                 RunSuiteManager.RunSuites = null;
             }
+        }
+
+        [Fact]
+        public void APlayedSuiteListsItsRunUnderVisualLogsAndTheRunOpensInTheRunSuiteLogViewer()
+        {
+            string[] tasks = Field<List<TaskItem>>("taskItems").Select(i => i.GetFilePath()).ToArray();
+            RunSuite saved = new RunSuite();
+            foreach (string task in tasks)
+            {
+                saved.AddTestEntry(new TestInfo(task, string.Empty, true));
+            }
+            string suite = Path.Combine(data.AppPath, Routines.GetProductName(false), AppStrings.RunSuitesFolderName, "Nightly" + EnvironmentVariables.EXT_TASKLIST);
+            Assert.Equal(string.Empty, saved.Save(suite));
+            Select(Path.GetDirectoryName(suite), suite);
+            Field<Button>("PlayButton").PerformClick();
+            Pump(() => Directory.Exists(Path.ChangeExtension(suite, null)) && Directory.GetFiles(Path.ChangeExtension(suite, null)).Length == 1);
+            Select(Path.GetDirectoryName(suite), suite);
+
+            PropertiesControl panel = Field<PropertiesControl>("propertiesPanel");
+            typeof(Control).GetMethod("OnMouseDown", Any).Invoke(panel.tableLayoutPanel1, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 50, 10, 0) });
+            ListView runs = (ListView)typeof(PropertiesControl).GetField("taskListView", Any).GetValue(panel);
+            Pump(() => runs.VirtualListSize == 1);
+            Assert.True(runs.Enabled);
+            string shown = null;
+            Dialogs.Answer<frmRunSuiteLogViewer>(f =>
+            {
+                ListView rows = (ListView)f.Controls.Find("lvTestEntries", true).Single();
+                shown = f.Controls.Find("lblTotal", true).Single().Text + " " + rows.Items.Count;
+                f.Close();
+            });
+            typeof(ListView).GetMethod("OnMouseDoubleClick", Any).Invoke(runs, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 5, 30, 0) });
+            Assert.Equal(tasks.Length + " " + tasks.Length, shown);
         }
 
         [Fact]

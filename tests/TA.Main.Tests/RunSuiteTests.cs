@@ -261,13 +261,13 @@ namespace TA.Main.Tests
 
             Save(editor, "Smoke");
 
-            string path = Contents("Runsuite", "Smoke" + EnvironmentVariables.EXT_RUNSUITEFILE);
+            string path = Contents("Runsuite", "Smoke" + EnvironmentVariables.EXT_TASKLIST);
             Assert.True(File.Exists(path));
             Assert.Same(editor, RunSuiteManager.RunSuites[path]);
             Assert.True(Get<AACommandButton>(editor, "btnRun").ButtonEnabled);
             XElement entry = XDocument.Load(LogXml.SystemLogFilePath).Root.Elements("Entry").Last();
             Assert.Equal(SysLogSubCat.RunSuiteCreated.ToString(), (string)entry.Attribute("SubCategory"));
-            Assert.Equal("Smoke" + EnvironmentVariables.EXT_RUNSUITEFILE, (string)entry.Attribute("FileName"));
+            Assert.Equal("Smoke" + EnvironmentVariables.EXT_TASKLIST, (string)entry.Attribute("FileName"));
             editor.Close();
             Assert.False(RunSuiteManager.RunSuites.ContainsKey(path));
 
@@ -375,7 +375,7 @@ namespace TA.Main.Tests
             NewTask("one.atmx", 0, "");
             RunSuite suite = new RunSuite();
             suite.AddTestEntry(new TestInfo(Contents("one.atmx"), string.Empty, true));
-            string path = Contents("Runsuite", "Linked" + EnvironmentVariables.EXT_RUNSUITEFILE);
+            string path = Contents("Runsuite", "Linked" + EnvironmentVariables.EXT_TASKLIST);
             Assert.Equal(string.Empty, suite.Save(path));
 
             frmRunSuiteEditor editor = Open(path);
@@ -391,7 +391,7 @@ namespace TA.Main.Tests
             viewer.cmbTestSets.SelectedItem = "SetX";
             viewer.btnLink.PerformClick();
             Assert.Equal("Dom1/ProjA/SetX", viewer.txtlinkedtovalue.Text);
-            Assert.Equal(Path.Combine("Runsuite", "Linked" + EnvironmentVariables.EXT_RUNSUITEFILE), File.ReadAllText(Path.Combine(server, "Dom1", "ProjA", "SetX", "LinkedRunSuite.txt")));
+            Assert.Equal(Path.Combine("Runsuite", "Linked" + EnvironmentVariables.EXT_TASKLIST), File.ReadAllText(Path.Combine(server, "Dom1", "ProjA", "SetX", "LinkedRunSuite.txt")));
             Assert.Single(viewer.LstviewHPQC.Items);
             Assert.True(Get<AACommandButton>(editor, "btnSave").ButtonEnabled);
 
@@ -423,7 +423,7 @@ namespace TA.Main.Tests
                 dialog.btnOK.PerformClick();
             });
             Call(editor, "btnNew_Click", null, EventArgs.Empty);
-            Assert.Single(new RunSuite(Contents("Runsuite", "Kept" + EnvironmentVariables.EXT_RUNSUITEFILE)).TestFiles);
+            Assert.Single(new RunSuite(Contents("Runsuite", "Kept" + EnvironmentVariables.EXT_TASKLIST)).TestFiles);
             Assert.Empty(Tests(editor));
 
             // No discards: File > Exit asks once and closes.
@@ -433,13 +433,13 @@ namespace TA.Main.Tests
             Get<ToolStripMenuItem>(editor, "mnuExit").PerformClick();
             Pump(() => editor.IsDisposed || !editor.Visible);
             Assert.Equal(1, asked);
-            Assert.False(File.Exists(Contents("Runsuite", "Untitled" + EnvironmentVariables.EXT_RUNSUITEFILE)));
+            Assert.False(File.Exists(Contents("Runsuite", "Untitled" + EnvironmentVariables.EXT_TASKLIST)));
         }
 
         [Fact]
         public void AMissingSuiteFileOpensNoEditor()
         {
-            string missing = Contents("Runsuite", "Gone" + EnvironmentVariables.EXT_RUNSUITEFILE);
+            string missing = Contents("Runsuite", "Gone" + EnvironmentVariables.EXT_TASKLIST);
             string message = null;
             Dialogs.AnswerMessage(DialogResult.OK, text => message = text);
 

@@ -66,10 +66,6 @@ namespace Automation.Common
         /// </summary>
         public const string MON_BALA_3_DRASTIC = "";
 
-        /// <summary>
-        /// The run suite file, as the main window and the command line open it.
-        /// </summary>
-        public const string EXT_RUNSUITEFILE = ".aarunsuite";
         public const string EXT_ATS = ".ats";
         public const string EXT_COLLECTION = ".atcx";
         public const string EXT_ENTITY = ".aten";
@@ -77,7 +73,11 @@ namespace Automation.Common
         public const string EXT_LOOPFILE = ".atlp";
         public const string EXT_REPORTFILE = EXT_REPORT;
         public const string EXT_TASK = ".tsk";
-        public const string EXT_TASKLIST = ".atl";
+        /// <summary>
+        /// The run suite file (a list of tasks), as the run suite editor saves it and the main
+        /// window and the command line open it.
+        /// </summary>
+        public const string EXT_TASKLIST = ".aarunsuite";
         public const string EXT_LOG = ".log";
 
         /// <summary>

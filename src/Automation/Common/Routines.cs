@@ -175,7 +175,8 @@ namespace Automation.Common
             return new string[]
             {
                 EnvironmentVariables.EXT_TASKFILE, EnvironmentVariables.EXT_ZIP, EnvironmentVariables.EXT_TEST, EnvironmentVariables.EXT_REPORT,
-                EnvironmentVariables.EXT_SETPRODUCT, EnvironmentVariables.EXT_IDEAS, EnvironmentVariables.EXT_ENCRYPTEDIDEAS
+                EnvironmentVariables.EXT_SETPRODUCT, EnvironmentVariables.EXT_IDEAS, EnvironmentVariables.EXT_ENCRYPTEDIDEAS,
+                EnvironmentVariables.EXT_TASKLIST
             };
         }
 

@@ -37,9 +37,10 @@ namespace TA.Main
         }
 
         /// <summary>
-        /// The extension of web unit test files, whose run logs are run-suite logs.
+        /// The run suite file, under the name the Visual Logs tab reads its run-suite logs by
+        /// (the logs GetLogFiles lists for EXT_TASKLIST).
         /// </summary>
-        public const string WEBUNIT_EXT = ".wut";
+        public const string WEBUNIT_EXT = EnvironmentVariables.EXT_TASKLIST;
 
         /// <summary>
         /// The client's session with the product server.

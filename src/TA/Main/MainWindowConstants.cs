@@ -75,7 +75,7 @@ namespace TA.Main
         public const string APP_ERROR_MESSAGE = "Error: ";
         public const string ERROR_WHILE_SELECTING_NEARBY_FILE = "Error while selecting a file";
         public const string TA_TASK_EXTENSION = Automation.Common.EnvironmentVariables.EXT_TASKFILE;
-        public const string TA_RUNSUITE_EXTENSION = ".aarunsuite";
+        public const string TA_RUNSUITE_EXTENSION = Automation.Common.EnvironmentVariables.EXT_TASKLIST;
         public const string TA_IQTASK_EXTENSION = ".iqbot";
         public const string TA_UI_SECTION = "MainWindow";
         public const string TA_UI_SELECTED_NODE = "SelectedNode";

@@ -1343,7 +1343,7 @@ namespace TA.Main.RunSuiteEditor
             // Only names ending in the run-suite extension, matched case-sensitively, are opened.
             // FileName is cleared before ShowDialog, so a cancelled dialog leaves it empty and
             // nothing loads.
-            this.openFileDialog1.Filter = "Run Suite (" + EnvironmentVariables.EXT_RUNSUITEFILE + ")|*" + EnvironmentVariables.EXT_RUNSUITEFILE;
+            this.openFileDialog1.Filter = "Run Suite (" + EnvironmentVariables.EXT_TASKLIST + ")|*" + EnvironmentVariables.EXT_TASKLIST;
             // The dialog falls back to the application folder when the Runsuite folder is missing.
             if (Directory.Exists(Path.Combine(runsuiteeditor.TestingAnywherePath, "Contents", "Runsuite")))
             {
@@ -1355,7 +1355,7 @@ namespace TA.Main.RunSuiteEditor
             }
             this.openFileDialog1.FileName = string.Empty;
             this.openFileDialog1.ShowDialog();
-            if (!string.IsNullOrEmpty(openFileDialog1.FileName) && openFileDialog1.FileName.EndsWith(EnvironmentVariables.EXT_RUNSUITEFILE))
+            if (!string.IsNullOrEmpty(openFileDialog1.FileName) && openFileDialog1.FileName.EndsWith(EnvironmentVariables.EXT_TASKLIST))
             {
                 OpenRunSuite(openFileDialog1.FileName);
             }

@@ -80,7 +80,7 @@ namespace TA.Main.RunSuiteEditor
             }
             if (Path.GetExtension(name).Length == 0)
             {
-                name += EnvironmentVariables.EXT_RUNSUITEFILE;
+                name += EnvironmentVariables.EXT_TASKLIST;
             }
             Directory.CreateDirectory(folder);
             savefile.DefaultPath = folder;
