@@ -55,19 +55,35 @@ namespace TA.Main.Tests
         }
 
         [Fact]
-        public void RunSuitesButtonOpensANewSuiteAndEditOpensTheListedSuite()
+        public void RunSuitesButtonMakesASuiteOfTheListedTasksThatMyRunSuitesListsAndEditReopens()
         {
-            string library = Path.Combine(data.AppPath, Routines.GetProductName(false), "LIBRARY");
-            string suite = Path.Combine(library, "Smoke" + EnvironmentVariables.EXT_TASKLIST);
-            Directory.CreateDirectory(library);
-            Assert.Equal(string.Empty, new RunSuite().Save(suite));
+            string[] tasks = Field<List<TaskItem>>("taskItems").Select(i => i.GetFilePath()).ToArray();
             try
             {
                 Dialogs.Raise(Field<Control>("SecondaryCommandButton"), "OnClick");
-                Pump(() => Application.OpenForms.OfType<frmRunSuiteEditor>().Single().Text.EndsWith(" - Untitled"));
-                Select(library, suite);
+                frmRunSuiteEditor editor = Application.OpenForms.OfType<frmRunSuiteEditor>().Single();
+                Pump(() => editor.Text.EndsWith(" - Untitled"));
+                // The editor's tree lists the tasks the main window lists; each is added.
+                TreeView tree = (TreeView)typeof(frmRunSuiteEditor).GetField("dirView", Any).GetValue(editor);
+                TreeNode[] listed = tree.Nodes[0].Nodes.Cast<TreeNode>().Where(n => File.Exists(Path.Combine(data.AppPath, n.FullPath))).ToArray();
+                Assert.Equal(tasks.OrderBy(t => t), listed.Select(n => Path.Combine(data.AppPath, n.FullPath)).OrderBy(t => t));
+                foreach (TreeNode node in listed)
+                {
+                    typeof(frmRunSuiteEditor).GetMethod("dirView_NodeMouseDoubleClick", Any).Invoke(editor, new object[] { null, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, 0, 0) });
+                }
+                Dialogs.Answer<frmSaveRunSuite>(dialog =>
+                {
+                    dialog.txtFileName.Text = "Smoke";
+                    dialog.btnOK.PerformClick();
+                });
+                typeof(frmRunSuiteEditor).GetMethod("btnSave_Click", Any).Invoke(editor, new object[] { null, EventArgs.Empty });
+                string suite = RunSuiteManager.RunSuites.Keys.Single();
+                editor.Close();
+
+                Select(Path.Combine(data.AppPath, Routines.GetProductName(false), AppStrings.RunSuitesFolderName), suite);
                 Field<Button>("LaunchButton").PerformClick();
-                Assert.Same(Application.OpenForms.OfType<frmRunSuiteEditor>().ElementAt(1), RunSuiteManager.RunSuites[suite]);
+                TARunSuite reopened = (TARunSuite)typeof(frmRunSuiteEditor).GetField("tarunsuite", Any).GetValue(RunSuiteManager.RunSuites[suite]);
+                Assert.Equal(listed.Select(n => Path.Combine(data.AppPath, n.FullPath)), reopened.TestList.Select(t => t.TestFilePath));
             }
             finally
             {

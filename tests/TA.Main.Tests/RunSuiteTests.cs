@@ -27,6 +27,12 @@ namespace TA.Main.Tests
         private const BindingFlags Members = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
         private readonly TestData data = new TestData();
 
+        public RunSuiteTests()
+        {
+            Assert.Equal(string.Empty, new ApplicationSetup.ApplicationPathInstaller().InitializeApplication());
+            ApplicationSetup.ApplicationPathInstaller.isSetupRunning = false;
+        }
+
         public void Dispose()
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f is frmRunSuiteEditor || f is frmItemDrag).ToArray())
@@ -37,9 +43,12 @@ namespace TA.Main.Tests
             data.Dispose();
         }
 
-        private string Contents(params string[] parts)
+        /// <summary>
+        /// A path in the product's folder, the one the main window shows.
+        /// </summary>
+        private string Product(params string[] parts)
         {
-            return Path.Combine(new[] { data.AppPath, "Contents" }.Concat(parts).ToArray());
+            return Path.Combine(new[] { data.AppPath, Routines.GetProductName(false) }.Concat(parts).ToArray());
         }
 
         private string NewTask(string relative, short repeatType, string repeatTimes)
@@ -47,7 +56,7 @@ namespace TA.Main.Tests
             Task task = new Task();
             task.Properties.RepeatType = repeatType;
             task.Properties.RepeatTimes = repeatTimes;
-            string path = Contents(relative.Split('/'));
+            string path = Product(relative.Split('/'));
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             Assert.Equal(string.Empty, task.Save(path));
             return path;
@@ -74,7 +83,7 @@ namespace TA.Main.Tests
         }
 
         /// <summary>
-        /// Opens an editor as the main window does, and waits for its Contents tree.
+        /// Opens an editor as the main window does, and waits for its tree.
         /// </summary>
         private static frmRunSuiteEditor Open(string path)
         {
@@ -109,7 +118,7 @@ namespace TA.Main.Tests
         private static TreeNode Node(frmRunSuiteEditor editor, string fullPath)
         {
             TreeNode node = Tree(editor).Nodes[0];
-            foreach (string part in fullPath.Split('/').Skip(1))
+            foreach (string part in fullPath.Split('/'))
             {
                 node = node.Nodes.Cast<TreeNode>().Single(n => n.Text == part);
             }
@@ -150,7 +159,7 @@ namespace TA.Main.Tests
         {
             NewTask("Smoke/a.atmx", 0, "");
             NewTask("b.atmx", 0, "");
-            File.WriteAllText(Contents("notes.txt"), "not a task");
+            File.WriteAllText(Product("notes.txt"), "not a task");
 
             frmRunSuiteEditor editor = Open(null);
 
@@ -158,9 +167,10 @@ namespace TA.Main.Tests
             Assert.Empty(Tests(editor));
             Assert.Equal(0, List(editor).VirtualListSize);
             TreeNode root = Tree(editor).Nodes[0];
-            Assert.Equal("Contents", root.Text);
-            Assert.Equal(new[] { "Smoke", "b.atmx" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text));
-            Assert.Equal("a.atmx", root.Nodes[0].Nodes[0].Text);
+            Assert.Equal(Routines.GetProductName(false), root.Text);
+            // The product's folders (those the main window shows) come first, then its task.
+            Assert.Equal(Directory.GetDirectories(Product()).Select(Path.GetFileName).Concat(new[] { "b.atmx" }), root.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Equal("a.atmx", Node(editor, "Smoke").Nodes[0].Text);
             Assert.Equal(3, Get<ImageList>(editor, "AAImageList").Images.Count);
         }
 
@@ -169,24 +179,24 @@ namespace TA.Main.Tests
         {
             string a = NewTask("Smoke/a.atmx", 0, "");
             string c = NewTask("Smoke/c.atmx", 0, "");
-            File.WriteAllText(Contents("Smoke", "notes.txt"), "not a task");
+            File.WriteAllText(Product("Smoke", "notes.txt"), "not a task");
             string b = NewTask("b.atmx", 0, "");
             frmRunSuiteEditor editor = Open(null);
-            Assert.DoesNotContain("notes.txt", Node(editor, "Contents/Smoke").Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.DoesNotContain("notes.txt", Node(editor, "Smoke").Nodes.Cast<TreeNode>().Select(n => n.Text));
 
-            DoubleClick(editor, "Contents/b.atmx");
+            DoubleClick(editor, "b.atmx");
             Assert.Equal(new[] { b }, Tests(editor).Select(t => t.TestFilePath));
 
             AAListView list = List(editor);
             Point below = list.PointToScreen(new Point(5, list.Height - 2));
-            Call(editor, "lvwList_DragDrop", list, new DragEventArgs(new DataObject(Node(editor, "Contents/Smoke/a.atmx")), 0, below.X, below.Y, DragDropEffects.Copy, DragDropEffects.Copy));
+            Call(editor, "lvwList_DragDrop", list, new DragEventArgs(new DataObject(Node(editor, "Smoke/a.atmx")), 0, below.X, below.Y, DragDropEffects.Copy, DragDropEffects.Copy));
             Assert.Equal(new[] { b, a }, Tests(editor).Select(t => t.TestFilePath));
 
             // The folder adds its task files that are not in the suite yet, and no other file.
             list.SelectedIndices.Clear();
             string duplicate = null;
             Dialogs.AnswerMessage(DialogResult.OK, text => duplicate = text);
-            DoubleClick(editor, "Contents/Smoke");
+            DoubleClick(editor, "Smoke");
             Assert.Contains("a.atmx", duplicate);
             Assert.Equal(new[] { b, a, c }, Tests(editor).Select(t => t.TestFilePath));
             Assert.Equal(3, list.VirtualListSize);
@@ -204,9 +214,9 @@ namespace TA.Main.Tests
             foreach (string name in new[] { "one", "two", "three" })
             {
                 list.SelectedIndices.Clear();
-                DoubleClick(editor, "Contents/" + name + ".atmx");
+                DoubleClick(editor, name + ".atmx");
             }
-            Assert.Equal("Testfile:" + Path.Combine("Contents", "one.atmx") + " -> testcase:Repeat 3 times", list.Items[0].SubItems[1].Text);
+            Assert.Equal("Testfile:" + Path.Combine(Routines.GetProductName(false), "one.atmx") + " -> testcase:Repeat 3 times", list.Items[0].SubItems[1].Text);
             Assert.EndsWith("testcase:Repeat every 5 minutes", list.Items[1].SubItems[1].Text);
 
             // Context menu: disable the second test, which is drawn greyed.
@@ -254,14 +264,14 @@ namespace TA.Main.Tests
             NewTask("one.atmx", 0, "");
             NewTask("two.atmx", 0, "");
             frmRunSuiteEditor editor = Open(null);
-            DoubleClick(editor, "Contents/one.atmx");
-            DoubleClick(editor, "Contents/two.atmx");
+            DoubleClick(editor, "one.atmx");
+            DoubleClick(editor, "two.atmx");
             Select(editor, 0);
             Call(editor, "DisAbleTestsItem", null, EventArgs.Empty);
 
             Save(editor, "Smoke");
 
-            string path = Contents("Runsuite", "Smoke" + EnvironmentVariables.EXT_TASKLIST);
+            string path = Product(AppResources.AppStrings.RunSuitesFolderName, "Smoke" + EnvironmentVariables.EXT_TASKLIST);
             Assert.True(File.Exists(path));
             Assert.Same(editor, RunSuiteManager.RunSuites[path]);
             Assert.True(Get<AACommandButton>(editor, "btnRun").ButtonEnabled);
@@ -284,14 +294,14 @@ namespace TA.Main.Tests
             NewTask("one.atmx", 0, "");
             frmRunSuiteEditor editor = Open(null);
             Assert.False(Get<AACommandButton>(editor, "btnRun").ButtonEnabled);
-            DoubleClick(editor, "Contents/one.atmx");
+            DoubleClick(editor, "one.atmx");
             Save(editor, "Nightly");
 
             Call(editor, "btnRun_Click", null, EventArgs.Empty);
 
-            RunSuiteLogFile log = ReadRunLog(Contents("Runsuite", "Nightly"));
+            RunSuiteLogFile log = ReadRunLog(Product(AppResources.AppStrings.RunSuitesFolderName, "Nightly"));
             Assert.Equal("1", log.Properties.Total);
-            Assert.Equal(Path.Combine("Contents", "one.atmx"), ((RunSuiteLog)log.Logs.Single()).Name);
+            Assert.Equal(Path.Combine(Routines.GetProductName(false), "one.atmx"), ((RunSuiteLog)log.Logs.Single()).Name);
         }
 
         [Fact]
@@ -300,13 +310,13 @@ namespace TA.Main.Tests
             frmRunSuiteEditor editor = Open(null);
             Dialogs.AnswerMessage(DialogResult.No, text => { });
             Call(editor, "btnSave_Click", null, EventArgs.Empty);
-            Assert.False(Directory.Exists(Contents("Runsuite")));
+            Assert.Empty(Directory.GetFiles(Product(AppResources.AppStrings.RunSuitesFolderName)));
 
             Dialogs.AnswerMessage(DialogResult.Yes, text => { });
             Save(editor, "Empty");
             Call(editor, "btnRun_Click", null, EventArgs.Empty);
 
-            RunSuiteLogFile log = ReadRunLog(Contents("Runsuite", "Empty"));
+            RunSuiteLogFile log = ReadRunLog(Product(AppResources.AppStrings.RunSuitesFolderName, "Empty"));
             Assert.Equal("0", log.Properties.Total);
             Assert.Empty(log.Logs);
         }
@@ -324,7 +334,7 @@ namespace TA.Main.Tests
         {
             string task = NewTask("one.atmx", 0, "");
             frmRunSuiteEditor editor = Open(null);
-            DoubleClick(editor, "Contents/one.atmx");
+            DoubleClick(editor, "one.atmx");
             Select(editor, 0);
 
             Get<ToolStripMenuItem>(editor, "mnuEditTest").PerformClick();
@@ -374,8 +384,8 @@ namespace TA.Main.Tests
             ProductConfiguration.SetValue(ProductComponents.AAVATAR, section, AAOptionEnums.Passwd.ToString(), new SecurityMethods().EncryptString("secret", Constants.AAEncryptKey));
             NewTask("one.atmx", 0, "");
             RunSuite suite = new RunSuite();
-            suite.AddTestEntry(new TestInfo(Contents("one.atmx"), string.Empty, true));
-            string path = Contents("Runsuite", "Linked" + EnvironmentVariables.EXT_TASKLIST);
+            suite.AddTestEntry(new TestInfo(Product("one.atmx"), string.Empty, true));
+            string path = Product(AppResources.AppStrings.RunSuitesFolderName, "Linked" + EnvironmentVariables.EXT_TASKLIST);
             Assert.Equal(string.Empty, suite.Save(path));
 
             frmRunSuiteEditor editor = Open(path);
@@ -391,7 +401,7 @@ namespace TA.Main.Tests
             viewer.cmbTestSets.SelectedItem = "SetX";
             viewer.btnLink.PerformClick();
             Assert.Equal("Dom1/ProjA/SetX", viewer.txtlinkedtovalue.Text);
-            Assert.Equal(Path.Combine("Runsuite", "Linked" + EnvironmentVariables.EXT_TASKLIST), File.ReadAllText(Path.Combine(server, "Dom1", "ProjA", "SetX", "LinkedRunSuite.txt")));
+            Assert.Equal(Path.Combine(AppResources.AppStrings.RunSuitesFolderName, "Linked" + EnvironmentVariables.EXT_TASKLIST), File.ReadAllText(Path.Combine(server, "Dom1", "ProjA", "SetX", "LinkedRunSuite.txt")));
             Assert.Single(viewer.LstviewHPQC.Items);
             Assert.True(Get<AACommandButton>(editor, "btnSave").ButtonEnabled);
 
@@ -404,7 +414,7 @@ namespace TA.Main.Tests
         {
             NewTask("one.atmx", 0, "");
             frmRunSuiteEditor editor = Open(null);
-            DoubleClick(editor, "Contents/one.atmx");
+            DoubleClick(editor, "one.atmx");
 
             // Cancel stays; Yes with a cancelled save dialog stays too.
             Dialogs.AnswerMessage(DialogResult.Cancel, text => { });
@@ -423,23 +433,23 @@ namespace TA.Main.Tests
                 dialog.btnOK.PerformClick();
             });
             Call(editor, "btnNew_Click", null, EventArgs.Empty);
-            Assert.Single(new RunSuite(Contents("Runsuite", "Kept" + EnvironmentVariables.EXT_TASKLIST)).TestFiles);
+            Assert.Single(new RunSuite(Product(AppResources.AppStrings.RunSuitesFolderName, "Kept" + EnvironmentVariables.EXT_TASKLIST)).TestFiles);
             Assert.Empty(Tests(editor));
 
             // No discards: File > Exit asks once and closes.
-            DoubleClick(editor, "Contents/one.atmx");
+            DoubleClick(editor, "one.atmx");
             int asked = 0;
             Dialogs.AnswerMessage(DialogResult.No, text => asked++);
             Get<ToolStripMenuItem>(editor, "mnuExit").PerformClick();
             Pump(() => editor.IsDisposed || !editor.Visible);
             Assert.Equal(1, asked);
-            Assert.False(File.Exists(Contents("Runsuite", "Untitled" + EnvironmentVariables.EXT_TASKLIST)));
+            Assert.False(File.Exists(Product(AppResources.AppStrings.RunSuitesFolderName, "Untitled" + EnvironmentVariables.EXT_TASKLIST)));
         }
 
         [Fact]
         public void AMissingSuiteFileOpensNoEditor()
         {
-            string missing = Contents("Runsuite", "Gone" + EnvironmentVariables.EXT_TASKLIST);
+            string missing = Product(AppResources.AppStrings.RunSuitesFolderName, "Gone" + EnvironmentVariables.EXT_TASKLIST);
             string message = null;
             Dialogs.AnswerMessage(DialogResult.OK, text => message = text);
 

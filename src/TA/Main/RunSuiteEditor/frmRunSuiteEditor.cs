@@ -745,9 +745,10 @@ namespace TA.Main.RunSuiteEditor
 		
 		/// <summary>
 		/// Refreshes the search images, the title, the buttons and the server link fields from
-		/// whether the suite has a file name. The title drops the "&lt;app&gt;\Contents\Runsuite\"
-		/// prefix, so "&lt;app&gt;\Contents\Runsuite\Smoke\a.tst" shows as "Smoke\a.tst". The
-		/// button states match what IsSaved would set, but _isSaved itself is left to the callers.
+		/// whether the suite has a file name. The title drops the suites folder's prefix, so
+		/// "&lt;product folder&gt;\My Run Suites\Smoke\a.aarunsuite" shows as
+		/// "Smoke\a.aarunsuite". The button states match what IsSaved would set, but _isSaved
+		/// itself is left to the callers.
 		/// </summary>
 		private void ChangeTitle()
         {
@@ -760,7 +761,7 @@ namespace TA.Main.RunSuiteEditor
 				lblSelectTestMessage.Visible = false;
 				lblCountItems.Visible = true;
                 lblLoadingRunsuite.Visible = true;
-				this.Text=Routines.GetProductTitle() + " - " + runsuiteeditor.FileName.Replace(Path.Combine(Routines.GetApplicationPath(), "Contents", "Runsuite") + Path.DirectorySeparatorChar,"") + " - [Modified]";
+				this.Text=Routines.GetProductTitle() + " - " + runsuiteeditor.FileName.Replace(Path.Combine(Routines.GetApplicationPath(), Routines.GetProductName(false), AppResources.AppStrings.RunSuitesFolderName) + Path.DirectorySeparatorChar,"") + " - [Modified]";
 				btnSave.ButtonEnabled=false;
 				mnuSave.Enabled=false;
                 btnRun.ButtonEnabled = true;
@@ -819,13 +820,13 @@ namespace TA.Main.RunSuiteEditor
 
 		private void LoadDirectoryTree()
 		{
-            dirView.DefaultDirectory = Path.Combine(runsuiteeditor.TestingAnywherePath, "Contents");
+            dirView.DefaultDirectory = Path.Combine(runsuiteeditor.TestingAnywherePath, Routines.GetProductName(false));
             // Node paths use the system separator, so a node's FullPath is a path under the base.
             dirView.PathSeparator = Path.DirectorySeparatorChar.ToString();
 
-            // The root text must be "Contents" because BuildTree and AddChatsToTree resolve each
-            // node's FullPath against the application folder.
-            TreeNode treenoderoot = new TreeNode("Contents");
+            // The root is the product's folder, the one the main window shows: BuildTree and
+            // AddChatsToTree resolve each node's FullPath against the application folder.
+            TreeNode treenoderoot = new TreeNode(Routines.GetProductName(false));
             treenoderoot.ImageIndex = 0;
             treenoderoot.SelectedImageIndex = 0;
             treenoderoot.StateImageIndex = 2;
@@ -1092,14 +1093,14 @@ namespace TA.Main.RunSuiteEditor
 		
 		/// <summary>
 		/// Builds the path from DefaultPath and Filename, for example
-		/// "&lt;app&gt;\Contents\Runsuite" and "a.aarunsuite". It returns empty on cancel or error.
+		/// "&lt;product folder&gt;\My Run Suites" and "a.aarunsuite". It returns empty on cancel or error.
 		/// </summary>
 		private string GetSaveFileName()
 		{
 			try
 			{
                 TA.EditorX.UI.SaveFile savefile = new TA.EditorX.UI.SaveFile();
-                savefile.DefaultPath = Path.Combine(Routines.GetApplicationPath(), "Contents", "Runsuite");
+                savefile.DefaultPath = Path.Combine(Routines.GetApplicationPath(), Routines.GetProductName(false), AppResources.AppStrings.RunSuitesFolderName);
 
                 frmSaveRunSuite saverunsuite = new frmSaveRunSuite(savefile);
                 saverunsuite.ShowDialog();
@@ -1344,10 +1345,10 @@ namespace TA.Main.RunSuiteEditor
             // FileName is cleared before ShowDialog, so a cancelled dialog leaves it empty and
             // nothing loads.
             this.openFileDialog1.Filter = "Run Suite (" + EnvironmentVariables.EXT_TASKLIST + ")|*" + EnvironmentVariables.EXT_TASKLIST;
-            // The dialog falls back to the application folder when the Runsuite folder is missing.
-            if (Directory.Exists(Path.Combine(runsuiteeditor.TestingAnywherePath, "Contents", "Runsuite")))
+            // The dialog falls back to the application folder when the suites folder is missing.
+            if (Directory.Exists(Path.Combine(runsuiteeditor.TestingAnywherePath, Routines.GetProductName(false), AppResources.AppStrings.RunSuitesFolderName)))
             {
-                this.openFileDialog1.InitialDirectory = Path.Combine(runsuiteeditor.TestingAnywherePath, "Contents", "Runsuite");
+                this.openFileDialog1.InitialDirectory = Path.Combine(runsuiteeditor.TestingAnywherePath, Routines.GetProductName(false), AppResources.AppStrings.RunSuitesFolderName);
             }
             else
             {
