@@ -132,7 +132,8 @@ namespace TA.Main.Tests
             frmTestLogViewer viewer = new frmTestLogViewer(played[1]) { TaskFilePath = played[0] };
             AAListView list = null;
             Script(
-                () => (list = Find<AAListView>(viewer, "logListView")).VirtualListSize == 4,
+                // The load ends by selecting the first step.
+                () => (list = Find<AAListView>(viewer, "logListView")).VirtualListSize == 4 && list.SelectedIndices.Count == 1,
                 () =>
                 {
                     seen.Add(Find<AALabel>(viewer, "StatusLabel").Text + " " + Find<AALabel>(viewer, "SnapshotLabel").Text);
@@ -220,7 +221,8 @@ namespace TA.Main.Tests
             Automation.Core.CommonFiles.RunSuite.RunSuite suite = new Automation.Core.CommonFiles.RunSuite.RunSuite();
             suite.AddTestEntry(new Automation.Core.CommonFiles.RunSuite.TestInfo(played[0], string.Empty, true));
             suite.AddTestEntry(new Automation.Core.CommonFiles.RunSuite.TestInfo(played[0], string.Empty, false));
-            string path = Path.Combine(data.AppPath, Routines.GetProductName(false), AppResources.AppStrings.RunSuitesFolderName, "S.suite");
+            // Outside the suites folder the viewer shows the log's file name.
+            string path = Path.Combine(data.AppPath, Routines.GetProductName(false), "S.suite");
             Assert.Equal(string.Empty, suite.Save(path));
             using (System.Diagnostics.Process player = CommonMethods.PlayTask(path))
             {
@@ -232,6 +234,7 @@ namespace TA.Main.Tests
             Script(() =>
             {
                 ListView rows = Find<ListView>(viewer, "lvTestEntries");
+                seen.Add(Find<AATextBox>(viewer, "txtFilePath").Text);
                 seen.Add(string.Join(" ", new[] { "lblTotal", "lblPassed", "lblFailed", "lblDisabled" }.Select(n => Find<AALabel>(viewer, n).Text)));
                 seen.AddRange(rows.Items.Cast<ListViewItem>().Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).Where((t, c) => c != 3 && c != 4))));
                 rows.Items[0].Selected = true;
@@ -252,7 +255,7 @@ namespace TA.Main.Tests
             });
             viewer.ShowDialog();
             string test = Path.Combine(Routines.GetProductName(false), "Tasks", "InSuite.atmx");
-            Assert.Equal(new[] { "2 0 1 1", "1|" + test + "|N/A|Failed", "2|" + test + "|N/A|Disabled", "test log" }, seen);
+            Assert.Equal(new[] { Path.GetFileName(log), "2 0 1 1", "1|" + test + "|N/A|Failed", "2|" + test + "|N/A|Disabled", "test log" }, seen);
         }
     }
 }

@@ -133,9 +133,9 @@ namespace TA.Main.RunSuiteLogViewer
             }
             else
             {
-                // Without the marker, only the text from the last backslash on is shown, backslash
-                // included. The tooltip below keeps the full path.
-                txtFilePath.Text = logFilePath.Substring(logFilePath.LastIndexOf("\\"));
+                // Without the marker, only the file name is shown. The tooltip below keeps the
+                // full path.
+                txtFilePath.Text = Path.GetFileName(logFilePath);
             }
             this.txtFilePath.ToolTip = logFilePath;
 
