@@ -286,6 +286,14 @@ namespace TA.Main.Tests
             Assert.Equal(new[] { false, true }, Tests(reopened).Select(t => t.Enabled));
             Assert.Equal(2, List(reopened).VirtualListSize);
             Assert.Same(reopened, RunSuiteManager.RunSuites[path]);
+
+            // File > Exit: the list, drawn again as the window goes (where the menu was), shows no
+            // error (an error's box is answered by hiding the window, which ends the redraws).
+            string error = null;
+            Dialogs.AnswerMessage(DialogResult.OK, text => { error = text; reopened.Hide(); });
+            reopened.FormClosing += (sender, e) => ((Control)typeof(ListView).GetField("item_control", Members).GetValue(List(reopened))).Refresh();
+            Get<ToolStripMenuItem>(reopened, "mnuExit").PerformClick();
+            Assert.Null(error);
         }
 
         [Fact]

@@ -1528,6 +1528,8 @@ namespace TA.Main.RunSuiteEditor
                 {
                     if (RemoveFromCollectionEvent != null) RemoveFromCollectionEvent(runsuiteeditor.FileName);
                     frmOptions.EnableHPQC -= new frmOptions.HPQCEnableDelegate(ToggleHPQC);
+                    // The list asks for no row of the suite let go below while the window goes.
+                    this.lvwList.VirtualListSize = 0;
                     runsuiteeditor = null;
                     GC.Collect();
                     e.Cancel = false;
