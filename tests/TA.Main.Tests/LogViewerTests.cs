@@ -175,6 +175,9 @@ namespace TA.Main.Tests
             XElement filed = XDocument.Load(Path.Combine(jira, "TA-1", "issue.xml")).Root;
             Assert.Equal("Checkpoint compare Title=Away Picture=", filed.Element("Summary").Value);
             Assert.Contains("1. Title Away Home", filed.Element("Description").Value);
+            // The step's run picture and its recorded picture go with the issue.
+            string recorded = Directory.GetFiles(Path.Combine(Path.ChangeExtension(played[0], null), "SmartFilters")).Single();
+            Assert.Equal(new[] { "ActualImg.jpg", Path.GetFileName(recorded) }, filed.Elements("Attachment").Select(a => a.Value));
             Assert.Contains("<td>Checkpoint compare Title=Away Picture=</td>", File.ReadAllText(export + ".htm"));
             Assert.Contains("Result:- Failed", File.ReadAllLines(export + ".txt"));
             string pdf = File.ReadAllText(export + ".pdf");

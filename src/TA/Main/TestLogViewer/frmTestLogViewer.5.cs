@@ -191,22 +191,28 @@ namespace TA.Main.TestLogViewer
                 else
                     innerIndex = logListView.SelectedIndices[0];
 
-                // A screenshot is attached only while its label and viewer are both shown and the
-                // file still exists on disk.
+                // A screenshot is attached only while its label and viewer are both shown and its
+                // picture is found. The ids are resolved as the image-open handlers do:
+                // the run image from the visual log, written to the same temp file, and the
+                // recorded image through GetScreenshotPath.
                 if (labelMessage.Visible && previewViewer.Visible)
                 {
                     if (!string.IsNullOrEmpty(entries[innerIndex].RunImageId))
                     {
-                        if(File.Exists(entries[innerIndex].RunImageId))
-                            listOfScreenshots.Add(entries[innerIndex].RunImageId);
+                        Image runImage = FindVisualImage(entries[innerIndex].LineNo);
+                        if (runImage != null)
+                        {
+                            runImage.Save(Path.Combine(Path.GetTempPath(), "ActualImg.jpg"));
+                            listOfScreenshots.Add(Path.Combine(Path.GetTempPath(), "ActualImg.jpg"));
+                        }
                     }
                 }
                 if (labelCheckpoint.Visible && nextImageViewer.Visible)
                 {
                     if (!string.IsNullOrEmpty(entries[innerIndex].RecordImageId))
                     {
-                        if (File.Exists(entries[innerIndex].RecordImageId))
-                            listOfScreenshots.Add(entries[innerIndex].RecordImageId);
+                        if (File.Exists(GetScreenshotPath(innerIndex)))
+                            listOfScreenshots.Add(GetScreenshotPath(innerIndex));
                     }
                 }
                 if (detailsGrid.Visible && detailsGrid != null)  // Add the checkpoint Details to the jira ticket
