@@ -9,6 +9,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using TA.Main.RunSuiteEditor;
+using TA.Main.RunSuiteLogViewer;
 using TA.Main.TestLogViewer;
 using Xunit;
 using TaskItem = efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot;
@@ -54,19 +55,35 @@ namespace TA.Main.Tests
         }
 
         [Fact]
-        public void RunSuitesButtonOpensANewSuiteAndEditOpensTheListedSuite()
+        public void RunSuitesButtonMakesASuiteOfTheListedTasksThatMyRunSuitesListsAndEditReopens()
         {
-            string library = Path.Combine(data.AppPath, Routines.GetProductName(false), "LIBRARY");
-            string suite = Path.Combine(library, "Smoke" + EnvironmentVariables.EXT_RUNSUITEFILE);
-            Directory.CreateDirectory(library);
-            Assert.Equal(string.Empty, new RunSuite().Save(suite));
+            string[] tasks = Field<List<TaskItem>>("taskItems").Select(i => i.GetFilePath()).ToArray();
             try
             {
                 Dialogs.Raise(Field<Control>("SecondaryCommandButton"), "OnClick");
-                Pump(() => Application.OpenForms.OfType<frmRunSuiteEditor>().Single().Text.EndsWith(" - Untitled"));
-                Select(library, suite);
+                frmRunSuiteEditor editor = Application.OpenForms.OfType<frmRunSuiteEditor>().Single();
+                Pump(() => editor.Text.EndsWith(" - Untitled"));
+                // The editor's tree lists the tasks the main window lists; each is added.
+                TreeView tree = (TreeView)typeof(frmRunSuiteEditor).GetField("dirView", Any).GetValue(editor);
+                TreeNode[] listed = tree.Nodes[0].Nodes.Cast<TreeNode>().Where(n => File.Exists(Path.Combine(data.AppPath, n.FullPath))).ToArray();
+                Assert.Equal(tasks.OrderBy(t => t), listed.Select(n => Path.Combine(data.AppPath, n.FullPath)).OrderBy(t => t));
+                foreach (TreeNode node in listed)
+                {
+                    typeof(frmRunSuiteEditor).GetMethod("dirView_NodeMouseDoubleClick", Any).Invoke(editor, new object[] { null, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, 0, 0) });
+                }
+                Dialogs.Answer<frmSaveRunSuite>(dialog =>
+                {
+                    dialog.txtFileName.Text = "Smoke";
+                    dialog.btnOK.PerformClick();
+                });
+                typeof(frmRunSuiteEditor).GetMethod("btnSave_Click", Any).Invoke(editor, new object[] { null, EventArgs.Empty });
+                string suite = RunSuiteManager.RunSuites.Keys.Single();
+                editor.Close();
+
+                Select(Path.Combine(data.AppPath, Routines.GetProductName(false), AppStrings.RunSuitesFolderName), suite);
                 Field<Button>("LaunchButton").PerformClick();
-                Assert.Same(Application.OpenForms.OfType<frmRunSuiteEditor>().ElementAt(1), RunSuiteManager.RunSuites[suite]);
+                TARunSuite reopened = (TARunSuite)typeof(frmRunSuiteEditor).GetField("tarunsuite", Any).GetValue(RunSuiteManager.RunSuites[suite]);
+                Assert.Equal(listed.Select(n => Path.Combine(data.AppPath, n.FullPath)), reopened.TestList.Select(t => t.TestFilePath));
             }
             finally
             {
@@ -76,6 +93,38 @@ namespace TA.Main.Tests
                 }
                 RunSuiteManager.RunSuites = null;
             }
+        }
+
+        [Fact]
+        public void APlayedSuiteListsItsRunUnderVisualLogsAndTheRunOpensInTheRunSuiteLogViewer()
+        {
+            string[] tasks = Field<List<TaskItem>>("taskItems").Select(i => i.GetFilePath()).ToArray();
+            RunSuite saved = new RunSuite();
+            foreach (string task in tasks)
+            {
+                saved.AddTestEntry(new TestInfo(task, string.Empty, true));
+            }
+            string suite = Path.Combine(data.AppPath, Routines.GetProductName(false), AppStrings.RunSuitesFolderName, "Nightly" + EnvironmentVariables.EXT_TASKLIST);
+            Assert.Equal(string.Empty, saved.Save(suite));
+            Select(Path.GetDirectoryName(suite), suite);
+            Field<Button>("PlayButton").PerformClick();
+            Pump(() => Directory.Exists(Path.ChangeExtension(suite, null)) && Directory.GetFiles(Path.ChangeExtension(suite, null)).Length == 1);
+            Select(Path.GetDirectoryName(suite), suite);
+
+            PropertiesControl panel = Field<PropertiesControl>("propertiesPanel");
+            typeof(Control).GetMethod("OnMouseDown", Any).Invoke(panel.tableLayoutPanel1, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 50, 10, 0) });
+            ListView runs = (ListView)typeof(PropertiesControl).GetField("taskListView", Any).GetValue(panel);
+            Pump(() => runs.VirtualListSize == 1);
+            Assert.True(runs.Enabled);
+            string shown = null;
+            Dialogs.Answer<frmRunSuiteLogViewer>(f =>
+            {
+                ListView rows = (ListView)f.Controls.Find("lvTestEntries", true).Single();
+                shown = f.Controls.Find("lblTotal", true).Single().Text + " " + rows.Items.Count;
+                f.Close();
+            });
+            typeof(ListView).GetMethod("OnMouseDoubleClick", Any).Invoke(runs, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 5, 30, 0) });
+            Assert.Equal(tasks.Length + " " + tasks.Length, shown);
         }
 
         [Fact]
