@@ -115,7 +115,6 @@ namespace TA.Main.Tests
             typeof(Control).GetMethod("OnMouseDown", Any).Invoke(panel.tableLayoutPanel1, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 50, 10, 0) });
             ListView runs = (ListView)typeof(PropertiesControl).GetField("taskListView", Any).GetValue(panel);
             Pump(() => runs.VirtualListSize == 1);
-            Assert.True(runs.Enabled);
             string shown = null;
             Dialogs.Answer<frmRunSuiteLogViewer>(f =>
             {

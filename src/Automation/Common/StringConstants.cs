@@ -5,7 +5,11 @@ namespace Automation.Common
     /// </summary>
     internal static class StringConstants
     {
-        public const string EXT_TEMPLATE = ".attx";
+        /// <summary>
+        /// The file kind besides tasks that the Visual Logs tab opens for: the run suite, the
+        /// only other file whose runs are listed there (GetLogFiles).
+        /// </summary>
+        public const string EXT_TEMPLATE = EnvironmentVariables.EXT_TASKLIST;
         public const string EXT_REPORT = EnvironmentVariables.EXT_REPORT;
 
         /// <summary>

@@ -170,10 +170,6 @@ namespace TA.Main
                 show = ResourceStrings.MemoryAccessor.DecryptStringBlock(173292);
             }
 
-            // A run suite's runs are listed in the Visual Logs tab, where they open.
-            if (Ext == EnvironmentVariables.EXT_TASKLIST)
-                visualLogsPanel.Enabled = true;
-
             //if TaskFile is selected
             if (Ext == EnvironmentVariables.EXT_TASKFILE)
             {

@@ -117,12 +117,11 @@ namespace TA.Main
                                 SelectedTabIndex = ColCount;
                                 if (ColCount == 0)
                                 {
-                                    // The visual logs tab opens only for task, template or run
-                                    // suite files. The break leaves just the column loop, so
-                                    // later rows are still tested before the event is raised
-                                    // after the loops.
+                                    // The visual logs tab opens only for task or template files.
+                                    // The break leaves just the column loop, so later rows are
+                                    // still tested before the event is raised after the loops.
                                     string fileExt = Path.GetExtension(_taskFilePath).ToLower();
-                                    if (!fileExt.Equals(EnvironmentVariables.EXT_TASKFILE.ToLower()) && !fileExt.Equals(StringConstants.EXT_TEMPLATE.ToLower()) && !fileExt.Equals(EnvironmentVariables.EXT_TASKLIST))
+                                    if (!fileExt.Equals(EnvironmentVariables.EXT_TASKFILE.ToLower()) && !fileExt.Equals(StringConstants.EXT_TEMPLATE.ToLower()))
                                         break;
 
                                     //Saving the properties of current tab;
