@@ -117,11 +117,15 @@ namespace TA.Main.Tests
                 list.Items[index].Selected = true;
 
                 string folder = Path.Combine(test.data.AppPath, "Exe");
-                Dialogs.Answer<frmExeEvaluate>(f => f.okButton.PerformClick());
+                string exe = Path.Combine(folder, "Type Text Test.exe");
+                // The trial asks first: Cancel ends the build (the save dialog's answer waits).
+                Dialogs.Answer<frmExeEvaluate>(f => f.cancelButton.PerformClick());
                 Dialogs.Answer<frmSaveExe>(f => { f.folderTextBox.Text = folder; f.okButton.PerformClick(); });
                 test.Field<ToolStripMenuItem>("ExportMoreMenuItem").PerformClick();
+                Assert.False(File.Exists(exe));
+                Dialogs.Answer<frmExeEvaluate>(f => f.okButton.PerformClick());
+                test.Field<ToolStripMenuItem>("ExportMoreMenuItem").PerformClick();
 
-                string exe = Path.Combine(folder, "Type Text Test.exe");
                 Assert.True(File.Exists(exe));
                 TaskRecord copied = new TaskRecord();
                 copied.Load_TaskSettings(exe);

@@ -61,10 +61,10 @@ namespace Automation.Common
         public const string TaskFileIconPath = "TaskFile.png";
 
         /// <summary>
-        /// The text the product key is while no key was entered: the edition then builds
-        /// evaluation executables only.
+        /// A product key that would let a trial build without the evaluation dialog; nobody has
+        /// one, so no key (empty or made up) equals it.
         /// </summary>
-        public const string MON_BALA_3_DRASTIC = "";
+        public const string MON_BALA_3_DRASTIC = null;
 
         /// <summary>
         /// The run suite file, as the main window and the command line open it.
