@@ -141,6 +141,7 @@ namespace TAPlayer
             log.Properties.CPPassed = passed.ToString();
             log.Properties.CPFailed = (checkpoints - passed).ToString();
             log.Properties.TotalWarning = warnings.ToString();
+            log.Properties.TotalError = log.Logs.OfType<TestLog>().Count(s => s.Error.Length > 0).ToString();
             visual.Save(visualPath);
             log.Save(run.LogPath);
 

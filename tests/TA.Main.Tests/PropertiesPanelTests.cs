@@ -389,6 +389,12 @@ namespace TA.Main.Tests
         {
             string path = Open();
             Play(path);
+            // The second run warns of a step's empty parameter.
+            Task task = new Task(path, TaskOpenModes.EditAndPlayback);
+            Command type = new Command(task, "Keyboard", "Type");
+            type.SetParameter("Text", string.Empty);
+            task.Commands.Add(type);
+            Assert.Equal(string.Empty, task.Save(path));
             System.Threading.Thread.Sleep(20);
             Play(path);
             ProductConfiguration.SetValue(ProductComponents.StudioHost, "VisualLogs", "PageSize", "1");
@@ -406,8 +412,14 @@ namespace TA.Main.Tests
             Raise(list, "OnItemSelectionChanged", new ListViewItemSelectionChangedEventArgs(list.Items[0], 0, true));
             Assert.Equal("Passed=1", Get<AALabel>("firstLabel").Text);
             Assert.Equal("Failed=1", Get<AALabel>("secondLabel").Text);
+            Assert.Equal("ERRORS=1", Get<AALabel>("durationLabel").Text);
+            Assert.Equal("WARNINGS=1", Get<AALabel>("dateLabel").Text);
+            Assert.Equal(20, Get<ChartFX.WinForms.Chart>("graphChart").Data.Y[0, 3]);
             Raise(list, "OnColumnClick", new ColumnClickEventArgs(0));
             Assert.Equal("1", list.Items[0].Text);
+            Raise(list, "OnItemSelectionChanged", new ListViewItemSelectionChangedEventArgs(list.Items[0], 0, true));
+            Assert.Equal("WARNINGS=0", Get<AALabel>("dateLabel").Text);
+            Assert.Equal(0, Get<ChartFX.WinForms.Chart>("graphChart").Data.Y[0, 3]);
             string opened = null;
             Answer("frmTestLogViewer", dialog => { opened = dialog.GetType().Name; dialog.Close(); });
             Raise(list, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 30, 0));

@@ -147,7 +147,8 @@ namespace TA.Main
 
             /// <summary>
             /// The entry of a loaded log. Its passed and failed counts come from the checkpoint
-            /// text ("… Passed: 2, Failed: 0 …"); the loaders read no error or warning counts.
+            /// text ("… Passed: 2, Failed: 0 …"); its errors and warnings from the run's totals
+            /// (none read: 0).
             /// </summary>
             public LogEntry(LoadableItemData data)
             {
@@ -163,7 +164,7 @@ namespace TA.Main
                 EvTotalRuns = "0";
                 runMode = (string.IsNullOrEmpty(data.strStatus) ? "Unknown" : data.strStatus.Replace(' ', '_'))
                     + " PASSED:" + CountAfter(data.strCheckpoint, "Passed: ") + " FAILED:" + CountAfter(data.strCheckpoint, "Failed: ")
-                    + " ERRORS:0 WARNINGS:0";
+                    + " ERRORS:" + (data.strErrors ?? "0") + " WARNINGS:" + (data.strWarnings ?? "0");
             }
 
             private static string CountAfter(string text, string label)
@@ -196,6 +197,8 @@ namespace TA.Main
             public string strStatus;
             public string strCheckpoint;
             public string strBrowser;
+            public string strErrors;
+            public string strWarnings;
         }
     }
 }

@@ -437,6 +437,8 @@ namespace TA.Main
 							LIData.strEndTime = testLogViewer.EndTime;
 							LIData.strStatus = testLogViewer.Status;
 							LIData.strCheckpoint = "Total CheckPoints: " + testLogViewer.TotalCheckPoints + ", Passed: " + testLogViewer.PassedCheckPoints + ", Failed: " + testLogViewer.FailedCheckPoints;
+							LIData.strErrors = testLogViewer.TotalErrors;
+							LIData.strWarnings = testLogViewer.TotalWarnings;
 							if (string.IsNullOrEmpty(testLogViewer.PlayBrowserType))
 							{
 								LIData.strBrowser = "Default";

@@ -19,6 +19,7 @@ namespace TA.Main.TestLogViewer
         private string mPassedCheckPoints = string.Empty;
         private string mFailedCheckPoints = string.Empty;
         private string mTotalWarnings = string.Empty;
+        private string mTotalErrors = string.Empty;
         private string mPlayBrowserType = string.Empty;
         private List<TestLogEntry> mTestLogEntries = null;
         private bool mbLoadOnlyProperty;
@@ -63,6 +64,10 @@ namespace TA.Main.TestLogViewer
         {
             get { return mTotalWarnings; }
         }
+        public string TotalErrors
+        {
+            get { return mTotalErrors; }
+        }
         public string PlayBrowserType
         {
             get { return mPlayBrowserType; }
@@ -101,6 +106,7 @@ namespace TA.Main.TestLogViewer
                 // A missing or empty warning count is reported as "0". The checkpoint counts are
                 // copied exactly as read.
                 mTotalWarnings = string.IsNullOrEmpty(file.Properties.TotalWarning) ? "0" : file.Properties.TotalWarning;
+                mTotalErrors = string.IsNullOrEmpty(file.Properties.TotalError) ? "0" : file.Properties.TotalError;
                 mPlayBrowserType = file.Properties.PlayBrowserType;
 
                 if (mbLoadOnlyProperty == false)

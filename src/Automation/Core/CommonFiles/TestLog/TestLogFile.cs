@@ -18,6 +18,7 @@ namespace Automation.Core.CommonFiles.TestLog
         public string CPPassed { get; set; } = "";
         public string CPFailed { get; set; } = "";
         public string TotalWarning { get; set; } = "";
+        public string TotalError { get; set; } = "";
         public string PlayBrowserType { get; set; } = "";
     }
 
