@@ -53,7 +53,9 @@ namespace Automation.ObjectAccessibility
             Control control = window;
             for (int i = 1; i < path.Length && control != null; i++)
             {
-                control = control.Controls[path[i]];
+                int place;
+                control = !path[i].StartsWith("#") ? control.Controls[path[i]]
+                    : int.TryParse(path[i].Substring(1), out place) && place < control.Controls.Count ? control.Controls[place] : null;
             }
             return control;
         }

@@ -84,7 +84,11 @@ namespace TA.SMARTRecording
             }
             if (m.Msg == WM_CHAR)
             {
-                keystrokes.Append((char)m.WParam.ToInt64());
+                // A control key (Esc, Backspace, Enter...) is no typed character.
+                if (!char.IsControl((char)m.WParam.ToInt64()))
+                {
+                    keystrokes.Append((char)m.WParam.ToInt64());
+                }
                 return false;
             }
             if (ObjectCaptured != null)
@@ -168,12 +172,21 @@ namespace TA.SMARTRecording
 
         private static string PathOf(Control control)
         {
-            string path = control.Name;
+            string path = NameOf(control);
             for (Control parent = control.Parent; parent != null; parent = parent.Parent)
             {
-                path = parent.Name + "/" + path;
+                path = NameOf(parent) + "/" + path;
             }
             return path;
+        }
+
+        /// <summary>
+        /// A control's name; a nameless one is known by its place among its parent's controls
+        /// ("#2"), as AAOABExecutor finds it.
+        /// </summary>
+        private static string NameOf(Control control)
+        {
+            return control.Name.Length > 0 || control.Parent == null ? control.Name : "#" + control.Parent.Controls.IndexOf(control);
         }
 
         private static string StatesOf(Control control)

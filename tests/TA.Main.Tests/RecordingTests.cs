@@ -32,11 +32,14 @@ namespace TA.Main.Tests
         private readonly Button ok = new Button { Name = "okButton", Text = "OK", Location = new Point(10, 10) };
         private readonly TextBox nameBox = new TextBox { Name = "nameBox", Location = new Point(10, 50) };
         private readonly DataGridView grid = new DataGridView { Name = "grid", Location = new Point(10, 80), Size = new Size(200, 100) };
+        // Controls without names, as the program's own windows have them.
+        private readonly TextBox[] nameless = { new TextBox { Location = new Point(220, 10) }, new TextBox { Location = new Point(220, 40) } };
         private SMARTRecorder recorder;
 
         public RecordingTests()
         {
             target.Controls.AddRange(new Control[] { ok, nameBox, grid });
+            target.Controls.AddRange(nameless);
             main.Show();
             target.Show();
             Application.DoEvents();
@@ -294,14 +297,15 @@ namespace TA.Main.Tests
         public void PerformRunsTheActionOnTheControlAndReportsAFailure()
         {
             Start();
-            Click(nameBox);
+            Click(nameless[0]);
+            Click(nameless[1]);
             ChooseAction("Set Text");
             F<AATextBox>(Panel, "txtCheckPointVar").Text = "typed";
+            string[] message = AnswerMessage();
             Call(Panel, "btnPerform_ButtonClick", null, EventArgs.Empty);
-            Assert.Equal("typed", nameBox.Text);
+            Assert.Equal(new[] { "", "typed" }, nameless.Select(t => t.Text));
             Click(ok);
             target.Controls.Remove(ok);
-            string[] message = AnswerMessage();
             Call(Panel, "btnPerform_ButtonClick", null, EventArgs.Empty);
             Assert.Equal("Unable to assign value to the variable. Please record a new object to perform 'Click' action.", message[0]);
             Assert.True(Panel.Visible);
@@ -384,10 +388,23 @@ namespace TA.Main.Tests
             Start();
             Click(ok);
             Click(nameBox);
-            string path = AnswerSaveDialog("TwoClicks");
+            Click(nameless[0]);
+            // Typed keys are kept as typed text, Esc is not.
+            foreach (char key in "ab\u001bc")
+            {
+                Message m = Message.Create(nameless[0].Handle, 0x102, (IntPtr)key, IntPtr.Zero);
+                Application.FilterMessage(ref m);
+            }
+            Click(nameless[1]);
+            string path = AnswerSaveDialog("Clicks");
+            // A failed save says so in a message box: it is closed, and the saved task tells.
+            EventHandler close = (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList().ForEach(f => f.DialogResult = DialogResult.OK);
+            Application.Idle += close;
             Stop();
+            Application.Idle -= close;
             Task saved = new Task(path, string.Empty, Automation.Core.Shared.Enums.TaskTypes.Normal, Automation.Core.Shared.Enums.TaskOpenModes.EditAndPlayback);
-            Assert.Equal(new[] { "okButton", "nameBox" }, saved.Commands.Select(c => c.GetParameter("ObjectName")));
+            Assert.Equal(new[] { "okButton", "nameBox", "", "abc", "" }, saved.Commands.Select(c => c.GetParameter("ObjectName") ?? c.GetParameter(SMARTRecorder.KeystrokesCommand)));
+            Assert.Equal(4, Directory.GetFiles(Path.Combine(data.AppPath, "Images", "Clicks")).Length);
             Assert.Empty(Application.OpenForms.OfType<frmSMARTRecordingUI>());
             Assert.True(main.Visible);
         }
