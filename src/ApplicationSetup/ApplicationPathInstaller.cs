@@ -305,7 +305,7 @@ namespace ApplicationSetup
                         // the full path, so a folder with that same text is renamed in the path
                         // too. File.Move throws if the destination already exists; that is caught
                         // and logged after the triggers and schedules were already updated.
-                        File.Move(path, path.Replace(Path.GetFileName(oldTaskPath), Path.GetFileName(newTaskPath)));
+                        File.Move(path, path.Replace(Path.GetFileNameWithoutExtension(oldTaskPath), Path.GetFileNameWithoutExtension(newTaskPath)));
                     }
                 }
                 catch (Exception ex)
