@@ -1647,7 +1647,7 @@ namespace TA.Main
                 // The package is opened and disposed on every call, so each file is flushed to
                 // disk before the next call and before encryption. OpenOrCreate extends any
                 // package already in the working directory rather than starting a new one.
-                using (Package package = Package.Open(workingDirectory + "{0}" + packageFileName, FileMode.OpenOrCreate))
+                using (Package package = Package.Open(Path.Combine(workingDirectory, packageFileName), FileMode.OpenOrCreate))
                 {
                     if (assemblyPath.ToLower().Contains("{0}ELogPlusLib.exe"))
                     {
@@ -1691,6 +1691,7 @@ namespace TA.Main
             }
             catch
             {
+                throw;
             }
         }
 
@@ -1735,7 +1736,7 @@ namespace TA.Main
             try
             {
                 Automation.Common.Security.SecurityMethods securityMethods = new Automation.Common.Security.SecurityMethods();
-                loginByte = File.ReadAllBytes(workingDirectory + "{0}" + packageName);
+                loginByte = File.ReadAllBytes(Path.Combine(workingDirectory, packageName));
                 encrpLoginByte = securityMethods.EncryptBytes(loginByte, GetEncryptionKey());
                 File.WriteAllBytes(workingDirectory + Path.DirectorySeparatorChar + loggingAndROIByte, encrpLoginByte);
                 return exceptionMsg;
