@@ -149,7 +149,7 @@ namespace TA.Main
         }
 
         /// <summary>
-        /// An empty task is reported and not saved. During plugin install, answering No returns
+        /// An empty task is reported and not saved. During plugin install, answering Yes returns
         /// without saving.
         /// </summary>
         public void saveSMARTRecorderTest(bool pluginIntall = false)
@@ -167,7 +167,7 @@ namespace TA.Main
 
             if (pluginIntall && mytask.Commands.Count > 0)
             {
-                if (MessageBox.Show("You have recorded commands that haven't been saved." + Environment.NewLine + Environment.NewLine + "Are you sure you want to continue installation without saving these recorded commands?", UIConstants.msg_TitleElveRo, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No)
+                if (MessageBox.Show("You have recorded commands that haven't been saved." + Environment.NewLine + Environment.NewLine + "Are you sure you want to continue installation without saving these recorded commands?", UIConstants.msg_TitleElveRo, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
                 {
                     return;
                 }
@@ -361,7 +361,7 @@ namespace TA.Main
             {
                 if (PropertyInfoTable != null && PropertyInfoTable.Rows.Count > 0)
                 {
-                    PropertyInfoTable.Select(((int)TableColumn.eCriteria).ToString() + " = " + true);
+                    PropertyInfoTable.Select(TableColumn.Enabled.ToString() + " = " + true);
                     foreach (DataRow rw in PropertyInfoTable.Rows)
                     {
                         rw[0] = false;
