@@ -120,7 +120,7 @@ namespace TA.Main
                                     // The visual logs tab opens only for task or template files.
                                     // The break leaves just the column loop, so later rows are
                                     // still tested before the event is raised after the loops.
-                                    string fileExt = Path.GetExtension(_taskFilePath).ToLower();
+                                    string fileExt = (Path.GetExtension(_taskFilePath) ?? string.Empty).ToLower();
                                     if (!fileExt.Equals(EnvironmentVariables.EXT_TASKFILE.ToLower()) && !fileExt.Equals(StringConstants.EXT_TEMPLATE.ToLower()))
                                         break;
 
