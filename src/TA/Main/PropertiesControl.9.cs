@@ -38,7 +38,7 @@ namespace TA.Main
                         {
                             str += ",";
                         }
-                        str = str + "" + StringEnum.GetStringValue((Routines.BrowserType)Enum.Parse(typeof(Routines.BrowserType), arr[i])) + ",";
+                        str = str + "" + StringEnum.GetStringValue((Routines.BrowserType)Enum.Parse(typeof(Routines.BrowserType), arr[i]));
                     }
 
                 }
