@@ -559,6 +559,7 @@ namespace TA.Main
                 // Convert.ToInt32 on a bool stores 1 when the radio button is checked and 0 when
                 // it is not.
                 o_ProTabData.PlayBrowsers = Convert.ToInt32(this.GeneralTabRadio.Checked);
+                TaskFile = o_ProTabData;
             }
         }
         #endregion
