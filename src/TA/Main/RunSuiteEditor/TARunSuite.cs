@@ -197,14 +197,17 @@ namespace TA.Main.RunSuiteEditor
                     {
                         // Strips the base path and GetTestInfo adds it back. For a base of
                         // "C:\X\Testing Anywhere\" and a file "C:\X\Testing Anywhere\Sub\a", the
-                        // relative part is "Sub\a" and the full path is rebuilt. Tests added from
-                        // a directory are always enabled.
-                        TestInfo t = GetTestInfo(s.Replace(TestingAnywherePath, string.Empty), true);
+                        // relative part is "Sub\a" and the full path is rebuilt. A file outside
+                        // the base path keeps its full path. Tests added from a directory are
+                        // always enabled.
+                        TestInfo t = s.StartsWith(TestingAnywherePath, StringComparison.OrdinalIgnoreCase)
+                            ? GetTestInfo(s.Substring(TestingAnywherePath.Length), true)
+                            : new TestInfo(s, string.Empty, true);
 
                         /// Check whether the test is already in the suite
                         if (!CheckTestFileExists(t))
                         {
-                            TestList.Add(GetTestInfo(s.Replace(TestingAnywherePath, string.Empty), true));
+                            TestList.Add(t);
 
                             /// Add the repeat tests property for the new file
                             repeatProperty = GetTestRepeatProperty(s);
@@ -306,12 +309,14 @@ namespace TA.Main.RunSuiteEditor
                 {
                     foreach (string s in Directory.GetFiles(ti.TestFilePath, STRING_Type_Testfiles))
                     {
-                        TestInfo t = GetTestInfo(s.Replace(TestingAnywherePath, string.Empty), true);
+                        TestInfo t = s.StartsWith(TestingAnywherePath, StringComparison.OrdinalIgnoreCase)
+                            ? GetTestInfo(s.Substring(TestingAnywherePath.Length), true)
+                            : new TestInfo(s, string.Empty, true);
 
                         /// Check whether the test is already in the suite
                         if (!CheckTestFileExists(t))
                         {
-                            TestList.Insert(index, GetTestInfo(s.Replace(TestingAnywherePath, string.Empty), true));
+                            TestList.Insert(index, t);
 
                             /// Add the repeat tests property for the new file
                             repeatProperty = GetTestRepeatProperty(t.TestFilePath);
