@@ -152,13 +152,19 @@ namespace TA.Main.TestLogViewer
                     {
                         // On success the task is taken from the login box. LastErrorMessage is
                         // trimmed, so a message of only whitespace counts as no error.
+                        Task openedTask = taskFile;
                         taskFile = ((frmLoginBoxUI)loginBox).Task;
+                        if (!ReferenceEquals(openedTask, taskFile))
+                        {
+                            openedTask.Close();
+                        }
                         if (taskFile.LastErrorMessage.Trim().Length > 0)
                         {
                             MessageBox.Show(taskFile.LastErrorMessage, TViewerConstants.FILE_LOAD_ERROR_, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             taskFile.Close();
                             return false;
                         }
+                        taskFile.Close();
                         return true;
                     }
                     else
@@ -415,14 +421,14 @@ namespace TA.Main.TestLogViewer
                 oMethodInvoker = new MethodInvoker(ShowLogFileName);
                 this.Invoke(oMethodInvoker);
 
-                if (isBusy)
+                if (isBusy || (loadThread != null && loadThread.IsAlive))
                 {
                     closeRequested = true;
                     // Waits for the running load to stop before a new one starts. LoadLogFileData
                     // checks closeRequested on each entry and clears isBusy in its finally block.
                     // The loop pumps messages because that worker calls Invoke onto this thread; a
                     // plain wait would block both threads.
-                    while (isBusy)
+                    while (isBusy || (loadThread != null && loadThread.IsAlive))
                     {
                         Application.DoEvents();
                     }
