@@ -294,7 +294,7 @@ namespace TA.Main
                         propertiesPanel.clearGeneralTab();
                         // Opened read-only, so showing properties never writes to the task file.
                         propertiesPanel.Task = new Automation.Core.TaskModel.Task(filePath, TaskOpenModes.ReadOnly);
-                        propertiesPanel._taskFilePath = taskItems[taskListView.SelectedIndices[0]].GetFilePath();
+                        propertiesPanel._taskFilePath = filePath;
                         propertiesPanel.SetPropertyTab();
                     }
                     else if (extension == "" || extension == "")
@@ -303,14 +303,14 @@ namespace TA.Main
                             ReloadPropertiesIfLogsTab();
                         propertiesPanel.clearGeneralTab();
                         propertiesPanel.Task = new Automation.Core.TaskModel.Task(filePath, TaskOpenModes.ReadOnly);
-                        propertiesPanel._taskFilePath = taskItems[taskListView.SelectedIndices[0]].GetFilePath();
+                        propertiesPanel._taskFilePath = filePath;
                         propertiesPanel.SetPropertyTab();
                     }
                     else if (extension == "" || extension == "" || extension == "" || extension == "")
                     {
                         ReloadPropertiesIfLogsTab();
                         propertiesPanel.clearGeneralTab();
-                        propertiesPanel._taskFilePath = taskItems[taskListView.SelectedIndices[0]].GetFilePath();
+                        propertiesPanel._taskFilePath = filePath;
                         propertiesPanel.SetPropertyTab();
                     }
                     else
@@ -319,7 +319,7 @@ namespace TA.Main
                         propertiesPanel.clearGeneralTab();
                         // Other file types show no task data but still record their path.
                         propertiesPanel.Task = null;
-                        propertiesPanel._taskFilePath = taskItems[taskListView.SelectedIndices[0]].GetFilePath();
+                        propertiesPanel._taskFilePath = filePath;
                         propertiesPanel.SetPropertyTab();
                     }
                 }
