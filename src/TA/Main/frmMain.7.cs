@@ -152,11 +152,13 @@ namespace TA.Main
                         // message box. Any other non-empty result is shown to the user.
                         if (error.Equals(EnvironmentVariables.MESSAGE_NOREPLAY_OF_CAPTUREONLY))
                         {
+                            task.Close();
                             return;
                         }
                         else if (error != string.Empty)
                         {
                             MessageBox.Show(error, AppResources.AppStrings.ProductTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                            task.Close();
                             return;
 
                         }
@@ -166,10 +168,9 @@ namespace TA.Main
                                                                                                                   TA.Main.Configuration.UserSettings.Property.DefaultSettings.CreateExecutablePath,
                                                                                                                   TA.Main.Configuration.UserSettings.Property.Location.USERSETTINGFILE_PATH);
 
-                        // The stored folder is relative to the application path and is joined by
-                        // plain concatenation, so the result is exactly GetApplicationPath()
-                        // followed by the stored value.
-                        sdr.DefaultPath = Routines.GetApplicationPath() + defaultpath;
+                        // A stored relative folder is joined to the application path by plain
+                        // concatenation; a stored full path is used as it is.
+                        sdr.DefaultPath = (Path.IsPathRooted(defaultpath) && Path.GetPathRoot(defaultpath).Length > 1) ? defaultpath : Routines.GetApplicationPath() + defaultpath;
 
                         frmSaveExe APP = new frmSaveExe(sdr);
                         // The suggested name is the list item text minus its last five characters.
@@ -239,6 +240,7 @@ namespace TA.Main
                             }
                             APP.Close();
                         }
+                        task.Close();
                         sdr = null;
                         // A full collection is forced after every build attempt that reaches the
                         // save dialog.
