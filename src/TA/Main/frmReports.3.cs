@@ -534,7 +534,7 @@ namespace TA.Main
                     // test is a case-sensitive substring match.
                     if( fileDialog.FileName.Contains( Routines.GetApplicationPath() ) )
                     {
-                        if( !ReportRegistry.DocumentOpener.eLojo5S8H.ContainsKey( fileDialog.FileName ) )
+                        if( ReportRegistry.DocumentOpener.eLojo5S8H.ContainsKey( fileDialog.FileName ) )
                             ReportRegistry.DocumentOpener.eLojo5S8H.Remove( fileDialog.FileName );
 
                         if( OpenReport( fileDialog.FileName ) )
