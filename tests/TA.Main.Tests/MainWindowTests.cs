@@ -251,6 +251,11 @@ namespace TA.Main.Tests
             PropertiesControl panel = Field<PropertiesControl>("propertiesPanel");
             Assert.Equal(Sample(1), panel._taskFilePath);
             Assert.Equal(Sample(1), panel.Task.FilePath);
+
+            // With rows but none selected, the first row is shown.
+            List.SelectedIndices.Remove(1);
+            Call("LoadSelectedTask");
+            Assert.Equal(Sample(0), panel._taskFilePath);
         }
 
         [Fact]

@@ -170,6 +170,11 @@ namespace TA.Main.Tests
             }
             Assert.True(Get<Panel>("generalPanel").Visible);
             Assert.False(Get<Panel>("footerPanel").Visible);
+
+            // With no file selected, Visual Logs does not open.
+            panel._taskFilePath = null;
+            TopTab(0);
+            Assert.Equal(PropertiesControl.TabPageName.tpGeneral, panel.ActiveTab);
         }
 
         [Fact]
