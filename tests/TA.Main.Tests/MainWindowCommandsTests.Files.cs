@@ -12,7 +12,6 @@ using TA.Main.RunSuiteEditor;
 using TA.Main.RunSuiteLogViewer;
 using TA.Main.TestLogViewer;
 using Xunit;
-using TaskItem = efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot;
 
 namespace TA.Main.Tests
 {
@@ -38,7 +37,7 @@ namespace TA.Main.Tests
         {
             TreeView tree = Field<TreeView>("directoryView");
             ListView list = Field<ListView>("taskListView");
-            Func<int> row = () => Field<List<TaskItem>>("taskItems").FindIndex(i => i.GetFilePath() == path);
+            Func<int> row = () => Field<List<TaskFileInfo>>("taskItems").FindIndex(i => i.GetFilePath() == path);
             Pump(() =>
             {
                 if ((tree.SelectedNode == null || !folder.Equals(tree.SelectedNode.Tag)) && tree.Nodes.Find(folder, true).Length == 1)
@@ -57,7 +56,7 @@ namespace TA.Main.Tests
         [Fact]
         public void RunSuitesButtonMakesASuiteOfTheListedTasksThatMyRunSuitesListsAndEditReopens()
         {
-            string[] tasks = Field<List<TaskItem>>("taskItems").Select(i => i.GetFilePath()).ToArray();
+            string[] tasks = Field<List<TaskFileInfo>>("taskItems").Select(i => i.GetFilePath()).ToArray();
             try
             {
                 Dialogs.Raise(Field<Control>("SecondaryCommandButton"), "OnClick");
@@ -98,7 +97,7 @@ namespace TA.Main.Tests
         [Fact]
         public void APlayedSuiteListsItsRunUnderVisualLogsAndTheRunOpensInTheRunSuiteLogViewer()
         {
-            string[] tasks = Field<List<TaskItem>>("taskItems").Select(i => i.GetFilePath()).ToArray();
+            string[] tasks = Field<List<TaskFileInfo>>("taskItems").Select(i => i.GetFilePath()).ToArray();
             RunSuite saved = new RunSuite();
             foreach (string task in tasks)
             {
@@ -129,7 +128,7 @@ namespace TA.Main.Tests
         [Fact]
         public void ShowVisualLogOpensTheLastRunsLogOfTheSelectedTask()
         {
-            string task = Field<List<TaskItem>>("taskItems")[0].GetFilePath();
+            string task = Field<List<TaskFileInfo>>("taskItems")[0].GetFilePath();
             Select(Path.GetDirectoryName(task), task);
             Field<Button>("PlayButton").PerformClick();
             // The tree selects each folder the run makes; once the run is done, the task again.

@@ -16,7 +16,7 @@ namespace TA.Main.Tests
     {
         private string SelectedTask()
         {
-            return Field<System.Collections.Generic.List<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot>>("taskItems")[Field<ListView>("taskListView").SelectedIndices[0]].GetFilePath();
+            return Field<System.Collections.Generic.List<TaskFileInfo>>("taskItems")[Field<ListView>("taskListView").SelectedIndices[0]].GetFilePath();
         }
 
         /// <summary>

@@ -104,7 +104,7 @@ namespace TA.Main.Tests
         {
             using (MainWindowCommandsTests test = new MainWindowCommandsTests())
             {
-                List<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot> items = test.Field<List<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot>>("taskItems");
+                List<TaskFileInfo> items = test.Field<List<TaskFileInfo>>("taskItems");
                 int index = items.FindIndex(i => Path.GetFileName(i.GetFilePath()) == "Type Text Test.atmx");
                 string task = items[index].GetFilePath();
                 Task source = new Task(task, TaskOpenModes.EditAndPlayback);
@@ -141,7 +141,7 @@ namespace TA.Main.Tests
         public void TheToolsOpenTheTriggerManagerOnTheSelectedTaskAndTheDesigners()
         {
             ListView list = Field<ListView>("taskListView");
-            string selected = Field<System.Collections.Generic.List<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot>>("taskItems")[list.SelectedIndices[0]].GetFilePath();
+            string selected = Field<System.Collections.Generic.List<TaskFileInfo>>("taskItems")[list.SelectedIndices[0]].GetFilePath();
             string path = null;
             Close<frmTriggerManager>(f => path = f.DefaultTaskPath);
             ClickTool("Trigger Manager");
@@ -217,7 +217,7 @@ namespace TA.Main.Tests
         public void TheFileMenuListsRecentTasksSelectsOneAndDropsAVanishedOne()
         {
             ListView list = Field<ListView>("taskListView");
-            var items = Field<System.Collections.Generic.List<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot>>("taskItems");
+            var items = Field<System.Collections.Generic.List<TaskFileInfo>>("taskItems");
             string kept = items[1].GetFilePath();
             string gone = Path.Combine(Path.GetDirectoryName(kept), "Gone" + EnvironmentVariables.EXT_TASKFILE);
             XElement entries = new XElement("List", new XAttribute("Name", AA_MAIN_STRING_CONSTANTS.MENUITEM_FILE_MRUFILE),

@@ -14,7 +14,6 @@ using System.Xml.Linq;
 using TA.EditorX.UI;
 using TA.Main.RunSuiteEditor;
 using Xunit;
-using TaskItem = efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot;
 
 namespace TA.Main.Tests
 {
@@ -116,9 +115,9 @@ namespace TA.Main.Tests
             Call(handler, null, EventArgs.Empty);
         }
 
-        private List<TaskItem> Items
+        private List<TaskFileInfo> Items
         {
-            get { return Field<List<TaskItem>>("taskItems"); }
+            get { return Field<List<TaskFileInfo>>("taskItems"); }
         }
 
         private TreeView Tree

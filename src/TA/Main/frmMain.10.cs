@@ -370,7 +370,7 @@ namespace TA.Main
 
         #region Helper Functions
 
-        private bool MatchesFilter(efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot item)
+        private bool MatchesFilter(TaskFileInfo item)
         {
             try
             {
@@ -378,7 +378,7 @@ namespace TA.Main
                 // trimmed. Example: filter " ab " gives length 2, and item "Abc" yields "Ab",
                 // which matches after lower-casing. An item shorter than the filter makes
                 // Substring throw, so it is logged and treated as no match.
-                string prefix = item.eknstH6HB().Substring(0, this.CurrentColumnIndex.Trim().Length);
+                string prefix = item.GetName().Substring(0, this.CurrentColumnIndex.Trim().Length);
 
                 if (prefix.ToLower().Equals(this.CurrentColumnIndex.ToLower().Trim()))
                 {

@@ -4,7 +4,6 @@ namespace TA.Main
     using System;
     using System.Linq;
     using System.Windows.Forms;
-    using CompactRunHistory = efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot;
 
     public partial class frmMain : Form, IMessageFilter
     {
@@ -30,57 +29,57 @@ namespace TA.Main
                         // ToList makes taskItems a new list in the new order. Each direction has
                         // its own key selector, so a change to one column's key needs the matching
                         // change in the other branch.
-                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(SelectTaskPathKey).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderBy<TaskFileInfo, string>(SelectTaskPathKey).ToList<TaskFileInfo>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93238))
                     {
-                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(SelectTaskName).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderBy<TaskFileInfo, string>(SelectTaskName).ToList<TaskFileInfo>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93274))
                     {
-                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(SelectTaskTitle).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderBy<TaskFileInfo, string>(SelectTaskTitle).ToList<TaskFileInfo>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93302))
                     {
-                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(SelectTaskOwner).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderBy<TaskFileInfo, string>(SelectTaskOwner).ToList<TaskFileInfo>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93314))
                     {
-                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(SelectTaskStatus).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderBy<TaskFileInfo, string>(SelectTaskStatus).ToList<TaskFileInfo>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93338))
                     {
-                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(SelectTaskKind).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderBy<TaskFileInfo, string>(SelectTaskKind).ToList<TaskFileInfo>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93364))
                     {
-                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(SelectTaskSummary).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderBy<TaskFileInfo, string>(SelectTaskSummary).ToList<TaskFileInfo>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93380))
                     {
-                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(SelectTaskDetail).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderBy<TaskFileInfo, string>(SelectTaskDetail).ToList<TaskFileInfo>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93410))
                     {
-                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(SelectTaskNote).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderBy<TaskFileInfo, string>(SelectTaskNote).ToList<TaskFileInfo>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93426))
                     {
-                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(SelectTaskLabel).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderBy<TaskFileInfo, string>(SelectTaskLabel).ToList<TaskFileInfo>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93438))
                     {
-                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(SelectTaskGroup).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderBy<TaskFileInfo, string>(SelectTaskGroup).ToList<TaskFileInfo>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93454))
                     {
-                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, string>(SelectTaskRegion).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderBy<TaskFileInfo, string>(SelectTaskRegion).ToList<TaskFileInfo>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93474))
                     {
                         // This column uses an int key, so it sorts by number: 2, 9, 10. A string
                         // key would give "10", "2", "9".
-                        this.taskItems = this.taskItems.OrderBy<CompactRunHistory, int>(SelectTaskIndex).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderBy<TaskFileInfo, int>(SelectTaskIndex).ToList<TaskFileInfo>();
                     }
                     // The direction is flipped only after a successful sort. If the sort throws,
                     // control jumps to the catch and the direction stays as it was.
@@ -90,56 +89,56 @@ namespace TA.Main
                 {
                     if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93502))
                     {
-                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(SelectTaskPathValue).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderByDescending<TaskFileInfo, string>(SelectTaskPathValue).ToList<TaskFileInfo>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93524))
                     {
-                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(SelectTaskNameValue).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderByDescending<TaskFileInfo, string>(SelectTaskNameValue).ToList<TaskFileInfo>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93560))
                     {
-                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(SelectTaskTitleValue).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderByDescending<TaskFileInfo, string>(SelectTaskTitleValue).ToList<TaskFileInfo>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93588))
                     {
-                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(SelectTaskOwnerValue).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderByDescending<TaskFileInfo, string>(SelectTaskOwnerValue).ToList<TaskFileInfo>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93600))
                     {
-                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(SelectTaskStatusValue).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderByDescending<TaskFileInfo, string>(SelectTaskStatusValue).ToList<TaskFileInfo>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93624))
                     {
-                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(SelectTaskKindValue).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderByDescending<TaskFileInfo, string>(SelectTaskKindValue).ToList<TaskFileInfo>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93650))
                     {
-                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(SelectTaskSummaryValue).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderByDescending<TaskFileInfo, string>(SelectTaskSummaryValue).ToList<TaskFileInfo>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93666))
                     {
-                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(SelectTaskDetailValue).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderByDescending<TaskFileInfo, string>(SelectTaskDetailValue).ToList<TaskFileInfo>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93696))
                     {
-                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(SelectTaskNoteValue).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderByDescending<TaskFileInfo, string>(SelectTaskNoteValue).ToList<TaskFileInfo>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93712))
                     {
-                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(SelectTaskLabelValue).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderByDescending<TaskFileInfo, string>(SelectTaskLabelValue).ToList<TaskFileInfo>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93724))
                     {
-                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(SelectTaskGroupValue).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderByDescending<TaskFileInfo, string>(SelectTaskGroupValue).ToList<TaskFileInfo>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93740))
                     {
-                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, string>(SelectTaskRegionValue).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderByDescending<TaskFileInfo, string>(SelectTaskRegionValue).ToList<TaskFileInfo>();
                     }
                     else if (this.taskListView.Columns[e.Column].Name == ResourceStrings.MemoryAccessor.DecryptStringBlock(93760))
                     {
                         // This is the numeric descending sort, giving 10, 9, 2.
-                        this.taskItems = this.taskItems.OrderByDescending<CompactRunHistory, int>(SelectTaskIndexValue).ToList<CompactRunHistory>();
+                        this.taskItems = this.taskItems.OrderByDescending<TaskFileInfo, int>(SelectTaskIndexValue).ToList<TaskFileInfo>();
                     }
                     this.sortingOrder = 0;
                 }

@@ -15,7 +15,6 @@ using TA.EditorX.UI;
 using TA.EditorX.UI.AvatarRepository;
 using TA.Main.RunSuiteEditor;
 using System.Linq;
-using TaskInfo = efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot;
 
 
 
@@ -213,10 +212,10 @@ namespace TA.Main
         }
 
         /// <summary>
-        /// Each selector returns one TaskInfo member. The ...Value variants below repeat exactly
+        /// Each selector returns one TaskFileInfo member. The ...Value variants below repeat exactly
         /// the same mapping as the ones above.
         /// </summary>
-        private static string SelectTaskPath(TaskInfo e)
+        private static string SelectTaskPath(TaskFileInfo e)
         {
             return e.FileName();
         }
@@ -283,62 +282,62 @@ namespace TA.Main
             SelectChangedTask();
         }
 
-        private static string SelectTaskPathKey(TaskInfo e)
+        private static string SelectTaskPathKey(TaskFileInfo e)
         {
             return e.FileName();
         }
 
-        private static string SelectTaskName(TaskInfo e)
+        private static string SelectTaskName(TaskFileInfo e)
         {
             return e.TesterName();
         }
 
-        private static string SelectTaskTitle(TaskInfo e)
+        private static string SelectTaskTitle(TaskFileInfo e)
         {
             return e.ThreadCount();
         }
 
-        private static string SelectTaskOwner(TaskInfo e)
+        private static string SelectTaskOwner(TaskFileInfo e)
         {
             return e.RepetitionCount();
         }
 
-        private static string SelectTaskStatus(TaskInfo e)
+        private static string SelectTaskStatus(TaskFileInfo e)
         {
             return e.Label();
         }
 
-        private static string SelectTaskKind(TaskInfo e)
+        private static string SelectTaskKind(TaskFileInfo e)
         {
             return e.LastExecutionTimeFilterVersion();
         }
 
-        private static string SelectTaskSummary(TaskInfo e)
+        private static string SelectTaskSummary(TaskFileInfo e)
         {
             return e.Description;
         }
 
-        private static string SelectTaskDetail(TaskInfo e)
+        private static string SelectTaskDetail(TaskFileInfo e)
         {
             return e.LoadTestTagFilter();
         }
 
-        private static string SelectTaskNote(TaskInfo e)
+        private static string SelectTaskNote(TaskFileInfo e)
         {
             return e.Importance();
         }
 
-        private static string SelectTaskLabel(TaskInfo e)
+        private static string SelectTaskLabel(TaskFileInfo e)
         {
             return e.TaskStatus();
         }
 
-        private static string SelectTaskGroup(TaskInfo e)
+        private static string SelectTaskGroup(TaskFileInfo e)
         {
             return e.ExecutionCompeleteCount();
         }
 
-        private static string SelectTaskRegion(TaskInfo e)
+        private static string SelectTaskRegion(TaskFileInfo e)
         {
             return e.Region();
         }
@@ -346,72 +345,72 @@ namespace TA.Main
         /// <summary>
         /// Returns int, unlike the other selectors.
         /// </summary>
-        private static int SelectTaskIndex(TaskInfo e)
+        private static int SelectTaskIndex(TaskFileInfo e)
         {
             return e.LastExecutionTime();
         }
 
-        private static string SelectTaskPathValue(TaskInfo e)
+        private static string SelectTaskPathValue(TaskFileInfo e)
         {
             return e.FileName();
         }
 
-        private static string SelectTaskNameValue(TaskInfo e)
+        private static string SelectTaskNameValue(TaskFileInfo e)
         {
             return e.TesterName();
         }
 
-        private static string SelectTaskTitleValue(TaskInfo e)
+        private static string SelectTaskTitleValue(TaskFileInfo e)
         {
             return e.ThreadCount();
         }
 
-        private static string SelectTaskOwnerValue(TaskInfo e)
+        private static string SelectTaskOwnerValue(TaskFileInfo e)
         {
             return e.RepetitionCount();
         }
 
-        private static string SelectTaskStatusValue(TaskInfo e)
+        private static string SelectTaskStatusValue(TaskFileInfo e)
         {
             return e.Label();
         }
 
-        private static string SelectTaskKindValue(TaskInfo e)
+        private static string SelectTaskKindValue(TaskFileInfo e)
         {
             return e.LastExecutionTimeFilterVersion();
         }
 
-        private static string SelectTaskSummaryValue(TaskInfo e)
+        private static string SelectTaskSummaryValue(TaskFileInfo e)
         {
             return e.Description;
         }
 
-        private static string SelectTaskDetailValue(TaskInfo e)
+        private static string SelectTaskDetailValue(TaskFileInfo e)
         {
             return e.LoadTestTagFilter();
         }
 
-        private static string SelectTaskNoteValue(TaskInfo e)
+        private static string SelectTaskNoteValue(TaskFileInfo e)
         {
             return e.Importance();
         }
 
-        private static string SelectTaskLabelValue(TaskInfo e)
+        private static string SelectTaskLabelValue(TaskFileInfo e)
         {
             return e.TaskStatus();
         }
 
-        private static string SelectTaskGroupValue(TaskInfo e)
+        private static string SelectTaskGroupValue(TaskFileInfo e)
         {
             return e.ExecutionCompeleteCount();
         }
 
-        private static string SelectTaskRegionValue(TaskInfo e)
+        private static string SelectTaskRegionValue(TaskFileInfo e)
         {
             return e.Region();
         }
 
-        private static int SelectTaskIndexValue(TaskInfo e)
+        private static int SelectTaskIndexValue(TaskFileInfo e)
         {
             return e.LastExecutionTime();
         }
@@ -635,7 +634,7 @@ namespace TA.Main
             public FileRenameState RenameState;
             public int newItemIndex;
 
-            public bool MatchesRenamedTask(TaskInfo taskInfo)
+            public bool MatchesRenamedTask(TaskFileInfo taskInfo)
             {
                 newItemIndex++;
 
@@ -654,8 +653,8 @@ namespace TA.Main
             public TreeNode selectedNode;
             public frmMain Owner;
             public string changedPath;
-            private static Func<TaskInfo, string> pathSelector;
-            private static Func<TaskInfo, string> nameSelector;
+            private static Func<TaskFileInfo, string> pathSelector;
+            private static Func<TaskFileInfo, string> nameSelector;
 
             /// <summary>
             /// Selects the tree node for dirPath. If the node is missing, the tree is rebuilt once

@@ -45,13 +45,13 @@ namespace TA.Main
                         // Creates the list on first use so the lookup and add below also work when
                         // no tasks are loaded yet.
                         if (Owner.taskItems == null)
-                            Owner.taskItems = new List<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot>();
+                            Owner.taskItems = new List<TaskFileInfo>();
 
                         //Update the virtual Size to 0. 
                         Owner.taskListView.VirtualListSize = 0;
                         // Zeroing the virtual size first means the list view never asks for rows
                         // while the list is replaced.
-                        Owner.taskItems = Owner.taskItems.OrderBy(x => x.eknstH6HB()).ToList();
+                        Owner.taskItems = Owner.taskItems.OrderBy(x => x.GetName()).ToList();
                         //Update the task list in the list view.
                         Owner.taskListView.VirtualListSize = Owner.taskItems.Count;
 
@@ -62,12 +62,12 @@ namespace TA.Main
 
                         // Find stops at the first match, so i ends at that row's index; when
                         // nothing matches, i ends at Count - 1.
-                        efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot newTask = Owner.taskItems.Find(
+                        TaskFileInfo newTask = Owner.taskItems.Find(
                             e =>
                             {
                                 i++;
                                 // Paths are compared case-insensitively, as Windows paths are.
-                                if (e.epqGaZJtr().ToLower().Equals(changedPath.ToLower()))
+                                if (e.GetFilePath().ToLower().Equals(changedPath.ToLower()))
                                     return true;
                                 else
                                     return false;
@@ -77,10 +77,10 @@ namespace TA.Main
                         if (newTask == null)
                         {
                             // add it to model (internal representation of current state)
-                            var newTask1 = new efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot(changedPath);
-                            newTask1.e1gqnu0Ss(Path.GetFileNameWithoutExtension(changedPath));
-                            newTask1.epScbhg75(changedPath);
-                            newTask1.eYJ0oFOMT(false);
+                            var newTask1 = new TaskFileInfo(changedPath);
+                            newTask1.SetName(Path.GetFileNameWithoutExtension(changedPath));
+                            newTask1.SetFilePath(changedPath);
+                            newTask1.SetIsItemDeleted(false);
                             Owner.taskItems.Add(newTask1);
                             Owner.propertiesPanel._taskFilePath = changedPath;
 
@@ -88,7 +88,7 @@ namespace TA.Main
                             Owner.taskListView.VirtualListSize = Owner.taskItems.Count;
                             // The list is re-sorted after adding, so the index must come from the
                             // second lookup below.
-                            Owner.taskItems = Owner.taskItems.OrderBy(x => x.eknstH6HB()).ToList();
+                            Owner.taskItems = Owner.taskItems.OrderBy(x => x.GetName()).ToList();
                             //Update the task list in the list view.
                             Owner.taskListView.Refresh();
 
@@ -98,7 +98,7 @@ namespace TA.Main
                                 e =>
                                 {
                                     i++;
-                                    if (e.epqGaZJtr().ToLower().Equals(changedPath.ToLower()))
+                                    if (e.GetFilePath().ToLower().Equals(changedPath.ToLower()))
                                         return true;
                                     else
                                         return false;

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
-using TaskFileInfo = efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot;
 using Log = Automation.Common.Log;
 using Automation.Common;
 

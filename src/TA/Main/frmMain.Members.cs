@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Automation.Common;
-using TaskInfo = efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot;
 
 namespace TA.Main
 {
@@ -136,7 +135,7 @@ namespace TA.Main
         private void OnAppFileRenamed(object sender, RenamedEventArgs e)
         {
             ItemMatchContext match = new ItemMatchContext { RenameState = new FileRenameState { Owner = this, Args = e }, newItemIndex = -1 };
-            bool listed = this.taskItems != null && this.taskItems.Find(new Predicate<TaskInfo>(match.MatchesRenamedTask)) != null;
+            bool listed = this.taskItems != null && this.taskItems.Find(new Predicate<TaskFileInfo>(match.MatchesRenamedTask)) != null;
             this.OnFileRenamed(sender, e);
             if (listed)
             {

@@ -202,7 +202,7 @@ namespace TA.Main
         /// One element type feeds the static selector delegates below, so changing this type means
         /// changing every selector with it.
         /// </summary>
-        private List<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot> taskItems;
+        private List<TaskFileInfo> taskItems;
         private string SettingsFilePath;
         private List<string> ColumnList;
         private Font HeaderFont;
@@ -224,40 +224,40 @@ namespace TA.Main
         /// Static, so one delegate is shared by every frmMain instance. A delegate assigned here
         /// must not capture instance fields, or every window would read the first window's state.
         /// </summary>
-        private static Func<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot, string> nameSelector;
-        private static Func<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot, string> pathSelector;
-        private static Func<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot, string> typeSelector;
-        private static Func<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot, string> dateSelector;
-        private static Func<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot, string> sizeSelector;
-        private static Func<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot, string> ownerSelector;
-        private static Func<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot, string> extensionSelector;
-        private static Func<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot, string> titleSelector;
-        private static Func<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot, string> artistSelector;
-        private static Func<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot, string> albumSelector;
-        private static Func<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot, string> genreSelector;
-        private static Func<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot, string> commentSelector;
-        private static Func<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot, string> composerSelector;
+        private static Func<TaskFileInfo, string> nameSelector;
+        private static Func<TaskFileInfo, string> pathSelector;
+        private static Func<TaskFileInfo, string> typeSelector;
+        private static Func<TaskFileInfo, string> dateSelector;
+        private static Func<TaskFileInfo, string> sizeSelector;
+        private static Func<TaskFileInfo, string> ownerSelector;
+        private static Func<TaskFileInfo, string> extensionSelector;
+        private static Func<TaskFileInfo, string> titleSelector;
+        private static Func<TaskFileInfo, string> artistSelector;
+        private static Func<TaskFileInfo, string> albumSelector;
+        private static Func<TaskFileInfo, string> genreSelector;
+        private static Func<TaskFileInfo, string> commentSelector;
+        private static Func<TaskFileInfo, string> composerSelector;
         /// <summary>
         /// Returns int unlike its neighbours, so values compare as numbers (9 before 10) rather
         /// than as text ("10" before "9").
         /// </summary>
-        private static Func<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot, int> lengthSelector;
-        private static Func<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot, string> categorySelector;
-        private static Func<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot, string> keywordSelector;
-        private static Func<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot, string> descriptionSelector;
-        private static Func<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot, string> authorSelector;
-        private static Func<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot, string> publisherSelector;
-        private static Func<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot, string> versionSelector;
-        private static Func<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot, string> checksumSelector;
-        private static Func<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot, string> sourceSelector;
-        private static Func<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot, string> targetSelector;
-        private static Func<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot, string> stateSelector;
-        private static Func<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot, string> labelSelector;
-        private static Func<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot, string> locationSelector;
+        private static Func<TaskFileInfo, int> lengthSelector;
+        private static Func<TaskFileInfo, string> categorySelector;
+        private static Func<TaskFileInfo, string> keywordSelector;
+        private static Func<TaskFileInfo, string> descriptionSelector;
+        private static Func<TaskFileInfo, string> authorSelector;
+        private static Func<TaskFileInfo, string> publisherSelector;
+        private static Func<TaskFileInfo, string> versionSelector;
+        private static Func<TaskFileInfo, string> checksumSelector;
+        private static Func<TaskFileInfo, string> sourceSelector;
+        private static Func<TaskFileInfo, string> targetSelector;
+        private static Func<TaskFileInfo, string> stateSelector;
+        private static Func<TaskFileInfo, string> labelSelector;
+        private static Func<TaskFileInfo, string> locationSelector;
         /// <summary>
         /// Returns int like lengthSelector, so the same numeric ordering applies.
         /// </summary>
-        private static Func<efdckEkTVr9540aSKV.e2q2aucuTHkjcjjeot, int> indexSelector;
+        private static Func<TaskFileInfo, int> indexSelector;
         /// <summary>
         /// disposing is true only for an explicit Dispose call. On the finalizer path it is false,
         /// and managed objects such as the container may already be finalized, so they are left

@@ -1,11 +1,10 @@
-namespace efdckEkTVr9540aSKV
+namespace TA.Main
 {
     /// <summary>
     /// One row of the main window's task list: a file of the selected folder and the details the
-    /// list shows for it (filled on the row's first request). The main window's files name it
-    /// also TaskInfo, TaskFileInfo and CompactRunHistory.
+    /// list shows for it (filled on the row's first request).
     /// </summary>
-    public class e2q2aucuTHkjcjjeot
+    public class TaskFileInfo
     {
         private string filePath;
         private string name;
@@ -32,7 +31,7 @@ namespace efdckEkTVr9540aSKV
         /// <summary>
         /// A row for the file at path, named by its file name.
         /// </summary>
-        public e2q2aucuTHkjcjjeot(string path)
+        public TaskFileInfo(string path)
         {
             this.filePath = path;
             this.name = System.IO.Path.GetFileName(path);
@@ -174,22 +173,12 @@ namespace efdckEkTVr9540aSKV
             return this.filePath;
         }
 
-        public string epqGaZJtr()
-        {
-            return this.filePath;
-        }
-
         public string GetName()
         {
             return this.name;
         }
 
         public string GetNameOfFile()
-        {
-            return this.name;
-        }
-
-        public string eknstH6HB()
         {
             return this.name;
         }
@@ -213,11 +202,6 @@ namespace efdckEkTVr9540aSKV
             this.filePath = value;
         }
 
-        public void epScbhg75(string value)
-        {
-            this.filePath = value;
-        }
-
         public void SetName(string value)
         {
             this.name = value;
@@ -229,11 +213,6 @@ namespace efdckEkTVr9540aSKV
         }
 
         public void SetFileName(string value)
-        {
-            this.name = value;
-        }
-
-        public void e1gqnu0Ss(string value)
         {
             this.name = value;
         }
@@ -335,11 +314,6 @@ namespace efdckEkTVr9540aSKV
         }
 
         public void SetIsItemDeleted(bool value)
-        {
-            this.isItemDeleted = value;
-        }
-
-        public void eYJ0oFOMT(bool value)
         {
             this.isItemDeleted = value;
         }
