@@ -17,14 +17,6 @@ namespace ReportRegistry
         public static readonly Dictionary<string, IntPtr> loadedReportPDF = new Dictionary<string, IntPtr>(StringComparer.OrdinalIgnoreCase);
 
         /// <summary>
-        /// The same dictionary under the name the window's other parts use.
-        /// </summary>
-        public static Dictionary<string, IntPtr> eLojo5S8H
-        {
-            get { return loadedReportPDF; }
-        }
-
-        /// <summary>
         /// Opens the report in the reports window. A report already open is brought to the front;
         /// a run (isRunTask) is made by the window itself without showing it.
         /// </summary>

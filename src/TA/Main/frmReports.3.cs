@@ -496,8 +496,8 @@ namespace TA.Main
             // The null check keeps a null path out of the lookup. ResetControls sets the path to
             // an empty string, not null, so that value passes the check.
             if( chartControl.ReportFilePath != null &&
-                ReportRegistry.DocumentOpener.eLojo5S8H.ContainsKey( chartControl.ReportFilePath ) )
-                ReportRegistry.DocumentOpener.eLojo5S8H.Remove(
+                ReportRegistry.DocumentOpener.loadedReportPDF.ContainsKey( chartControl.ReportFilePath ) )
+                ReportRegistry.DocumentOpener.loadedReportPDF.Remove(
                     chartControl.ReportFilePath );
 
             ResetControls();
@@ -534,8 +534,8 @@ namespace TA.Main
                     // test is a case-sensitive substring match.
                     if( fileDialog.FileName.Contains( Routines.GetApplicationPath() ) )
                     {
-                        if( ReportRegistry.DocumentOpener.eLojo5S8H.ContainsKey( fileDialog.FileName ) )
-                            ReportRegistry.DocumentOpener.eLojo5S8H.Remove( fileDialog.FileName );
+                        if( ReportRegistry.DocumentOpener.loadedReportPDF.ContainsKey( fileDialog.FileName ) )
+                            ReportRegistry.DocumentOpener.loadedReportPDF.Remove( fileDialog.FileName );
 
                         if( OpenReport( fileDialog.FileName ) )
                         {
@@ -551,8 +551,8 @@ namespace TA.Main
                             ShowReportPanel();
 
                             //apply changes
-                            if( !ReportRegistry.DocumentOpener.eLojo5S8H.ContainsKey( chartControl.ReportFilePath ) )
-                                ReportRegistry.DocumentOpener.eLojo5S8H.Add( chartControl.ReportFilePath, this.Handle );
+                            if( !ReportRegistry.DocumentOpener.loadedReportPDF.ContainsKey( chartControl.ReportFilePath ) )
+                                ReportRegistry.DocumentOpener.loadedReportPDF.Add( chartControl.ReportFilePath, this.Handle );
                         }
                     }
                     else

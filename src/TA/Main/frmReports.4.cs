@@ -940,9 +940,9 @@ namespace TA.Main {
 
                 if (chartControl is not null) {
 
-                    if (ReportRegistry.DocumentOpener.eLojo5S8H.ContainsKey(chartControl.ReportFilePath)) {
+                    if (ReportRegistry.DocumentOpener.loadedReportPDF.ContainsKey(chartControl.ReportFilePath)) {
 
-                        ReportRegistry.DocumentOpener.eLojo5S8H.Remove(chartControl.ReportFilePath);
+                        ReportRegistry.DocumentOpener.loadedReportPDF.Remove(chartControl.ReportFilePath);
 
                     }
 
