@@ -303,13 +303,13 @@ namespace TA.Main.TestLogViewer
                 visualLogFile = visualLogFile.Replace(FileExtensions.TestLogFileExtension, FileExtensions.VisualLogFileExtenstion);
                 try
                 {
-                    if (ewGDrUIGRL != null)
+                    if (visualLog != null)
                     {
-                        ewGDrUIGRL.Close();
+                        visualLog.Close();
                     }
                     if (System.IO.File.Exists(visualLogFile))
                     {
-                        ewGDrUIGRL = new VisualLogFile(visualLogFile);
+                        visualLog = new VisualLogFile(visualLogFile);
                     }
                 }
                 catch (Exception ex)
@@ -573,9 +573,9 @@ namespace TA.Main.TestLogViewer
 
                     if (CheckTaskAccess())
                     {
-                        if (ewGDrUIGRL != null)
+                        if (visualLog != null)
                         {
-                            ewGDrUIGRL.Close();
+                            visualLog.Close();
                         }
                         // Set before StartBackgroundLoad because the load and the visual log path
                         // are both derived from this field.

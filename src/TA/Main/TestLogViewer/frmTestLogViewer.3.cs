@@ -328,7 +328,7 @@ namespace TA.Main.TestLogViewer
                 if (string.IsNullOrEmpty(lineNo)) { return null; }
 
                 Image oImage = null;
-                foreach (VisualLog oVisualLog in ewGDrUIGRL.Logs)
+                foreach (VisualLog oVisualLog in visualLog.Logs)
                 {
                     if (oVisualLog.LineNumber.Equals("" + lineNo + ""))
                     {

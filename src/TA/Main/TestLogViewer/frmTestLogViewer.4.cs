@@ -420,7 +420,7 @@ namespace TA.Main.TestLogViewer
                 }
                 byte[] lobj = null;
                 VisualLog lobjVL;
-                foreach (AbstractEntry item in ewGDrUIGRL.Logs)
+                foreach (AbstractEntry item in visualLog.Logs)
                 {
                     lobjVL = (VisualLog)item;
                     // Visual logs key their pictures by the bare line number, as FindVisualImage

@@ -249,8 +249,8 @@ namespace TA.Main.TestLogViewer
                     Application.DoEvents();
                 }
             }
-            if (ewGDrUIGRL != null)
-                ewGDrUIGRL.Close();
+            if (visualLog != null)
+                visualLog.Close();
         }
 
         private void ShowSmartTip(object sender, EventArgs e)

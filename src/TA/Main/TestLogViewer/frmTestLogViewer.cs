@@ -110,7 +110,7 @@ namespace TA.Main.TestLogViewer
 
 		private frmLoading loadingForm;
 
-		private VisualLogFile ewGDrUIGRL;
+		private VisualLogFile visualLog;
 
 		private List<TestLogEntry> allEntries;
 
