@@ -209,7 +209,7 @@ namespace TA.Main.Tests
 
             // A folder of the product itself offers no rename or delete.
             SelectFolder(Path.Combine(product, Path.GetFileName(Routines.GetDirectoryStructure()[0])));
-            Call("OnContextMenuOpening2", null, null);
+            Call("OnTreeContextMenuOpening", null, null);
             Assert.False(Field<ToolStripMenuItem>("RefreshMenuItem").Enabled);
             Assert.False(Field<ToolStripMenuItem>("CloseMenuItem").Enabled);
         }
@@ -281,7 +281,7 @@ namespace TA.Main.Tests
             Click("HandleReloadClick");
             SelectRow(Items.FindIndex(i => i.GetFilePath() == copy));
             Dialogs.Answer<frmRenameTask>(d => { d.nameTextBox.Text = "Renamed"; d.okButton.PerformClick(); });
-            Click("OnRenameClick2");
+            Click("OnEditorRenameClick");
             string renamed = Path.Combine(product, "Renamed" + EnvironmentVariables.EXT_TASKFILE);
             Assert.True(File.Exists(renamed));
             Assert.False(File.Exists(copy));

@@ -178,7 +178,7 @@ namespace TA.Main
             Routines.ShowHelp(0, false);
         }
 
-        private void OnRunClick2(object sender, EventArgs e)
+        private void OnTrayCheckUpdateClick(object sender, EventArgs e)
         {
             if (this.isBusy)
             {
@@ -191,7 +191,7 @@ namespace TA.Main
             ResumeTrayMenu();
         }
 
-        private void OnDebugClick(object sender, EventArgs e)
+        private void OnTrayAboutClick(object sender, EventArgs e)
         {
             if (this.isBusy)
             {
@@ -349,7 +349,7 @@ namespace TA.Main
             }
         }
 
-        private void ResizeLastColumn2()
+        private void ShrinkLastColumn()
         {
             if (ResourceStrings.MemoryAccessor.ValidateKeyBlock(936))
             {

@@ -661,7 +661,7 @@ namespace TA.Main
             ShowObjectRecorder();
         }
 
-        private void OnRefreshClick2(object sender, EventArgs e)
+        private void OnAvatarManagerClick(object sender, EventArgs e)
         {
             ShowAvatarManager();
         }

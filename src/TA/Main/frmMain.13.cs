@@ -145,7 +145,7 @@ namespace TA.Main
             UpdatePreviewMenuVisibility(null, null);
         }
 
-        private void OnRefreshClick4(object sender, EventArgs e)
+        private void OnNewTestDialogClick(object sender, EventArgs e)
         {
             ShowNewTestDialog(false);
         }
@@ -194,7 +194,7 @@ namespace TA.Main
             }
         }
 
-        private void OnHelpClick2(object sender, EventArgs e)
+        private void OnUserGuideClick(object sender, EventArgs e)
         {
             Process.Start(Automation.Common.EnvironmentVariables.HelpPDFFilePath);
         }

@@ -21,12 +21,12 @@ namespace TA.Main
     {
         #region Functions
         #region Event Handlers
-        private void OnRefreshClick(object sender, EventArgs e)
+        private void OnOpenSelectedTaskClick(object sender, EventArgs e)
         {
             // Passes null sender and arguments, so OpenSelectedTask must not depend on either.
             OpenSelectedTask(null, null);
         }
-        private void OnRenameClick2(object sender, EventArgs e)
+        private void OnEditorRenameClick(object sender, EventArgs e)
         {
             RenameSelectedItemInEditor();
         }
@@ -154,7 +154,7 @@ namespace TA.Main
                 this.EditorRefreshMenuItem.Name = ResourceStrings.MemoryAccessor.DecryptStringBlock(72282);
                 this.EditorRefreshMenuItem.Size = new Size(0x98, 0x16);
                 this.EditorRefreshMenuItem.Text = ResourceStrings.MemoryAccessor.DecryptStringBlock(72328);
-                this.EditorRefreshMenuItem.Click += new EventHandler(this.OnRefreshClick);
+                this.EditorRefreshMenuItem.Click += new EventHandler(this.OnOpenSelectedTaskClick);
                 this.EditorSaveMenuItem.Name = ResourceStrings.MemoryAccessor.DecryptStringBlock(72340);
                 this.EditorSaveMenuItem.Size = new Size(0x98, 0x16);
                 this.EditorSaveMenuItem.Text = ResourceStrings.MemoryAccessor.DecryptStringBlock(72398);
@@ -166,7 +166,7 @@ namespace TA.Main
                 this.RenameMenuItem.Name = ResourceStrings.MemoryAccessor.DecryptStringBlock(72480);
                 this.RenameMenuItem.Size = new Size(0x98, 0x16);
                 this.RenameMenuItem.Text = ResourceStrings.MemoryAccessor.DecryptStringBlock(72530);
-                this.RenameMenuItem.Click += new EventHandler(this.OnRenameClick2);
+                this.RenameMenuItem.Click += new EventHandler(this.OnEditorRenameClick);
                 this.LocateOnDiskMenuItem.Name = ResourceStrings.MemoryAccessor.DecryptStringBlock(72546);
                 this.LocateOnDiskMenuItem.Size = new Size(0x98, 0x16);
                 this.LocateOnDiskMenuItem.Text = ResourceStrings.MemoryAccessor.DecryptStringBlock(72608);

@@ -225,7 +225,7 @@ namespace TA.Main
             }
         }
 
-        private void OnContextMenuOpening2(object sender, CancelEventArgs e)
+        private void OnTreeContextMenuOpening(object sender, CancelEventArgs e)
         {
             bool isEditable = true;
             // With no selection, the first root node is selected. This assumes the tree has at

@@ -29,7 +29,7 @@ namespace TA.Main
         /// Changes made while smart recording is on, files under the external process folder and
         /// anything under RUNTIME_LOGS are ignored.
         /// </summary>
-        private void OnFileChanged2(object source, FileSystemEventArgs e)
+        private void OnFileChanged(object source, FileSystemEventArgs e)
         {
             try
             {
@@ -96,7 +96,7 @@ namespace TA.Main
         }
 
         /// <summary>
-        /// Same filtering and companion mapping as OnFileChanged2, plus updating the list entry
+        /// Same filtering and companion mapping as OnFileChanged, plus updating the list entry
         /// that carried the old name.
         /// </summary>
         private void OnFileRenamed(object source, RenamedEventArgs e)
@@ -408,7 +408,7 @@ namespace TA.Main
             return bret;
         }
 
-        private void OnRefreshClick3(object sender, EventArgs e)
+        private void OnRunTaskMenuClick(object sender, EventArgs e)
         {
             this.OnOpenTaskClick(null, null);
         }
@@ -458,7 +458,7 @@ namespace TA.Main
         }
 
 
-        private void OnHelpClick4(object sender, EventArgs e)
+        private void OnDocumentationWebsiteClick(object sender, EventArgs e)
         {
             Process.Start(AutomationResources.DOCUMENTATION_WEBSITE);
         }

@@ -393,7 +393,7 @@ namespace TA.Main
 
 					this.LoadColumns();
 					taskListView.VirtualListSize = taskItems.Count;
-					ResizeLastColumn2();
+					ShrinkLastColumn();
 				}
 			}
 			catch (Exception ex)

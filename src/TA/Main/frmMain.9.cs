@@ -342,7 +342,7 @@ namespace TA.Main
             }
 		}
 
-		private void OnHelpClick3(object sender, EventArgs e)
+		private void OnHomePageClick(object sender, EventArgs e)
 		{
             Process.Start(AA_MAIN_STRING_CONSTANTS.GOOGLE_HOME_PAGE);
         }
@@ -374,7 +374,7 @@ namespace TA.Main
 			if (e.Button == MouseButtons.Right)
 			{
 				directoryView.SelectedNode = directoryView.GetNodeAt(e.X, e.Y);
-				OnContextMenuOpening2(null, null);
+				OnTreeContextMenuOpening(null, null);
 			}
 		}
 

@@ -85,7 +85,7 @@ namespace TA.Main
             this.ExportMenuItem2 = new ToolStripMenuItem("&Report Dashboard", null, new EventHandler(this.OnReportDashboardClick));
             this.RefreshMenuItem2 = new ToolStripMenuItem("R&OI", null, new EventHandler(this.OnRoiMenuClick));
             this.KeysMenuItem = new ToolStripMenuItem("Se&rver Communication", null, new EventHandler(this.OnServerCommunicationClick));
-            this.moreMenuItem = new ToolStripMenuItem("&Avatar Manager", null, new EventHandler(this.OnRefreshClick2));
+            this.moreMenuItem = new ToolStripMenuItem("&Avatar Manager", null, new EventHandler(this.OnAvatarManagerClick));
             this.settingsMenu.DropDownItems.AddRange(new ToolStripItem[]
             {
                 this.scheduleMenuItem, this.optionsMenuItem, this.copyMenuItem, this.LogMenuItem, this.ExportMenuItem2,
@@ -104,7 +104,7 @@ namespace TA.Main
 
             this.windowMenu = new ToolStripMenuItem("&Help");
             this.ProductMenuItem = new ToolStripMenuItem("Help &Contents", null, new EventHandler(this.OnHelpContentsClick), Keys.F1);
-            this.aboutMenuItem = new ToolStripMenuItem("&User Guide", null, new EventHandler(this.OnHelpClick2));
+            this.aboutMenuItem = new ToolStripMenuItem("&User Guide", null, new EventHandler(this.OnUserGuideClick));
             this.reportMenuItem = new ToolStripMenuItem("&Activate", null, new EventHandler(this.ValidateLicense));
             this.windowSeparator = new ToolStripSeparator();
             this.OpenMenuItem = new ToolStripMenuItem("Check for &Updates", null, new EventHandler(this.OnCheckUpdateClick));
@@ -131,7 +131,7 @@ namespace TA.Main
             this.PlayButton = new TA.Main.UserControls.MainButton { Text = "Run", Location = new Point(494, 4), Size = new Size(70, 48) };
             this.PlayButton.Click += new EventHandler(this.OnOpenButtonClick);
             this.LaunchButton = new TA.Main.UserControls.MainButton { Text = "Edit", Location = new Point(568, 4), Size = new Size(70, 48) };
-            this.LaunchButton.Click += new EventHandler(this.OnRefreshClick);
+            this.LaunchButton.Click += new EventHandler(this.OnOpenSelectedTaskClick);
             this.MainButton = new AACommandButton { ButtonText = "Schedules", Location = new Point(642, 4), Size = new Size(80, 48) };
             this.MainButton.OnButtonClick += new EventHandler((sender, e) => this.OnToolSelected(ToolsControl.Tools.ScheduleManager));
             this.PrimaryCommandButton = new AACommandButton { ButtonText = "Triggers", Location = new Point(726, 4), Size = new Size(80, 48) };
@@ -179,7 +179,7 @@ namespace TA.Main
             this.exitButton = new AACommandButton { ButtonText = "Open File", Dock = DockStyle.Fill, Visible = false };
             this.exitButton.OnButtonClick += new EventHandler(this.OnActionRequested);
             this.actionButton = new AACommandButton { ButtonText = "Edit", Dock = DockStyle.Fill, Visible = false };
-            this.actionButton.OnButtonClick += new EventHandler(this.OnRefreshClick);
+            this.actionButton.OnButtonClick += new EventHandler(this.OnOpenSelectedTaskClick);
             this.LayoutTable.Controls.Add(this.addButton, 0, 0);
             this.LayoutTable.Controls.Add(this.exitButton, 1, 0);
             this.LayoutTable.Controls.Add(this.actionButton, 2, 0);
@@ -227,13 +227,13 @@ namespace TA.Main
             this.trayContextMenu = new ContextMenuStrip(this.components);
             this.ViewMenuItem = new ToolStripMenuItem("&Open", null, new EventHandler(this.OnStepClick));
             this.RunCommandItem = new ToolStripMenuItem("&New Test...", null, new EventHandler(this.OnTrayMenuOpening));
-            this.ToolsMenuItem = new ToolStripMenuItem("&Run Task...", null, new EventHandler(this.OnRefreshClick3));
+            this.ToolsMenuItem = new ToolStripMenuItem("&Run Task...", null, new EventHandler(this.OnRunTaskMenuClick));
             this.autoStartMenuItem = new ToolStripMenuItem("&Edit Task...", null, new EventHandler(this.OnOpenFileClick));
             this.minimizeToTrayMenuItem = new ToolStripMenuItem("Re&load", null, new EventHandler(this.OnTrayItemClick));
             this.FileSeparator = new ToolStripSeparator();
-            this.trayOptionsItem = new ToolStripMenuItem("Check for &Updates", null, new EventHandler(this.OnRunClick2));
+            this.trayOptionsItem = new ToolStripMenuItem("Check for &Updates", null, new EventHandler(this.OnTrayCheckUpdateClick));
             this.trayHelpItem = new ToolStripMenuItem("&Help", null, new EventHandler(this.OnHelpClick));
-            this.trayAboutItem = new ToolStripMenuItem("&About", null, new EventHandler(this.OnDebugClick));
+            this.trayAboutItem = new ToolStripMenuItem("&About", null, new EventHandler(this.OnTrayAboutClick));
             this.optionsSeparator = new ToolStripSeparator();
             this.trayBottomSeparator = new ToolStripSeparator();
             this.trayExitItem = new ToolStripMenuItem("E&xit", null, new EventHandler(this.btnExit_Click));

@@ -114,7 +114,7 @@ namespace TA.Main
         /// </summary>
         private void OnAppFileCreated(object sender, FileSystemEventArgs e)
         {
-            this.OnFileChanged2(sender, e);
+            this.OnFileChanged(sender, e);
             FileChangeInvoker invoker = new FileChangeInvoker { Owner = this, fullpath = e.FullPath, Extension = Path.GetExtension(e.FullPath) };
             this.Invoke(new MethodInvoker(invoker.HandleFileCreated));
         }
