@@ -104,7 +104,7 @@ namespace TA.Main.RunSuiteLogViewer
         private void InitializeColumns()
         {
             // The captions follow the row's cells: run number, test, version, start, end and
-            // result (they used to be shifted one column against the data).
+            // result.
             columnHeaders[0] = "No.";
             columnHeaders[1] = "Test Case";
             columnHeaders[2] = "Lib File Version";
@@ -237,8 +237,8 @@ namespace TA.Main.RunSuiteLogViewer
 
                 switch (entry.GetResult().ToLower())
                 {
-                    // A passed test shows its result in green (it used to show "Failed" in red),
-                    // and any result without a case of its own in red.
+                    // A passed test shows its result in green, and any result without a case of
+                    // its own in red.
                     case "passed":
                         resultSubItem = new ListViewItem.ListViewSubItem(item, entry.GetResult(),
                                             Color.Green, Color.Transparent, new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular));
@@ -398,8 +398,8 @@ namespace TA.Main.RunSuiteLogViewer
                         sb.Append(
                             "Log file for " + "[JOB_FILE_NAME]" + " does not exist at Location: " + @"[TAWORKING_DIR_LOCATION]\bin/logs/[DATERUNSUITEWASLAUNCHED]/[JOB_FILE_NAME].xml." + "" + "Log file was either deleted or moved." + "");
                         sb = sb.Replace("[JOB_FILE_NAME]", selectedEntry.GetJobFileName());
-                        // Empty text cannot be replaced (this used to throw); the path's other
-                        // placeholders are filled in instead.
+                        // Empty text cannot be replaced; the path's other placeholders are filled
+                        // in instead.
                         sb = sb.Replace("[TAWORKING_DIR_LOCATION]", currentPath);
                         sb = sb.Replace("[DATERUNSUITEWASLAUNCHED]", selectedEntry.GetStartTime());
                         MessageBox.Show(sb.ToString(), AppResources.AppStrings.ProductTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -263,15 +263,13 @@ namespace TA.Main.TestLogViewer
                 sPath = sPath.Replace("Testcases", "SmartFilters");
 
                 string sSmartFilters = sPath;
-                // The folder name is cut out and put back whole, so the path keeps every folder
-                // (the cut used to keep only the drive and the rest doubled part of the name).
+                // The folder name is cut out and put back whole, so the path keeps every folder.
                 sSmartFilters = sSmartFilters.Substring(0, sSmartFilters.IndexOf(@"SmartFilters"));
                 sSmartFilters += @"SmartFilters";
                 sSmartFilters += sPath.Substring(sPath.IndexOf(@"SmartFilters") + @"SmartFilters".Length);
 
                 string sFilterId = entries[index].RecordImageId;
-                // Only a leading separator is dropped (the test used to be always true, dropping
-                // the id's first character).
+                // Only a leading separator is dropped.
                 if (sFilterId.StartsWith(Path.DirectorySeparatorChar.ToString()))
                 {
                     sFilterId = sFilterId.Substring(1);

@@ -34,7 +34,7 @@ namespace TA.Main.TestLogViewer
                 lobjWriter.WriteLine(TestNameTextBox.Text);
                 lobjWriter.WriteLine(string.Empty);
                 // The status is StatusLabel and the build version TesterLabel, as in the PDF
-                // report (the two captions used to be swapped).
+                // report.
                 lobjWriter.WriteLine(@"Result:- " + StatusLabel.Text);
                 lobjWriter.WriteLine(@"Build Version:- " + TesterLabel.Text);
                 lobjWriter.WriteLine(@"Start Time:- " + MachineLabel.Text);
@@ -424,7 +424,7 @@ namespace TA.Main.TestLogViewer
                 {
                     lobjVL = (VisualLog)item;
                     // Visual logs key their pictures by the bare line number, as FindVisualImage
-                    // matches them (this used to look for "Log Line:" + line).
+                    // matches them.
                     if (lobjVL.LineNumber.Equals(logLine))
                     {
                         lobj = imageToByteArray(lobjVL.VisualImage);

@@ -561,8 +561,7 @@ namespace TA.Main.TestLogViewer
                         return;
                     }
                     // The text before the marker, cut back to its last separator, is the task's
-                    // results folder; the task file is that folder with the task extension (the
-                    // first separator used to be stripped here, which lost the path).
+                    // results folder; the task file is that folder with the task extension.
                     _path = _path + EnvironmentVariables.EXT_TASKFILE;
                     if (!File.Exists(_path))
                     {
