@@ -88,7 +88,7 @@ namespace TA.Main
 				// With nothing selected SelectedIndex is -1, and that value is stored.
 				if (TaskFile.PlayModeType != this.modeComboBox.SelectedIndex)
 				{
-					this.TaskFile.PlayModeType = System.Convert.ToInt32(modeComboBox.SelectedIndex);
+					this.TaskFile.PlayModeType = modeComboBox.SelectedIndex;
 					this.TaskFile.IsTracking = true;
 					objLog.Key = (int)Automation.Common.SystemLog.PropertiesEnum.ApplicationServer;
 					objLog.Value = TaskFile.PlayModeType.ToString();

@@ -543,9 +543,8 @@ namespace TA.Main
                 // show at that moment. Nothing is copied from TaskFile.
                 TaskRecord o_ProTabData = new TaskRecord();
                 o_ProTabData.RelativePath = filepath;
-                // SelectedIndex is already an int and is -1 when no play mode is selected, so -1
-                // can reach PlayModeType.
-                o_ProTabData.PlayModeType = Convert.ToInt32(this.modeComboBox.SelectedIndex);
+                // SelectedIndex is -1 when no play mode is selected, so -1 can reach PlayModeType.
+                o_ProTabData.PlayModeType = this.modeComboBox.SelectedIndex;
                 o_ProTabData.IsRunWithSimilerWindows = this.enabledCheckBox.Checked;
                 o_ProTabData.Created = this.createdLabel.Text;
                 o_ProTabData.Status = this.commandLabel.Text;
