@@ -100,12 +100,12 @@ namespace Presentation
         public void AddLogo()
         {
 
+            myPL.SelectImage(logoID);
             double w = myPL.ImageWidth();
             double h = myPL.ImageHeight();
             if (w > 90) { w = 90; }
             if (h > 30) { h = 30; }
 
-            myPL.SelectImage(logoID);
             myPL.DrawImage(510, 18, w, h);
         }
 
