@@ -363,6 +363,14 @@ namespace TA.Main.Tests
             // The message flags are kept in the task's metadata and read back with the page.
             Assert.True(Get<AACheckBox>("autoStartCheckBox").Checked);
             Assert.False(Get<AACheckBox>("repeatCheckBox").Checked);
+            // A wrong current password is refused, and no change is logged.
+            int logged = XDocument.Load(LogXml.SystemLogFilePath).Root.Elements("Entry").Count();
+            Get<AATextBox>("searchTextBox").Text = "wrong";
+            Get<AATextBox>("txtCPwd").Text = "two";
+            Get<AATextBox>("txtCRPwd").Text = "two";
+            Answer("MessageBox", dialog => ClickButton(dialog, "OK"));
+            Click(Get<AACommandButton>("moveUpButton"));
+            Assert.Equal(logged, XDocument.Load(LogXml.SystemLogFilePath).Root.Elements("Entry").Count());
             Get<AATextBox>("searchTextBox").Text = "one";
             Get<AATextBox>("txtCPwd").Text = "two";
             Get<AATextBox>("txtCRPwd").Text = "two";

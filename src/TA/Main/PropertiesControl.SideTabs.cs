@@ -80,15 +80,6 @@ namespace TA.Main
                 {
                     auditInfo = tempLogXml.PasswordProtectC;
                 }
-                LogTaskEvent(auditInfo);
-
-                // The ROI log entry is written only when a new password was typed, not for a
-                // removal.
-                if (this.txtCPwd.Text != string.Empty)
-                {
-                    string convertedTaskFilePath = Routines.ConvertToRelativePath(_taskFilePath);
-                    WriteRoiLog(convertedTaskFilePath, Automation.Common.ROI.TaskStatusEnum.Edited);
-                }
                 PasswordOptions containOptions = PasswordOptions.Both;
                 if (showHiddenCheckBox.Checked && confirmCheckBox.Checked)
                 {
@@ -116,13 +107,22 @@ namespace TA.Main
                 }
                 string err = Task.ResetPassword(this.searchTextBox.Text, this.txtCPwd.Text, containOptions);
                 // A non-empty string is an error message. Fields keep their contents and the
-                // metadata save and refresh below are skipped.
+                // audit and ROI entries, metadata save and refresh below are skipped.
                 if (!err.Length.Equals(0))
                 {
                     MessageBox.Show(err, AppResources.AppStrings.ProductTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     this.searchTextBox.Focus();
 
                     return;
+                }
+                LogTaskEvent(auditInfo);
+
+                // The ROI log entry is written only when a new password was typed, not for a
+                // removal.
+                if (this.txtCPwd.Text != string.Empty)
+                {
+                    string convertedTaskFilePath = Routines.ConvertToRelativePath(_taskFilePath);
+                    WriteRoiLog(convertedTaskFilePath, Automation.Common.ROI.TaskStatusEnum.Edited);
                 }
                 // RefreshPasswordControls always shows filterPanel, so after the first refresh the
                 // message flags are saved on every successful apply.
