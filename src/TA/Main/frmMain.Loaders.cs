@@ -273,6 +273,9 @@ namespace TA.Main
                         }
                         else if (mode == ResourceStrings.MemoryAccessor.DecryptStringBlock(73610) || mode == ResourceStrings.MemoryAccessor.DecryptStringBlock(73622))
                         {
+                            // This sets isFromAutologin and LogOfforLocked, so it must run before
+                            // the session report and the isFromAutologin test below.
+                            ApplyAutologinArgument(argumentsList[1]);
                             // The && short-circuits, so TryAutologin is attempted only when the
                             // configured setting differs from the compared value. Both must hold
                             // before the process check and the session report are reached.
@@ -289,10 +292,6 @@ namespace TA.Main
                                     SaveAndCheckEditorOpen();
                                 }
                             }
-                            // This sets isFromAutologin and LogOfforLocked, so it must run before
-                            // the isFromAutologin test below. AddSessionReport above runs earlier,
-                            // so it sees whatever LogOfforLocked held before this call.
-                            ApplyAutologinArgument(argumentsList[1]);
                             if (!CommonMethods.isFromAutologin)
                             {
                                 Log.Write(Modules.Main, LogTypes.Info, ResourceStrings.MemoryAccessor.DecryptStringBlock(74014), ResourceStrings.MemoryAccessor.DecryptStringBlock(74066));
