@@ -379,6 +379,7 @@ namespace TA.Main.Tests
             ProductConfiguration.SetValue(ProductComponents.AAVATAR, Constants.RegSubKeys.EMAILSETTINGS, AAOptionEnums.port.ToString(), port.ToString());
             ProductConfiguration.SetValue(ProductComponents.AAVATAR, Constants.RegSubKeys.EMAILSETTINGS, AAOptionEnums.EmailPassWord.ToString(), new SecurityMethods().EncryptString("secret", Constants.AAEncryptKey));
             ProductConfiguration.SetValue(ProductComponents.Ta, "TMSChartHolder", "MailBody", "Report [REPORTPATH] of [PROJECTNAME]");
+            ProductConfiguration.SetValue(ProductComponents.Ta, "TMSChartHolder", "CC", "lead@example.com;qa@example.com");
             using (Process sink = Process.Start(new ProcessStartInfo("/usr/bin/python3", "-m aiosmtpd -n -l 127.0.0.1:" + port + " -c aiosmtpd.handlers.Mailbox " + mailbox) { UseShellExecute = false }))
             {
                 try
@@ -397,6 +398,7 @@ namespace TA.Main.Tests
             Assert.True(File.Exists(Path.Combine(data.AppPath, "ReportsFiles", "Mailed- 3.JPG")));
             string mail = File.ReadAllText(Directory.GetFiles(Path.Combine(mailbox, "new")).Single());
             Assert.Contains("To: team@example.com", mail);
+            Assert.Contains("Cc: lead@example.com, qa@example.com", mail);
             Assert.Contains("Report Mailed.rpt of Mailed", mail);
             Assert.Contains("name=\"Mailed- 3.JPG\"", mail);
             Assert.Contains("image/jpeg", mail);

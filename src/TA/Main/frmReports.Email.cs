@@ -460,13 +460,13 @@ namespace TA.Main {
 
 
         /// <summary>
-        /// A single address passes when it has an '@' followed by at least one character. For
-        /// example, "a@b" gives one part and one match, so it returns true. "ab" gives one part and
-        /// no match, so it returns false.
+        /// Each address, between semicolons, passes when it has an '@' followed by at least one
+        /// character. For example, "a@b;c@d" gives two parts and two matches, so it returns true.
+        /// "ab" gives one part and no match, so it returns false.
         /// </summary>
         public bool IsValidEmail(string mailAddress, string fieldType = "") {
 
-            Regex regex = new Regex("(@)(.+)$", RegexOptions.Compiled);
+            Regex regex = new Regex("(@)([^;]+)", RegexOptions.Compiled);
 
             if (mailAddress is null) {
 
