@@ -174,8 +174,8 @@ namespace TA.Main
 
                         frmSaveExe APP = new frmSaveExe(sdr);
                         // The suggested name is the list item text minus its last five characters.
-                        // Text shorter than five characters throws, and the outer catch ends the
-                        // build quietly.
+                        // Text shorter than five characters throws, and the catch below logs and
+                        // shows the error.
                         APP.Exename = this.taskListView.Items[this.taskListView.SelectedIndices[0]].Text.Substring(0, this.taskListView.Items[this.taskListView.SelectedIndices[0]].Text.Length - 5);
                         APP.ShowDialog();
 
@@ -254,9 +254,10 @@ namespace TA.Main
                     MessageBox.Show(EnvironmentVariables.noTaskFile, AppResources.AppStrings.ProductTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                Log.Write(Log.Modules.Main, Log.LogTypes.Error, ex.Message, string.Empty, ex);
+                MessageBox.Show(ex.Message, AppResources.AppStrings.ProductTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
         }
 
