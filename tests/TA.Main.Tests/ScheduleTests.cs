@@ -140,6 +140,12 @@ namespace TA.Main.Tests
                 Assert.Empty(new Schedule().GetScheduleListByTask(otherTask));
                 Assert.Equal(daily, Strips(weekly));
 
+                // In a week of another year, a clicked cell selects its day in that year.
+                manager.datePicker.Value = today.AddYears(1);
+                Dialogs.Raise(Grid(weekly).GetControlFromPosition(5, 10), "OnClick");
+                Assert.Equal(today.AddYears(1).AddDays(1), weekly.SelectedDate);
+                manager.datePicker.Value = today.AddDays(3);
+
                 // The one-day view shows the selected day only.
                 manager.dayRadioButton.Checked = true;
                 Assert.Equal(new[] { Strip(today.AddDays(3), 10, "Job.atmx", "10:00") }, Strips(weekly));

@@ -893,11 +893,10 @@ namespace TA.Main
                 else
                 {
                     ctlFromPosition = tblHeaderTable.GetControlFromPosition(column, 0);
-                    // The header text is parsed back with the same "ddd M/d" pattern written in
-                    // FillScheduleDetailsInCells. It has no year, so the parse takes the current
-                    // year. Single-day mode skips this because its header carries a "Date : "
-                    // prefix.
-                    DateTime.TryParseExact(ctlFromPosition.Text, "ddd M/d", System.Globalization.CultureInfo.InvariantCulture, DateTimeStyles.None, out tempDate);
+                    // The date is read from the header's tag, after the underscore, as the header
+                    // click does; the tag keeps the year, which the "ddd M/d" text lacks.
+                    // Single-day mode skips this and uses SelectedDate.
+                    DateTime.TryParseExact(ctlFromPosition.Tag.ToString().Substring(ctlFromPosition.Tag.ToString().IndexOf('_') + 1), ScheduleMethods.SystemDateFormat, CultureInfo.CurrentCulture, DateTimeStyles.None, out tempDate);
                 }
                 if (tempDate != DateTime.MinValue && tempDate != SelectedDate)
                 {
