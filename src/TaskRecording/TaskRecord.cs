@@ -567,7 +567,8 @@ namespace TaskRecording
                         this.Status = report.Properties.Status;
                         this.LastRunTime = report.Properties.LastRunTime;
                         this.LastModified = report.Properties.LastModified;
-                        if (!report.Properties.IsNotifyEmail.Equals(""))
+                        // SaveReportFile writes this field from IsNotifyEmail.ToString().
+                        if (report.Properties.IsNotifyEmail.ToLower().Equals(bool.TrueString.ToLower()))
                             this.IsNotifyEmail = true;
                         else
                             this.IsNotifyEmail = false;
