@@ -332,6 +332,24 @@ namespace TA.Main.Tests
         }
 
         [Fact]
+        public void AddFilesCopiesTheChosenTaskIntoTheFolderAndACancelCopiesNothing()
+        {
+            Start();
+            SelectFolder(product);
+            string chosen = Path.Combine(data.AppPath, "Added" + EnvironmentVariables.EXT_TASKFILE);
+            File.Copy(Sample(0), chosen);
+            string added = Path.Combine(product, Path.GetFileName(chosen));
+            Dialogs.AnswerFile(chosen);
+            Click("OnAddFilesClick");
+            Assert.True(File.Exists(added));
+            // The dialog keeps the earlier choice; cancelled, it copies nothing.
+            File.Delete(added);
+            Dialogs.Answer(f => f.GetType().Name == "DialogForm", f => f.DialogResult = DialogResult.Cancel);
+            Click("OnAddFilesClick");
+            Assert.False(File.Exists(added));
+        }
+
+        [Fact]
         public void ClosingHidesToTheTrayAndExitSavesTheSelection()
         {
             Start();

@@ -323,15 +323,18 @@ namespace TA.Main
             try
             {
                 openFileDialog.Filter = AA_CONSTANTS.COMPONENT_TASKS_TSK_FILE_FILTER;
-                openFileDialog.ShowDialog();
+                if (openFileDialog.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
 
                 string[] fileNames = openFileDialog.FileNames;
 
                 for (int index = 0; index < fileNames.Length; index++)
                 {
                     // Files go into the folder stored in the selected node's Tag, overwriting
-                    // same-named files. A cancelled dialog leaves FileNames empty, so nothing is
-                    // copied. A failure stops the loop, and files already copied stay.
+                    // same-named files. A cancelled dialog copies nothing. A failure stops the
+                    // loop, and files already copied stay.
                     File.Copy(fileNames[index], Path.Combine(directoryView.SelectedNode.Tag.ToString(), Path.GetFileName(fileNames[index])), true);
                     Application.DoEvents();
                 }
